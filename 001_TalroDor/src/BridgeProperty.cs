@@ -1,0 +1,2 @@
+//有值更改事件
+public delegate void MCPropertyEvent();

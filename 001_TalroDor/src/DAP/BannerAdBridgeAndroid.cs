@@ -1,0 +1,182 @@
+using UnityEngine;
+
+namespace DAP
+{
+/// <summary>
+/// Android side of BannerAd. It drives the Java BannerAdView through JNI.
+/// </summary>
+internal class BannerAdBridgeAndroid : BannerAdBridge
+{
+    private AndroidJavaObject currentActivity;
+    private AndroidJavaObject context;
+    private AndroidJavaObject objBannerAd;
+    private AndroidJavaObject linearLayout;
+    private BannerAdBridgeListenerProxy proxy;
+    private int sid;
+
+    public override void Create(int pid, BannerAd bannerAd)
+    {
+        sid = pid;
+        AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        currentActivity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+        // The application context builds the ad view and measures it. The activity is kept for
+        // UI-thread work and as the layout root.
+        context = currentActivity.Call<AndroidJavaObject>("getApplicationContext");
+        // One proxy is made here and attached to every view that Load creates.
+        proxy = new BannerAdBridgeListenerProxy(bannerAd);
+    }
+
+    public override void Load()
+    {
+        // Every Load replaces objBannerAd with a fresh view, so Show and Destroy act only on the
+        // newest one.
+        objBannerAd = new AndroidJavaObject("com.duapps.ad.BannerAdView", new object[]
+        {
+            context
+        });
+        objBannerAd.Call("setPlacementIdAndLoad", new object[]
+        {
+            sid,
+            1
+        });
+        // The listener is attached before load() so that the load result reaches the proxy.
+        objBannerAd.Call("setBannerListener", new object[]
+        {
+            proxy
+        });
+        objBannerAd.Call("load", new object[0]);
+    }
+
+    public override void Destroy()
+    {
+        if (objBannerAd != null)
+            objBannerAd.Call("destroy", new object[0]);
+    }
+    /// <summary>
+    /// Banner 显示 不包含 remove
+    /// </summary>
+    /// <param name="adPosition"></param>
+    /// <param name="margin"></param>
+    public override void Show(AdPosition adPosition, double margin)
+    {
+        // Android views may only be changed on the UI thread, so the layout work is posted there.
+        // Show returns before the banner is actually added.
+        currentActivity.Call("runOnUiThread", new object[]
+        {
+            new AndroidJavaRunnable(delegate
+            {
+                AndroidJavaObject androidJavaObject = context.Call<AndroidJavaObject>("getResources", new object[0]);
+                AndroidJavaObject androidJavaObject2 = androidJavaObject.Call<AndroidJavaObject>("getDisplayMetrics", new object[0]);
+                // Converts the dp margin to pixels, truncating. For example, a margin of 10 at
+                // density 2.625 gives 26 px.
+                float num = androidJavaObject2.Get<float>("density");
+                AndroidJavaObject androidJavaObject3 = objBannerAd.Call<AndroidJavaObject>("getAdSize", new object[0]);
+                int num2 = androidJavaObject3.Call<int>("getWidthInPixels", new object[]
+                {
+                    context
+                });
+                int num3 = androidJavaObject3.Call<int>("getHeightInPixels", new object[]
+                {
+                    context
+                });
+                // The layout params are sized to the ad's own pixel width and height.
+                AndroidJavaObject androidJavaObject4 = new AndroidJavaObject("android.widget.RelativeLayout$LayoutParams", new object[]
+                {
+                    num2,
+                    num3
+                });
+                // 14 is RelativeLayout.CENTER_HORIZONTAL. Below, 10 is ALIGN_PARENT_TOP and 12 is
+                // ALIGN_PARENT_BOTTOM.
+                androidJavaObject4.Call("addRule", new object[]
+                {
+                    14
+                });
+                if (adPosition == AdPosition.AD_POSITION_TOP)
+                {
+                    androidJavaObject4.Set<int>("topMargin", (int)(margin * (double)num));
+                    androidJavaObject4.Call("addRule", new object[]
+                    {
+                        10
+                    });
+                }
+                else
+                {
+                    androidJavaObject4.Set<int>("bottomMargin", (int)(margin * (double)num));
+                    androidJavaObject4.Call("addRule", new object[]
+                    {
+                        12
+                    });
+                }
+                // Each Show adds a new wrapper layout. Remove takes away only the one stored last.
+                linearLayout = new AndroidJavaObject("android.widget.RelativeLayout", new object[]
+                    {
+                        currentActivity
+                    });
+                AndroidJavaClass androidJavaClass = new AndroidJavaClass("android.R$id");
+                // android.R.id.content is the activity's root content frame, so the banner sits on
+                // top of the Unity view.
+                AndroidJavaObject androidJavaObject5 = currentActivity.Call<AndroidJavaObject>("findViewById", new object[]
+                    {
+                        androidJavaClass.GetStatic<int>("content")
+                    });
+                // An Android view can have only one parent, so the same objBannerAd cannot go into
+                // a second wrapper while it is still in the first.
+                linearLayout.Call("addView", new object[]
+                    {
+                        objBannerAd,
+                        androidJavaObject4
+                    });
+                androidJavaObject5.Call("addView", new object[]
+                    {
+                        linearLayout
+                    });
+            })
+        });
+    }
+
+    public override void Remove()
+    {
+        // Does nothing when no banner has been shown. The field is cleared only once the UI-thread
+        // removal has run.
+        if (linearLayout != null)
+        {
+            AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            AndroidJavaObject activity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+            activity.Call("runOnUiThread", new object[]
+            {
+                new AndroidJavaRunnable(delegate
+                {
+                    AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("android.R$id");
+                    AndroidJavaObject androidJavaObject = activity.Call<AndroidJavaObject>("findViewById", new object[]
+                        {
+                            androidJavaClass2.GetStatic<int>("content")
+                        });
+                    androidJavaObject.Call("removeView", new object[]
+                        {
+                            linearLayout
+                        });
+                    linearLayout = null;
+                })
+            });
+        }
+    }
+    
+    /// <summary>
+    /// These callback overrides are empty on Android.
+    /// </summary>
+    public override void OnAdLoaded(DAPBannerAdCallback callback)
+    {
+        //default
+    }
+    
+    public override void OnAdClicked(DAPBannerAdCallback callback)
+    {
+        //default
+    }
+    
+    public override void OnAdError(DAPBannerAdErrorCallback callback)
+    {
+        //default
+    }
+}
+}

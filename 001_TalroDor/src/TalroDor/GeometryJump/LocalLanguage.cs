@@ -1,0 +1,26 @@
+using UnityEngine;
+using DG.Tweening;
+using NL;
+
+namespace TalroDor.GeometryJump
+{
+    [SerializeField]
+    public class LocalLanguage : IFRoot
+    {
+        public string key;
+        public string ch;
+        public string en;
+    }
+
+    /// <summary>
+    /// Fills both language tables per row; a duplicate key makes Dictionary.Add throw.
+    /// </summary>
+    public class LocalLanguageReader : BCInfo<LocalLanguage>
+    { 
+        protected override void OnSerial(NLIni _ini, LocalLanguage t)
+        {
+            DataManager.languageCH.Add(t.key, t.ch);
+            DataManager.languageEN.Add(t.key, t.en);
+        }
+    }
+}
