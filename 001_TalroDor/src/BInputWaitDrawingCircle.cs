@@ -197,7 +197,7 @@ public class BInputWaitDrawingCircle : MonoBehaviour
         }
 
         // MultipleTimes keeps listening for further circles.
-        if (waitingTimes == BD_InputWaitingTimes.OneTimes)
+        if (waitingTimes == BD_InputWaitingTimes.iwtWaitOnce)
         {
             GameObject.Destroy(this);
         }

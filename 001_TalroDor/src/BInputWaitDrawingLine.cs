@@ -176,9 +176,9 @@ public class BInputWaitDrawingLine : MonoBehaviour {
     void CallBack() {
         if (mOnInput != null)
             mOnInput();
-        // With iwtOnce only this component is removed; the GameObject and any other waiters on it
+        // With iwtWaitOnce only this component is removed; the GameObject and any other waiters on it
         // stay.
-        if (waitingTimes == BD_InputWaitingTimes.iwtOnce) Destroy(this);
+        if (waitingTimes == BD_InputWaitingTimes.iwtWaitOnce) Destroy(this);
     }
 
     public BInputWaitDrawingLine SetDrawingLine(BD_LineMode _lineMode,float _minLength, UnityAction _oninput, BD_InputWaitingTimes _waitingTimes) {

@@ -29,9 +29,9 @@ public class BInputWaitKey : MonoBehaviour {
             case BD_WaitKeyMode.wkmKeyClick:
                 if (mOnInput != null)
                     mOnInput();
-                if (waitingTimes == BD_InputWaitingTimes.iwtOnce) Destroy(this);
+                if (waitingTimes == BD_InputWaitingTimes.iwtWaitOnce) Destroy(this);
                 break;
-            // Hold mode never destroys the component, even with iwtOnce, so it keeps firing while
+            // Hold mode never destroys the component, even with iwtWaitOnce, so it keeps firing while
             // the key is down.
             case BD_WaitKeyMode.wkmKeyHold:
                 if (mOnInput != null)

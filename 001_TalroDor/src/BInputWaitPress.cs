@@ -11,7 +11,7 @@ public class BInputWaitPress : MonoBehaviour,IPointerDownHandler {
     void CallBack() {
         if (mOnInput != null)
             mOnInput();
-        if (waitingTimes == BD_InputWaitingTimes.iwtOnce) Destroy(this);
+        if (waitingTimes == BD_InputWaitingTimes.iwtWaitOnce) Destroy(this);
     }
 
     public void OnPointerDown(PointerEventData eventData) {

@@ -49,7 +49,7 @@ public class BInputWaitPressure : MonoBehaviour {
     void CallBack() {
         if (mOnInput != null)
             mOnInput();
-        if (waitingTimes == BD_InputWaitingTimes.iwtOnce) Destroy(this);
+        if (waitingTimes == BD_InputWaitingTimes.iwtWaitOnce) Destroy(this);
     }
 
     public BInputWaitPressure SetPressure(float _startPressure, UnityAction _oninput, BD_InputWaitingTimes _waitingTimes) {

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Events;
 
 /// <summary>
-/// Fires every frame that at least mTouchCount fingers are down, unless iwtOnce removes it after
+/// Fires every frame that at least mTouchCount fingers are down, unless iwtWaitOnce removes it after
 /// the first time.
 /// </summary>
 public class BInputWaitTouch : MonoBehaviour {
@@ -20,7 +20,7 @@ public class BInputWaitTouch : MonoBehaviour {
     void CallBack() {
         if (mOnInput != null)
             mOnInput();
-        if (waitingTimes == BD_InputWaitingTimes.iwtOnce) Destroy(this);
+        if (waitingTimes == BD_InputWaitingTimes.iwtWaitOnce) Destroy(this);
     }
     public void SetTouch(int _touchCount,UnityAction _oninput, BD_InputWaitingTimes _waitingTimes) {
         mOnInput = _oninput;

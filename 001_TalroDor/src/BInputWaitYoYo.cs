@@ -109,7 +109,7 @@ public class BInputWaitYoYo : MonoBehaviour {
     void CallBack() {
         if (mOnInput != null)
             mOnInput();
-        if (waitingTimes == BD_InputWaitingTimes.iwtOnce) Destroy(this);
+        if (waitingTimes == BD_InputWaitingTimes.iwtWaitOnce) Destroy(this);
     }
     public void SetWaitYoYo(UnityAction _oninput, BD_InputWaitingTimes _waitingTimes) {
         mOnInput = _oninput;

@@ -210,11 +210,11 @@ public class NCProperty : MonoBehaviour
         Base = new NCAnnexs(_s);
     }
     /// <summary>
-    /// Types above atMAX are derived values; all others are base plus buff bonuses.
+    /// Types above etExtend are derived values; all others are base plus buff bonuses.
     /// </summary>
     public float this[NCAnnexType T]{
         get{
-            if(T > NCAnnexType.atMAX){
+            if(T > NCAnnexType.etExtend){
                 float result = 0;
                 result = GetExtend(T);
                 return result;

@@ -91,7 +91,7 @@ internal class BannerAdBridgeAndroid : BannerAdBridge
                 {
                     14
                 });
-                if (adPosition == AdPosition.AD_POSITION_TOP)
+                if (adPosition == AdPosition.Top)
                 {
                     androidJavaObject4.Set<int>("topMargin", (int)(margin * (double)num));
                     androidJavaObject4.Call("addRule", new object[]

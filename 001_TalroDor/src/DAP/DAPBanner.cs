@@ -61,7 +61,7 @@ namespace DAP
         {
             if (__BannerAd != null)
             {
-                __BannerAd.Show(ShowBottom ? AdPosition.AD_POSITION_BOTTOM : AdPosition.AD_POSITION_TOP, 0);
+                __BannerAd.Show(ShowBottom ? AdPosition.Bottom : AdPosition.Top, 0);
                 base.OnPlay();
             }
         }

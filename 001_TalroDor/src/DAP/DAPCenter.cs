@@ -2,10 +2,6 @@ using UnityEngine;
 namespace DAP
 {
     /// <summary>
-    /// 广告回调方法
-    /// </summary>
-    public delegate void ADActionCall();
-    /// <summary>
     /// DAP SDK 初始化入口,以及各广告样式的快捷访问接口
     /// </summary>
     public class DAPCenter : MonoBehaviour

@@ -6,7 +6,6 @@ namespace DAP
     #region delegate callback
     //广告过期回调
     public delegate void OnAdExpired();
-    public delegate void NotificationCallback(bool isSuccessfulView, bool isCallToActionClicked);
     #endregion
 
     public sealed class DuAdNetworkForUnity : IDisposable

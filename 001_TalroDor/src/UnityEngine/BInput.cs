@@ -1,35 +1,5 @@
 using UnityEngine;
 using UnityEngine.Events;
-namespace UnityEngine
-{
-    public enum BD_InputWaitingTimes//等待次数类型
-    {
-        OneTimes,    //执行一次就销毁
-        MultipleTimes  //可执行多次
-    }
-
-    public enum BD_WaitKeyMode  //键盘模式
-    {
-        wkDown,     //按下
-        wkUp,  //抬起
-        wkPress  //持续
-    }
-
-    public enum BD_LineMode   //画线模式
-    {
-        lmVertical,       //垂直
-        lmHorizontal,    //水平
-        lmArbitrarily     //任意
-    }
-
-    public enum BD_CircleMode   //画圆模式 
-    {
-        cmDontCare,   //不关心方向
-        cmClockwise,    //顺时针
-        cmAntiClockwise  //逆时针
-    }
-
-}
 /// <summary>
 /// 常用的输入系统
 /// </summary>

@@ -101,12 +101,6 @@ public interface INerve
     void ReigistNerve();
 }
 
-
-public enum BCCharSplite
-{
-    csTab,
-    csComma,
-}
 #endregion
 
 
