@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using SELSATIX.Message;
+using Xunit;
+
+public class MessageCenterTests
+{
+    class Receiver : IMessageReceiver
+    {
+        public List<string> Got = new List<string>();
+        public void OnHandleMSG(int _ID, string _Sender, string _Reciver, int _LParam, int _HParam, object _Data)
+        {
+            Got.Add(_ID + ":" + _Sender + ">" + _Reciver + ":" + _LParam + "," + _HParam + ":" + _Data);
+        }
+        public int[] GetInterestMSGsID() { return new[] { 1, 2 }; }
+    }
+
+    [Fact]
+    public void RegisteredReceiverGetsPostedMessagesTenAFrameFromThePool()
+    {
+        var center = new MessageCenterCore();
+        center.InitCenter();
+        var recv = new Receiver();
+        center.Register(recv);
+        center.Register(recv);
+        center.PostMSG(1, "a", "b", 3, 4, "x");
+        center.PostMSG(7, "a", "b", 0, 0, null);
+        center.Update();
+        Assert.Equal(new[] { "1:a>b:3,4:x" }, recv.Got);
+        Assert.Equal(2, center.GetMessagePoolNumber());
+
+        recv.Got.Clear();
+        for (int i = 0; i < 12; i++) center.PostMSG(2, "s", "r", i, 0, null);
+        center.Update();
+        Assert.Equal(10, recv.Got.Count);
+        center.Update();
+        Assert.Equal(12, recv.Got.Count);
+        Assert.Equal(12, center.GetMessagePoolNumber());
+
+        center.Unregister(recv);
+        center.PostMSG(1, "a", "b", 0, 0, null);
+        center.Update();
+        Assert.Equal(12, recv.Got.Count);
+    }
+}
