@@ -163,7 +163,8 @@ public class BCInfoReader : MonoBehaviour
         if (!string.IsNullOrEmpty(url) && url.Length > 0 && url[0] == '@')
         {
             // Every '@' is removed, not only the leading one, to form the cache key.
-            Text = ICWebCache.LoadCache(url.Replace("@", string.Empty));
+            string _cache = ICWebCache.LoadCache(url.Replace("@", string.Empty));
+            Text = string.IsNullOrEmpty(_cache) ? Text : _cache;
             if (!string.IsNullOrEmpty(Text))
             {
                 Read(true);

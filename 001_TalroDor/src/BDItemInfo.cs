@@ -103,7 +103,7 @@ public class BDItemInfo:IFRoot
     {
         int _A = (int)itemIdentity;
         int _B = (int)_type;
-        return (_A & _B) == _B;
+        return _A == _B;
     }
 
     /// <summary>

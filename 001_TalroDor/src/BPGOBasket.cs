@@ -63,6 +63,7 @@ public class BPGOBasket : MonoBehaviour
 	/// </summary>
 	/// <returns>The runner.</returns>
 	public	float	CostodyDuration = 10f;
+	void	Start()	{	StartCoroutine(CostodayRunner());	}
 	IEnumerator	CostodayRunner()
 	{
 		while (true) {

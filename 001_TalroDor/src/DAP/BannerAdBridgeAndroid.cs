@@ -107,6 +107,12 @@ internal class BannerAdBridgeAndroid : BannerAdBridge
                         12
                     });
                 }
+                if (linearLayout != null)
+                {
+                    // A banner shown again first leaves the wrapper of the last Show, which leaves the screen.
+                    linearLayout.Call("removeView", new object[] { objBannerAd });
+                    currentActivity.Call<AndroidJavaObject>("findViewById", new object[] { new AndroidJavaClass("android.R$id").GetStatic<int>("content") }).Call("removeView", new object[] { linearLayout });
+                }
                 // Each Show adds a new wrapper layout. Remove takes away only the one stored last.
                 linearLayout = new AndroidJavaObject("android.widget.RelativeLayout", new object[]
                     {
@@ -119,8 +125,8 @@ internal class BannerAdBridgeAndroid : BannerAdBridge
                     {
                         androidJavaClass.GetStatic<int>("content")
                     });
-                // An Android view can have only one parent, so the same objBannerAd cannot go into
-                // a second wrapper while it is still in the first.
+                // An Android view can have only one parent, so a banner shown again has left its
+                // earlier wrapper above.
                 linearLayout.Call("addView", new object[]
                     {
                         objBannerAd,

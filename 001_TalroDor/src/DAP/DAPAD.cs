@@ -134,6 +134,7 @@ namespace DAP
             __LoadSuccess = true;
             if (__needToPlay)
             {
+                __needToPlay = false;
                 Play();
             }
         }

@@ -64,6 +64,7 @@ namespace DAP
             {
                 //原生SDK 初始化
                 DuAdNetworkForUnity.InitDap(json);
+                DuVideoAdSDKForUnity.Init(json);
                 DAPLog.Add("DuAdNetworkForUnity.InitDap", this);
                 //加载并显示通知栏广告
                 DuAdNetworkForUnity.LoadNotificationAd(NotificationPID);

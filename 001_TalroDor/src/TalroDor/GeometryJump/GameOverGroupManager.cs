@@ -65,7 +65,7 @@ namespace TalroDor.GeometryJump
             while (timer > 0)
             {
                 timer -= Time.deltaTime;
-                timeDownText.text = timer.ToString("0"); 
+                timeDownText.text = Mathf.Max(timer, 0f).ToString("0"); 
                 yield return null;
             }
 

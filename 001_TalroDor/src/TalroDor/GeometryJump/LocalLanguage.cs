@@ -13,14 +13,14 @@ namespace TalroDor.GeometryJump
     }
 
     /// <summary>
-    /// Fills both language tables per row; a duplicate key makes Dictionary.Add throw.
+    /// Fills both language tables per row; a reloaded scene reads the table again over them.
     /// </summary>
     public class LocalLanguageReader : BCInfo<LocalLanguage>
     { 
         protected override void OnSerial(NLIni _ini, LocalLanguage t)
         {
-            DataManager.languageCH.Add(t.key, t.ch);
-            DataManager.languageEN.Add(t.key, t.en);
+            DataManager.languageCH[t.key] = t.ch;
+            DataManager.languageEN[t.key] = t.en;
         }
     }
 }

@@ -1,0 +1,78 @@
+using UnityEngine;
+
+namespace DAP
+{
+/// <summary>
+/// Android side of InterstitialAd. It drives the Java InterstitialAd through JNI.
+/// </summary>
+internal class InterstitialAdBridgeAndroid : IInterstitialAdBridge
+{
+    private AndroidJavaObject objInterstitialAd;
+
+    public void Create(int pid, InterstitialAd interstitialAd)
+    {
+        AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject currentActivity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject context = currentActivity.Call<AndroidJavaObject>("getApplicationContext");
+        // One interstitial object serves every load. The listener is attached before the first load.
+        objInterstitialAd = new AndroidJavaObject("com.duapps.ad.InterstitialAd", new object[]
+        {
+            context,
+            pid
+        });
+        objInterstitialAd.Call("setInterstitialListener", new object[]
+        {
+            new InterstitialAdBridgeListenerProxy(interstitialAd)
+        });
+    }
+
+    public void Fill()
+    {
+        objInterstitialAd.Call("fill", new object[0]);
+    }
+
+    public void Load()
+    {
+        objInterstitialAd.Call("load", new object[0]);
+    }
+
+    public void Show()
+    {
+        objInterstitialAd.Call("show", new object[0]);
+    }
+
+    public void Destroy()
+    {
+        objInterstitialAd.Call("destroy", new object[0]);
+    }
+
+    /// <summary>
+    /// These callback overrides are empty on Android: the listener proxy calls the
+    /// InterstitialAd.
+    /// </summary>
+    public void OnAdDismissed(DAPInterstitialAdBridgeCallback callback)
+    {
+        //default
+    }
+
+    public void OnAdReceive(DAPInterstitialAdBridgeCallback callback)
+    {
+        //default
+    }
+
+    public void OnAdPresent(DAPInterstitialAdBridgeCallback callback)
+    {
+        //default
+    }
+
+    public void OnAdClicked(DAPInterstitialAdBridgeCallback callback)
+    {
+        //default
+    }
+
+    public void OnAdError(DAPInterstitialAdErrorCallback callback)
+    {
+        //default
+    }
+}
+}

@@ -1,0 +1,79 @@
+using UnityEngine;
+
+namespace DAP
+{
+/// <summary>
+/// Android side of VideoAd. It drives the Java DuVideoAd through JNI.
+/// </summary>
+internal class VideoAdBridgeAndroid : IVideoAdBridge
+{
+    private AndroidJavaObject currentActivity;
+    private AndroidJavaObject objVideoAd;
+
+    public void Create(int pid, VideoAd videoAd)
+    {
+        AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        currentActivity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject context = currentActivity.Call<AndroidJavaObject>("getApplicationContext");
+        // One video object serves every load. The listener is attached before the first load.
+        objVideoAd = new AndroidJavaObject("com.duapps.ad.video.DuVideoAd", new object[]
+        {
+            context,
+            pid
+        });
+        objVideoAd.Call("setListener", new object[]
+        {
+            new VideoAdBridgeListenerProxy(videoAd)
+        });
+    }
+
+    public void Load()
+    {
+        objVideoAd.Call("load", new object[0]);
+    }
+
+    public bool IsAdPlayable()
+    {
+        return objVideoAd.Call<bool>("isAdPlayable", new object[0]);
+    }
+
+    /// <summary>
+    /// The video plays full screen over the activity.
+    /// </summary>
+    public void PlayAd()
+    {
+        objVideoAd.Call("playAd", new object[]
+        {
+            currentActivity
+        });
+    }
+
+    public void Destroy()
+    {
+        objVideoAd.Call("destroy", new object[0]);
+    }
+
+    /// <summary>
+    /// These callback overrides are empty on Android: the listener proxy calls the VideoAd.
+    /// </summary>
+    public void OnAdEnd(DAPVideoAdEndCallback callback)
+    {
+        //default
+    }
+
+    public void OnAdStart(DAPVideoAdStartCallback callback)
+    {
+        //default
+    }
+
+    public void OnAdError(DAPVideoAdErrorCallback callback)
+    {
+        //default
+    }
+
+    public void OnAdPlayable(DAPVideoAdPlayableCallback callback)
+    {
+        //default
+    }
+}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace NUI
+{
+    /// <summary>
+    /// A UI window; the sender of the UIClosed delegate.
+    /// </summary>
+    public class UIWindow : MonoBehaviour
+    {
+    }
+}

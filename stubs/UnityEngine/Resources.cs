@@ -1,0 +1,54 @@
+// Stand-in for Unity's Resources and TextAsset: Load reads Engine.ResourcesPath. A text file found by its name without
+// extension gives a TextAsset; an image, or any path asked for as a Sprite, gives a blank placeholder Sprite.
+using System;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+    public class Resources
+    {
+        static readonly string[] images = { ".png", ".jpg", ".jpeg", ".psd", ".tga" };
+
+        public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
+        public static Object Load(string path) => Load(path, typeof(Object));
+
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            if (string.IsNullOrEmpty(path)) return null;
+            string file = Find(path), name = Path.GetFileName(path);
+            bool image = file != null && Array.IndexOf(images, Path.GetExtension(file).ToLowerInvariant()) >= 0;
+            if (systemTypeInstance == typeof(Sprite)) return new Sprite { name = name };
+            if (file == null) return null;
+            if (image && systemTypeInstance.IsAssignableFrom(typeof(Texture2D))) return new Texture2D { name = name };
+            if (!image && systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) return new TextAsset(File.ReadAllBytes(file), name);
+            return null;
+        }
+
+        // The file under Resources whose name without extension matches (case-insensitive in the last part).
+        static string Find(string path)
+        {
+            var full = Path.Combine(Engine.ResourcesPath, path.Replace('\\', '/'));
+            var dir = Path.GetDirectoryName(full);
+            if (!Directory.Exists(dir)) return null;
+            string want = Path.GetFileName(full), found = null;
+            foreach (var f in Directory.GetFiles(dir))
+                if (string.Equals(Path.GetFileNameWithoutExtension(f), want, StringComparison.OrdinalIgnoreCase) && !f.EndsWith(".meta"))
+                    if (found == null || string.Equals(Path.GetFileNameWithoutExtension(f), want, StringComparison.Ordinal)) found = f;
+            return found;
+        }
+    }
+
+    public class TextAsset : Object
+    {
+        readonly byte[] data;
+        public TextAsset() : this("") { }
+        public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); }
+        internal TextAsset(byte[] bytes, string name) { data = bytes; this.name = name; }
+
+        // UTF-8 (a byte-order mark is dropped).
+        public string text => new StreamReader(new MemoryStream(data), Encoding.UTF8, true).ReadToEnd();
+        public byte[] bytes => data;
+        public override string ToString() => text;
+    }
+}

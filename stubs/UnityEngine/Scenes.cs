@@ -1,0 +1,42 @@
+// Stand-in for Unity's SceneManager and Application: scenes are the build actions the host registered with
+// Engine.RegisterScene; loading one destroys every object not kept by DontDestroyOnLoad and runs its build (at the end
+// of the current frame when called inside one, at once otherwise). Unknown scene names throw.
+namespace UnityEngine.SceneManagement
+{
+    public struct Scene
+    {
+        public string name { get; internal set; }
+    }
+
+    public class SceneManager
+    {
+        public static void LoadScene(string sceneName) => Engine.LoadScene(sceneName, null);
+
+        // isDone once the scene has loaded.
+        public static AsyncOperation LoadSceneAsync(string sceneName)
+        {
+            var op = new AsyncOperation();
+            Engine.LoadScene(sceneName, op);
+            return op;
+        }
+
+        public static Scene GetActiveScene() => new Scene { name = Engine.sceneName };
+    }
+}
+
+namespace UnityEngine
+{
+    public class Application
+    {
+        public static void LoadLevel(string name) => Engine.LoadScene(name, null);
+        // Nothing closes: the host reads Engine.QuitRequested.
+        public static void Quit() => Engine.QuitRequested = true;
+        public static RuntimePlatform platform => Engine.Platform;
+        public static string persistentDataPath => Engine.PersistentDataPath;
+        public static int targetFrameRate { get; set; } = -1;
+        // Host-settable player settings.
+        public static string identifier { get; set; } = "com.example.talrodor";
+        public static string productName { get; set; } = "TalroDor";
+        public static string version { get; set; } = "1.0";
+    }
+}

@@ -1,0 +1,251 @@
+using System;
+using System.IO;
+using System.Linq;
+using TalroDor.GeometryJump;
+using TalroDor.Host;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>G1 start, G2 play, G3 game over, G5 dialogs: the game as the Host builds and drives it.</summary>
+public class GameTests
+{
+    GeometryJumpScene scene = new GeometryJumpScene();
+    GameManager gm;
+    PlayerManager player;
+    DataManager data;
+
+    static T Find<T>() where T : UnityEngine.Object { return (T)UnityEngine.Object.FindObjectOfType(typeof(T)); }
+
+    static GameObject Active(string name) { return Engine.AllObjects.FirstOrDefault(g => g.name == name && g.activeInHierarchy); }
+
+    static string Shown(string name) { return Active(name).GetComponent<Text>().text; }
+
+    static void Fresh(Action prefs = null)
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "gj-" + Guid.NewGuid().ToString("N"));
+        Engine.Reset(dir);
+        if (prefs != null) prefs();
+    }
+
+    /// <summary> The game scene on a lane of plain platforms; each test lays what it needs on it. </summary>
+    void Load(Action prefs = null, bool start = true)
+    {
+        Fresh(prefs);
+        Engine.RegisterScene(scene.Name, scene.Build);
+        scene.Build();
+        gm = Find<GameManager>();
+        player = Find<PlayerManager>();
+        data = Find<DataManager>();
+        gm.gapChance = gm.specialChance = gm.pickupChance = 0f;
+        Engine.Step();
+        if (start) Do("button BtnStart");
+    }
+
+    void Do(string line) { Assert.True(scene.Command(line), line); }
+
+    float X { get { return player.transform.position.x; } }
+
+    [Fact]
+    public void LogoLeadsToTheGameWithTheSavedBagAndLanguage()
+    {
+        Fresh(() => { PlayerPrefs.SetString("Bag", "101=2;"); PlayerPrefs.SetInt("Language", 1); });
+        LogoScene logo = new LogoScene();
+        Engine.RegisterScene(logo.Name, logo.Build);
+        Engine.RegisterScene(scene.Name, scene.Build);
+        SceneManager.LoadScene(logo.Name);
+        Engine.Run(0.2f);
+        Assert.Null(Find<LogToLogo>());
+        data = Find<DataManager>();
+        Assert.False(Find<GameManager>().isGaming);
+
+        Do("button BtnBag");
+        ItemBag row = Find<ItemBag>();
+        Assert.Equal("x2", row.countText.text);
+        Assert.StartsWith("萝卜酱:", row.introduceText.text);
+
+        Do("escape");
+        Assert.Equal("退出", Find<TipDialog>().titleText.text);
+        Assert.Equal("确定", Shown("[BtnOK]"));
+        data.SetLanguage(false);
+        Assert.Equal("OK", Shown("[BtnOK]"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void BackgroundPiecesComeBackAheadAsTheCameraMoves()
+    {
+        Load(start: false);
+        BGManager bg = Find<BGManager>();
+        for (int i = 0; i < 80; i++)
+        {
+            player.transform.position += Vector3.right * 0.5f;
+            Engine.Step();
+        }
+        float cam = Camera.main.transform.position.x;
+        Assert.Equal(44f, cam);
+        Assert.Equal(new[] { 45f, 22.5f }, bg.grasses.Select(g => g.position.x));
+        Assert.Contains(bg.clouds, c => c.position.x > cam);
+        Assert.Contains(bg.mountains, m => m.position.x > cam);
+        Assert.Contains(Find<Parallaxing>().GetComponentsInChildren<SpriteRenderer>(), h => h.transform.position.x > cam);
+        // Plants the cleaner behind the view touched went back to their pool.
+        Assert.Contains(Engine.AllObjects, g => g.GetComponent<ObstacleDestroyer>() != null && !g.activeSelf && g.transform.parent == null);
+    }
+
+    [Fact]
+    public void TouchesJumpLandingsScoreAndNormalPlatformsFadeForNewOnes()
+    {
+        Load();
+        Do("left");
+        Assert.Equal(1.5f, X, 3);
+        Assert.Equal("1", Shown("Point"));
+        BasePlantform first = gm.PlatformAt(1.5f);
+        Do("right");
+        Assert.Equal(4.5f, X, 3);
+        Assert.Equal(2, data.GetPoint());
+        float ahead = gm.platforms.Max(p => p.transform.position.x);
+        Engine.Run(1.2f);
+        Assert.False(first.gameObject.activeSelf);
+        Assert.True(gm.platforms.Max(p => p.transform.position.x) > ahead);
+        Assert.True(gm.isGaming);
+        Engine.Run(0.6f);   // the player stayed on a platform that faded
+        Assert.False(gm.isGaming);
+        Assert.Equal(2, data.GetDailyTargetProcessByID(16));   // dtJumpDay
+        Assert.Equal(2, data.GetDailyTargetProcessByID(13));   // dtJumpNormalDay
+    }
+
+    [Fact]
+    public void SpeedUpJumpsFarAndDangerousEndsTheRunOfAPlayerStillOnIt()
+    {
+        Load();
+        gm.Lay(1, 1);
+        Do("left");
+        Assert.Equal(0f, Time.timeScale);   // the first SpeedUp shows its guide and holds play
+        Assert.NotNull(Active("SpeedUp"));
+        Do("left");                          // that touch only goes on
+        Assert.Null(Active("SpeedUp"));
+        Engine.Run(1f);
+        Assert.Equal(7.5f, X, 3);
+        gm.Lay(1, 6);
+        Do("left");
+        Assert.Equal(1f, Time.timeScale);   // a guide shows once
+        Engine.Run(1.2f);
+        Assert.Equal(15f, X, 3);
+        Assert.Equal(4, data.GetPoint());
+
+        gm.Lay(2, 11);
+        gm.Lay(2, 12);
+        Do("left");
+        Do("left");                          // guide dismissed
+        Do("left");                          // off in time, onto the next one
+        Assert.True(gm.isGaming);
+        Engine.Run(0.6f);
+        Assert.False(gm.isGaming);
+        Assert.True(Active("GameOverGroup") != null);
+    }
+
+    [Fact]
+    public void PickupsCountGuideOnceAndClearNearOnesWhileAnEffectRuns()
+    {
+        Load();
+        ContinuousMove chaser = Find<ContinuousMove>();
+        chaser.slowDuration = gm.noGapDuration = gm.carrotDuration = 0.5f;
+        data.diamondFactor = 2;
+        gm.LayPickup(0, 1);
+        Do("left");
+        Assert.Equal(2, data.GetDiamond());
+        Assert.Equal("2", Shown("Diamond"));
+
+        gm.LayPickup(1, 2);
+        GameObject near = gm.LayPickup(3, 6);
+        Do("left");
+        Assert.True(chaser.isSlowDown);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.NotNull(Active("Ice"));
+        Assert.False(near.activeSelf);
+        Do("left");
+        Engine.Run(0.2f);
+
+        gm.LayPickup(2, 3);
+        gm.PlatformAt(7.5f).gameObject.SetActive(false);
+        Do("left");
+        Assert.True(gm.noGapTime);
+        Assert.True(gm.PlatformAt(7.5f).isNoGap);
+        Do("left");
+        Engine.Run(0.2f);
+        Assert.False(gm.noGapTime);
+
+        gm.LayPickup(3, 4);
+        Do("left");
+        Assert.True(gm.carrotTime);
+        Assert.Equal(6f, EFFSeparate.instance.transform.position.x, 3);
+        Do("left");
+        Engine.Run(0.2f);
+
+        gm.LayPickup(1, 5);
+        Do("left");
+        Assert.True(chaser.isSlowDown);
+        Assert.Equal(1f, Time.timeScale);
+        player.LaunchGameOver();
+        Assert.Equal(2, data.GetDailyTargetProcessByID(9));    // dtEatIceDay
+        Assert.Equal(1, data.GetDailyTargetProcessByID(11));   // dtEatNoGapDay
+        Assert.Equal(1, data.GetDailyTargetProcessByID(10));   // dtEatSeperateDay
+    }
+
+    [Fact]
+    public void AFallEndsTheRunAndAfterFiveSecondsTheEndShowsItsScore()
+    {
+        Load();
+        Do("left");
+        gm.PlatformAt(3f).gameObject.SetActive(false);
+        Do("left");
+        Assert.False(gm.isGaming);
+        Assert.Equal("5", Shown("TimeDown"));
+        Engine.Run(4.4f);
+        Assert.Null(Active("Score"));
+        Engine.Run(0.6f);
+        Assert.Equal("0", Shown("TimeDown"));
+        Assert.Equal("1", Shown("Score"));
+        Assert.NotNull(Active("BtnAgain"));
+        Assert.Equal(1, data.GetDailyTargetProcessByID(19));   // dtDeathDay
+    }
+
+    [Fact]
+    public void TheChaserReachingThePlayerEndsTheRun()
+    {
+        Load();
+        Find<ContinuousMove>().speed = 60f;
+        Engine.Run(0.2f);
+        Assert.False(gm.isGaming);
+    }
+
+    [Fact]
+    public void EscapeOpensAndClosesTheQuitPromptAndTheAdButtonTipsWhileNoVideo()
+    {
+        Load(() => PlayerPrefs.SetInt("Language", 1), false);
+        Do("button ItemADCarrotaJam");
+        TipDialog tip = Find<TipDialog>();
+        Assert.Equal(DataManager.languageCH["ADVideoPerpare"], tip.contentText.text);
+        Assert.Null(Active("BtnCancel"));
+        Assert.Equal(0f, Active("BtnOK").transform.localPosition.x);
+        Do("button BtnOK");
+        Engine.Run(0.35f);
+        Assert.True(tip == null);
+
+        Do("escape");
+        TipDialog quit = Find<TipDialog>();
+        Assert.Equal("退出", quit.titleText.text);
+        Assert.Equal(DataManager.languageCH["WantToQuit"], quit.contentText.text);
+        Do("escape");
+        Engine.Run(0.35f);
+        Assert.True(quit == null);
+
+        Do("escape");
+        Do("button BtnOK");
+        Engine.Run(0.2f);
+        Assert.False(Engine.QuitRequested);
+        Engine.Run(0.15f);
+        Assert.True(Engine.QuitRequested);
+    }
+}
