@@ -61,6 +61,7 @@ namespace TalroDor.Host
                 }
                 Engine.Run(LineTime);
                 Show();
+                if (Engine.QuitRequested) break;
             }
             return 0;
         }
@@ -117,10 +118,10 @@ namespace TalroDor.Host
                     Input.SetMouse(new Vector3(n[n.Length - 2], n[n.Length - 1], 0f), false);
                     return true;
                 case "shake":
-                    Vector3 rest0 = Input.acceleration;
-                    Input.SetAcceleration(rest0 + new Vector3(2f, 0f, 0f));
+                    Vector3 still = Input.acceleration;
+                    Input.SetAcceleration(still + new Vector3(2f, 0f, 0f));
                     Engine.Step();
-                    Input.SetAcceleration(rest0);
+                    Input.SetAcceleration(still);
                     return true;
                 case "press":
                 case "click":

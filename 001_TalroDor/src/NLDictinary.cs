@@ -104,6 +104,7 @@ public class NLDictinary
     }
     public void FlushDelete()
     {
+        DeltedSingn.Sort((a, b) => b.CompareTo(a));
         foreach (int _i in DeltedSingn)
         {
             Keys.RemoveAt(_i);

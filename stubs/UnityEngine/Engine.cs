@@ -74,7 +74,8 @@ namespace UnityEngine
                 Time.deltaTime = deltaTime * Time.timeScale;
                 time += Time.deltaTime; unscaledTime += deltaTime;
                 StartPending();
-                if (Time.deltaTime > 0) Pass(Msg.FixedUpdate);
+                // One fixed step per frame, so the fixed step is the frame's step (as the contract has it).
+                if (Time.deltaTime > 0) { Time.fixedDeltaTime = Time.deltaTime; Pass(Msg.FixedUpdate); }
                 Pass(Msg.Update);
                 Coroutine.RunAll(false);
                 RunTimers();

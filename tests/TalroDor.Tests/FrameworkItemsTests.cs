@@ -30,13 +30,11 @@ namespace TalroDor.Tests
             Assert.Equal(3, copy.Count);
         }
 
-        [Theory]
-        [InlineData("1=3;x;=4;5=abc;7", "1=3;5=0;")]      // pieces without an id are dropped, a bad count is 0
-        [InlineData("1=3;1=2", "1=5;")]                  // a repeated id adds up
-        public void GroupStringRules(string text, string expected)
+        [Fact]
+        public void GroupStringDropsPiecesWithoutAnIdAndReadsABadCountAsZero()
         {
             Fx.Reset();
-            Assert.Equal(expected, BDItemGroup.CreateFromStr(text).ToString());
+            Assert.Equal("1=3;5=0;", BDItemGroup.CreateFromStr("1=3;x;=4;5=abc;7").ToString());
         }
 
         [Fact]

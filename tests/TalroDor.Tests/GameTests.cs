@@ -45,6 +45,9 @@ public class GameTests
 
     void Do(string line) { Assert.True(scene.Command(line), line); }
 
+    /// <summary> The touch that ends a guide's pause, then the effect's 0.5 s runs out. </summary>
+    void GoOn() { Do("left"); Engine.Run(0.6f); }
+
     float X { get { return player.transform.position.x; } }
 
     [Fact]
@@ -125,7 +128,7 @@ public class GameTests
         Assert.NotNull(Active("SpeedUp"));
         Do("left");                          // that touch only goes on
         Assert.Null(Active("SpeedUp"));
-        Engine.Run(1f);
+        Engine.Run(1.25f);
         Assert.Equal(7.5f, X, 3);
         gm.Lay(1, 6);
         Do("left");
@@ -164,24 +167,21 @@ public class GameTests
         Assert.Equal(0f, Time.timeScale);
         Assert.NotNull(Active("Ice"));
         Assert.False(near.activeSelf);
-        Do("left");
-        Engine.Run(0.2f);
+        GoOn();
 
         gm.LayPickup(2, 3);
         gm.PlatformAt(7.5f).gameObject.SetActive(false);
         Do("left");
         Assert.True(gm.noGapTime);
         Assert.True(gm.PlatformAt(7.5f).isNoGap);
-        Do("left");
-        Engine.Run(0.2f);
+        GoOn();
         Assert.False(gm.noGapTime);
 
         gm.LayPickup(3, 4);
         Do("left");
         Assert.True(gm.carrotTime);
         Assert.Equal(6f, EFFSeparate.instance.transform.position.x, 3);
-        Do("left");
-        Engine.Run(0.2f);
+        GoOn();
 
         gm.LayPickup(1, 5);
         Do("left");
@@ -207,8 +207,12 @@ public class GameTests
         Engine.Run(0.6f);
         Assert.Equal("0", Shown("TimeDown"));
         Assert.Equal("1", Shown("Score"));
-        Assert.NotNull(Active("BtnAgain"));
         Assert.Equal(1, data.GetDailyTargetProcessByID(19));   // dtDeathDay
+        Do("button BtnAgain");                                  // the scene again, tables read again
+        Engine.Step();
+        Assert.Equal("0", Shown("Point"));
+        Assert.NotNull(Active("BtnStart"));
+        Assert.Empty(Engine.Errors);
     }
 
     [Fact]

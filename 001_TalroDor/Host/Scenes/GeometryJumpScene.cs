@@ -345,11 +345,13 @@ namespace TalroDor.Host
             {
                 case "left":
                 case "right":
+                    // A touch that ends a guide's pause only goes on; any other lands before the lane shows.
+                    bool paused = Time.timeScale == 0f;
                     Touch t = new Touch { fingerId = 0, position = new Vector2(Screen.width * (w[0] == "left" ? 0.25f : 0.75f), Screen.height * 0.5f), phase = TouchPhase.Began };
                     Input.SetTouches(t);
                     Engine.Step();
                     Input.SetTouches();
-                    Engine.Run(0.35f);
+                    if (!paused) Engine.Run(0.35f);
                     System.Console.WriteLine("  lane: " + Lane());
                     return true;
                 case "escape":

@@ -113,7 +113,7 @@ internal class BannerAdBridgeAndroid : BannerAdBridge
                     linearLayout.Call("removeView", new object[] { objBannerAd });
                     currentActivity.Call<AndroidJavaObject>("findViewById", new object[] { new AndroidJavaClass("android.R$id").GetStatic<int>("content") }).Call("removeView", new object[] { linearLayout });
                 }
-                // Each Show adds a new wrapper layout. Remove takes away only the one stored last.
+                // Each Show adds a new wrapper layout, the only one on screen, which Remove takes away.
                 linearLayout = new AndroidJavaObject("android.widget.RelativeLayout", new object[]
                     {
                         currentActivity
