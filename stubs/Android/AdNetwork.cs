@@ -10,8 +10,8 @@ namespace Android
 {
     public static class AdNetwork
     {
-        public const int NETWORK_ERROR = 1000;
-        public const int NOT_INITIALISED = 1001;
+        internal const int NETWORK_ERROR = 1000;
+        internal const int NOT_INITIALISED = 1001;
         internal const float Moment = 0.5f;
         // A video plays, and an interstitial stays up, this long.
         internal const float ShowTime = 3f;

@@ -26,8 +26,8 @@ namespace UnityEngine
         public static Color color { get; set; } = Color.white;
 
         public static bool Button(Rect position, string text) => DoButton(text);
-        public static void Label(Rect position, string text) => building.Add(text);
-        public static void Label(Rect position, string text, GUIStyle style) => building.Add(text);
+        public static void Label(Rect position, string text) => AddLabel(text);
+        public static void Label(Rect position, string text, GUIStyle style) => AddLabel(text);
 
         internal static bool DoButton(string text)
         {
@@ -36,7 +36,8 @@ namespace UnityEngine
             pressUsed = true;   // one click reaches one button
             return true;
         }
-        internal static void AddLabel(string text) => building.Add(text);
+        // A null text draws nothing, as in Unity.
+        internal static void AddLabel(string text) { if (text != null) building.Add(text); }
 
         // ---- host side ----
         // Texts of the labels and buttons drawn in the last OnGUI pass, in drawing order.

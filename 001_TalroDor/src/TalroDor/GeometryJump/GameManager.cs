@@ -17,7 +17,7 @@ namespace TalroDor.GeometryJump
         public float smallSpace = 1.5f;
         /// <summary> Slots kept laid ahead of the player. </summary>
         public int aheadSlots = 14;
-        /// <summary> Slots at the start, and after a special platform, that are plain platforms. </summary>
+        /// <summary> Slots at the start that are plain platforms, so a run starts safe. </summary>
         public int safeSlots = 4;
         public float gapChance = 0.25f;
         public float specialChance = 0.2f;
@@ -30,7 +30,7 @@ namespace TalroDor.GeometryJump
         public bool noGapTime;
         /// <summary> Bridges laid by this bridge effect. </summary>
         public List<BasePlantform> noGapList = new List<BasePlantform>();
-        /// <summary> Platforms laid, left to right. </summary>
+        /// <summary> Platforms laid and not taken away yet. </summary>
         public List<BasePlantform> platforms = new List<BasePlantform>();
         List<GameObject> pickups = new List<GameObject>();
 
@@ -53,8 +53,8 @@ namespace TalroDor.GeometryJump
         }
 
         /// <summary>
-        /// Lays slots until aheadSlots are laid past the player, and takes away what is three
-        /// slots behind.
+        /// Lays slots until aheadSlots are laid past the player, and takes away what is more than
+        /// three slots behind.
         /// </summary>
         public void DoSpawn()
         {
@@ -96,7 +96,7 @@ namespace TalroDor.GeometryJump
             Lay(kind, lastSlot);
             if (kind != 0)
             {
-                // A SpeedUp lands steps slots on, so the slots up to there stay plain.
+                // A SpeedUp throws the player 4 slots on, so the slots up to there stay plain.
                 safeLeft = 4;
             }
             else if (Random.Range(0f, 1f) < pickupChance)

@@ -42,7 +42,7 @@ namespace TalroDor.GeometryJump
 
         void OnTouch(int _steps)
         {
-            // A player left behind by a reloaded scene lets go of the static events.
+            // A destroyed player still listening (its OnDisable never ran) lets go of the static events.
             if (this == null) { OnDisable(); return; }
             if (!gameManager.isGaming) return;
             if (paused)
