@@ -51,6 +51,8 @@ namespace UnityEngine
 
         public static void Reset(string persistentDataPath = null)
         {
+            // Every object goes as at a scene unload (OnDisable, OnDestroy), kept ones too.
+            foreach (var go in objects.ToArray()) if (!go.destroyed && go.transform.parentT is null) DestroyTree(go);
             foreach (var go in objects) { go.destroyed = true; foreach (var c in go.components) c.destroyed = true; }
             objects.Clear(); pendingDestroy.Clear(); timers.Clear(); pendingOps.Clear(); Errors.Clear();
             Coroutine.Reset(); Triggers.Reset(); Time.Reset();

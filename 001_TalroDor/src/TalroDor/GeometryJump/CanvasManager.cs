@@ -35,10 +35,9 @@ namespace TalroDor.GeometryJump
             lifeText.text = dataManager.GetLife().ToString();
         }
 
-        // A destroyed canvas still listening (its OnDisable never ran) lets go of the static events.
-        void OnSetPoint(int _point, int _thisPoint) { if (this == null) OnDisable(); else pointText.text = _point.ToString(); }
-        void OnSetDiamond(int _diamond, int _lastDiamond) { if (this == null) OnDisable(); else diamondText.text = _diamond.ToString(); }
-        void OnSetLife(int _life) { if (this == null) OnDisable(); else lifeText.text = _life.ToString(); }
+        void OnSetPoint(int _point, int _thisPoint) { pointText.text = _point.ToString(); }
+        void OnSetDiamond(int _diamond, int _lastDiamond) { diamondText.text = _diamond.ToString(); }
+        void OnSetLife(int _life) { lifeText.text = _life.ToString(); }
 
         /// <summary> "Dangerous", "Ice", "NoGap", "Separate" or "SpeedUp" </summary>
         public void ShowGuide(string _name)

@@ -42,8 +42,6 @@ namespace TalroDor.GeometryJump
 
         void OnTouch(int _steps)
         {
-            // A destroyed player still listening (its OnDisable never ran) lets go of the static events.
-            if (this == null) { OnDisable(); return; }
             if (!gameManager.isGaming) return;
             if (paused)
             {
