@@ -51,7 +51,7 @@ namespace TalroDor.Host
             while ((line = Console.ReadLine()) != null)
             {
                 line = line.Trim();
-                if (line.Length == 0 || line.StartsWith("#")) continue;
+                if (line.Length == 0) continue;
                 if (line == "quit") break;
                 Console.WriteLine("> " + line);
                 if (!Do(line))

@@ -14,7 +14,7 @@ namespace Android
         internal const int NOT_INITIALISED = 1001;
         internal const float Moment = 0.5f;
         // A video plays, and an interstitial stays up, this long.
-        internal const float ShowTime = 3f;
+        internal const float ShowTime = 2f;
 
         static android.app.Activity failingRun;
 

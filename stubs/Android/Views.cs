@@ -50,20 +50,16 @@ namespace android.widget
     public class RelativeLayout : view.ViewGroup
     {
         public const int ALIGN_PARENT_TOP = 10;
-        public const int ALIGN_PARENT_BOTTOM = 12;
 
         public RelativeLayout(content.Context context) : base(context) { }
 
         public class LayoutParams
         {
-            public int width, height, topMargin, bottomMargin;
+            public int topMargin, bottomMargin;
             internal readonly List<int> rules = new List<int>();
 
-            public LayoutParams(int width, int height)
-            {
-                this.width = width;
-                this.height = height;
-            }
+            // The size in pixels; nothing is measured here.
+            public LayoutParams(int width, int height) { }
 
             public void addRule(int verb) { rules.Add(verb); }
         }

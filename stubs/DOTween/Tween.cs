@@ -10,7 +10,7 @@ namespace DG.Tweening
     // Only the eases the game names, plus OutQuad, DOTween's default ease for tweeners.
     public enum Ease { Linear, InSine, OutQuad, OutBack, OutElastic, InOutElastic }
 
-    public enum LoopType { Restart, Yoyo, Incremental }
+    public enum LoopType { Restart, Yoyo }
 
     /// <summary>
     /// A tween: waits its delay, reads its start value, then moves to the end value over the duration
@@ -88,8 +88,6 @@ namespace DG.Tweening
             {
                 case LoopType.Yoyo:
                     return loop % 2 == 0 ? Easing.Evaluate(ease, f, overshoot) : Easing.Evaluate(ease, 1f - f, overshoot);
-                case LoopType.Incremental:
-                    return loop + Easing.Evaluate(ease, f, overshoot);
                 default:
                     return Easing.Evaluate(ease, f, overshoot);
             }

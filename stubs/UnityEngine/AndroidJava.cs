@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     public delegate void AndroidJavaRunnable();
 
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         internal readonly Type type;
         internal readonly object instance;   // null for a class
@@ -33,9 +33,7 @@ namespace UnityEngine
         public FieldType Get<FieldType>(string fieldName) => JavaBridge.To<FieldType>(JavaBridge.Get(type, instance, fieldName));
         public void Set<FieldType>(string fieldName, FieldType val) => JavaBridge.Set(type, instance, fieldName, val);
         public FieldType GetStatic<FieldType>(string fieldName) => JavaBridge.To<FieldType>(JavaBridge.Get(type, null, fieldName));
-        public void SetStatic<FieldType>(string fieldName, FieldType val) => JavaBridge.Set(type, null, fieldName, val);
 
-        public void Dispose() { }
         public override string ToString() => instance != null ? instance.ToString() : type.FullName;
     }
 
@@ -47,10 +45,7 @@ namespace UnityEngine
     // The Java side calls proxy.Invoke(name, args); that calls this class's own C# method of that name, as Unity does.
     public class AndroidJavaProxy
     {
-        public AndroidJavaProxy(string javaInterface) { javaInterfaceName = javaInterface; }
-
-        // Host side: the name of the Java interface this proxy implements.
-        public string javaInterfaceName { get; }
+        public AndroidJavaProxy(string javaInterface) { }
 
         public virtual AndroidJavaObject Invoke(string methodName, object[] args)
         {

@@ -13,22 +13,19 @@ namespace UnityEngine
     {
         [SerializeField] AudioClip m_Clip;
         [SerializeField] float m_Volume = 1;
-        [SerializeField] bool m_Loop;
 
         public AudioClip clip { get => m_Clip; set => m_Clip = value; }
         public float volume { get => m_Volume; set => m_Volume = Mathf.Clamp01(value); }
-        public bool loop { get => m_Loop; set => m_Loop = value; }
         public bool isPlaying { get; private set; }
 
         float startedAt;
 
         public void Play() { isPlaying = m_Clip != null; startedAt = Time.realtimeSinceStartup; }
-        public void Stop() { isPlaying = false; }
 
-        // Called by the engine loop: a clip that is not looping stops at its end (unscaled clock).
+        // Called by the engine loop: a clip stops at its end (unscaled clock).
         void Update()
         {
-            if (isPlaying && !m_Loop && m_Clip != null && Time.realtimeSinceStartup - startedAt >= m_Clip.length) isPlaying = false;
+            if (isPlaying && m_Clip != null && Time.realtimeSinceStartup - startedAt >= m_Clip.length) isPlaying = false;
         }
     }
 }

@@ -1,6 +1,5 @@
 // Stand-in for Unity's Component, Behaviour and MonoBehaviour: lifecycle state kept for the engine loop, component
 // lookups through the GameObject, coroutines and Invoke timers.
-using System;
 using System.Collections;
 
 namespace UnityEngine
@@ -14,7 +13,6 @@ namespace UnityEngine
         public Transform transform => go?.transform;
 
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type type) => go.GetComponent(type);
         public T[] GetComponents<T>() => go.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
@@ -25,17 +23,7 @@ namespace UnityEngine
     {
         internal bool on = true;
 
-        // Switching calls OnEnable/OnDisable when the object is active (and awake).
-        public bool enabled
-        {
-            get => on;
-            set
-            {
-                if (on == value) return;
-                on = value;
-                if (value) Engine.Enable(this); else Engine.Disable(this);
-            }
-        }
+        public bool enabled => on;
     }
 
     public class MonoBehaviour : Behaviour

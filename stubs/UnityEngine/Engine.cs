@@ -24,7 +24,6 @@ namespace UnityEngine
         static readonly Dictionary<Type, MethodInfo[]> messages = new Dictionary<Type, MethodInfo[]>();
         static readonly Dictionary<(Type, string), MethodInfo> named = new Dictionary<(Type, string), MethodInfo>();
         static string pendingScene, persistent;
-        internal static string sceneName = "";
         internal static int frame, wakeSuppressed;
         internal static bool inStep;
         internal static double time, unscaledTime;
@@ -57,7 +56,7 @@ namespace UnityEngine
             objects.Clear(); pendingDestroy.Clear(); timers.Clear(); pendingOps.Clear(); Errors.Clear();
             Coroutine.Reset(); Triggers.Reset(); Time.Reset();
             Physics2D.gravity = new Vector2(0, -9.81f);
-            pendingScene = null; sceneName = "";
+            pendingScene = null;
             frame = 0; wakeSuppressed = 0; time = unscaledTime = 0; inStep = false; QuitRequested = false;
             Input.Reset(); GUI.Reset();
             persistent = persistentDataPath;
@@ -72,7 +71,6 @@ namespace UnityEngine
             try
             {
                 frame++;
-                Time.unscaledDeltaTime = deltaTime;
                 Time.deltaTime = deltaTime * Time.timeScale;
                 time += Time.deltaTime; unscaledTime += deltaTime;
                 StartPending();
@@ -296,7 +294,6 @@ namespace UnityEngine
             foreach (var go in objects.ToArray())
                 if (!go.destroyed && go.transform.parentT is null && !go.keep) DestroyTree(go);
             objects.RemoveAll(g => g.destroyed);
-            sceneName = name;
             scenes[name]();
             foreach (var op in pendingOps) op.isDone = true;
             pendingOps.Clear();

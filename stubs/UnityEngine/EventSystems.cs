@@ -10,18 +10,12 @@ namespace UnityEngine.EventSystems
 
     public class BaseEventData
     {
-        public BaseEventData(EventSystem eventSystem) { currentEventSystem = eventSystem; }
-        public EventSystem currentEventSystem { get; }
-        public bool used { get; private set; }
-        public void Use() { used = true; }
+        public BaseEventData(EventSystem eventSystem) { }
     }
 
     public class PointerEventData : BaseEventData
     {
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-        public Vector2 position { get; set; }
-        public Vector2 pressPosition { get; set; }
-        public GameObject pointerPress { get; set; }
     }
 
     public abstract class UIBehaviour : MonoBehaviour
@@ -36,7 +30,7 @@ namespace UnityEngine.EventSystems
     {
         static EventSystem s_current;
         // The last enabled EventSystem, null when the scene has none (as in Unity).
-        public static EventSystem current { get => s_current != null ? s_current : null; set => s_current = value; }
+        public static EventSystem current => s_current != null ? s_current : null;
 
         void OnEnable() { s_current = this; }
         void OnDisable() { if (s_current == this) s_current = null; }
@@ -61,8 +55,7 @@ namespace UnityEngine.EventSystems
                 foreach (var c in t.gameObject.GetComponents<Component>())
                     if (c is T h && (!(c is Behaviour b) || b.enabled)) handlers.Add(h);
                 if (handlers.Count == 0) continue;
-                Vector2 pos = Input.mousePosition;
-                var data = new PointerEventData(current) { position = pos, pressPosition = pos, pointerPress = t.gameObject };
+                var data = new PointerEventData(current);
                 foreach (var h in handlers) call(h, data);
                 return true;
             }

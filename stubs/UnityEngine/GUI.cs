@@ -11,7 +11,7 @@ namespace UnityEngine
 
     public class GUIStyle
     {
-        public GUIStyleState normal { get; set; } = new GUIStyleState();
+        public GUIStyleState normal { get; } = new GUIStyleState();
         public int fontSize { get; set; }
     }
 
@@ -26,7 +26,6 @@ namespace UnityEngine
         public static Color color { get; set; } = Color.white;
 
         public static bool Button(Rect position, string text) => DoButton(text);
-        public static void Label(Rect position, string text) => AddLabel(text);
         public static void Label(Rect position, string text, GUIStyle style) => AddLabel(text);
 
         internal static bool DoButton(string text)

@@ -13,8 +13,6 @@ namespace UnityEngine
         internal bool active = true, keep;
         Transform tr;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -64,8 +62,7 @@ namespace UnityEngine
             if (componentType.IsAbstract || !typeof(Component).IsAssignableFrom(componentType))
                 throw new ArgumentException("AddComponent: cannot add " + componentType.Name);
             foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var need in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-                    if (need != null && GetComponent(need) is null) AddComponent(need);
+                if (r.m_Type0 != null && GetComponent(r.m_Type0) is null) AddComponent(r.m_Type0);
             var c = Attach((Component)Create(componentType));
             if (Engine.wakeSuppressed == 0 && activeInHierarchy) Engine.Wake(c);
             return c;

@@ -1,39 +1,34 @@
-// Stand-in for Unity's Input: no devices; the host sets keys, mouse, touches, acceleration and the gyroscope,
+// Stand-in for Unity's Input: no devices; the host sets keys, mouse, touches and acceleration,
 // and Engine.Step calls EndFrame so "down"/"up" flags last exactly one frame.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+    public enum TouchPhase { Began = 0, Ended = 3 }
 
     public struct Touch
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
         public float pressure { get; set; }
         public float maximumPossiblePressure { get; set; }
-        public int tapCount { get; set; }
     }
 
     public class Gyroscope
     {
         public bool enabled { get; set; }
-        // Host-settable; a phone held upright by default.
-        public Quaternion attitude { get; set; } = Quaternion.identity;
-        public Vector3 gravity { get; set; } = new Vector3(0, -1, 0);
+        public Vector3 gravity { get; } = new Vector3(0, -1, 0);
     }
 
     public class Input
     {
-        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
         static bool mouseHeld, mouseDown, mouseUp;
         static Touch[] touchList = new Touch[0];
 
         public static bool GetKey(KeyCode key) => held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => up.Contains(key);
 
         public static Vector3 mousePosition { get; private set; }
         public static bool GetMouseButton(int button) => button == 0 && mouseHeld;
@@ -42,7 +37,6 @@ namespace UnityEngine
 
         public static int touchCount => touchList.Length;
         public static Touch GetTouch(int index) => touchList[index];
-        public static Touch[] touches => (Touch[])touchList.Clone();
         // Host-settable: with false the game falls back to hold time instead of pressure.
         public static bool touchPressureSupported { get; set; }
 
@@ -53,7 +47,7 @@ namespace UnityEngine
         public static void SetKey(KeyCode k, bool isDown)
         {
             if (isDown) { if (held.Add(k)) down.Add(k); }
-            else if (held.Remove(k)) up.Add(k);
+            else held.Remove(k);
         }
 
         public static void SetMouse(Vector3 position, bool buttonDown)
@@ -69,7 +63,7 @@ namespace UnityEngine
 
         internal static void EndFrame()
         {
-            down.Clear(); up.Clear();
+            down.Clear();
             mouseDown = mouseUp = false;
         }
 

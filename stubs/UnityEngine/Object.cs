@@ -62,27 +62,11 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
 
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            var found = new List<T>();
-            foreach (var go in Engine.objects)
-                if (!go.destroyed && go.activeInHierarchy)
-                {
-                    if (go is T g) found.Add(g);
-                    foreach (var c in go.components) if (c is T t) found.Add(t);
-                }
-            return found.ToArray();
-        }
-
         // ---- Instantiate ----
-        // Without a parent the clone is a root at the original's world position and rotation; with a parent (and no
-        // position) it keeps the original's local values under that parent.
-        public static T Instantiate<T>(T original) where T : Object => Clone(original, null, false, default, default);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => Clone(original, parent, false, default, default);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Clone(original, null, true, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => Clone(original, parent, true, position, rotation);
+        // The clone is a root at the original's world position and rotation.
+        public static T Instantiate<T>(T original) where T : Object => Clone(original);
 
-        static T Clone<T>(T original, Transform parent, bool pose, Vector3 pos, Quaternion rot) where T : Object
+        static T Clone<T>(T original) where T : Object
         {
             if (Dead(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject src = original as GameObject ?? (original as Component)?.go;
@@ -104,9 +88,7 @@ namespace UnityEngine
             finally { Engine.wakeSuppressed--; }
             root.name = src.name + "(Clone)";
             var t = root.transform;
-            if (parent is not null) t.SetParent(parent, false);
-            if (pose) { t.position = pos; t.rotation = rot; }
-            else if (parent is null) { t.position = src.transform.position; t.rotation = src.transform.rotation; }
+            t.position = src.transform.position; t.rotation = src.transform.rotation;
             Engine.Activated(root);
             return (T)map[original];
         }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's physics (no forces, no collisions): colliders with box/sphere sizes, Rigidbody flags,
+// Stand-in for Unity's physics (no forces, no collisions): colliders with sizes (a unit box, a sphere's radius, a 2D box's size), Rigidbody flags,
 // Physics2D.gravity, and a simple trigger pass run each frame: when two enabled colliders on active objects start
 // to overlap (bounds from the collider's size scaled by the transform; 2D colliders compare x and y only) and at
 // least one of them is a trigger, OnTriggerEnter(Collider) / OnTriggerEnter2D(Collider2D) is sent to the
@@ -14,7 +14,6 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
-        public Bounds bounds => Box;
         internal virtual Bounds Box => Triggers.Shape(transform, Vector3.zero, Vector3.zero);
         bool ITriggerShape.On => enabled;
         bool ITriggerShape.Trigger => isTrigger;
@@ -23,14 +22,11 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center { get; set; }
-        public Vector3 size { get; set; } = Vector3.one;
-        internal override Bounds Box => Triggers.Shape(transform, center, size);
+        internal override Bounds Box => Triggers.Shape(transform, Vector3.zero, Vector3.one);
     }
 
     public class SphereCollider : Collider
     {
-        public Vector3 center { get; set; }
         public float radius { get; set; } = 0.5f;
         internal override Bounds Box
         {
@@ -38,19 +34,16 @@ namespace UnityEngine
             {
                 var s = transform.lossyScale;
                 float d = 2 * radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)));
-                return new Bounds(transform.TransformPoint(center), new Vector3(d, d, d));
+                return new Bounds(transform.TransformPoint(Vector3.zero), new Vector3(d, d, d));
             }
         }
     }
 
     public class Collider2D : Component, ITriggerShape
     {
-        public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
-        public Vector2 offset { get; set; }
-        public Bounds bounds => Box;
-        internal virtual Bounds Box => Triggers.Shape(transform, offset, Vector3.zero);
-        bool ITriggerShape.On => enabled;
+        internal virtual Bounds Box => Triggers.Shape(transform, Vector3.zero, Vector3.zero);
+        bool ITriggerShape.On => true;
         bool ITriggerShape.Trigger => isTrigger;
         Bounds ITriggerShape.Box => Box;
     }
@@ -58,7 +51,7 @@ namespace UnityEngine
     public class BoxCollider2D : Collider2D
     {
         public Vector2 size { get; set; } = Vector2.one;
-        internal override Bounds Box => Triggers.Shape(transform, offset, size);
+        internal override Bounds Box => Triggers.Shape(transform, Vector3.zero, size);
     }
 
     public class Rigidbody : Component

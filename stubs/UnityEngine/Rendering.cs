@@ -42,9 +42,8 @@ namespace UnityEngine
     public class Renderer : Component
     {
         Material mat;
-        public bool enabled { get; set; } = true;
         public int sortingOrder { get; set; }
-        public Material material { get => mat ??= new Material(); set => mat = value; }
+        public Material material => mat ??= new Material();
         // Centred on the object; size = the drawn size (1 x 1 x 1 here, a sprite's bounds for a SpriteRenderer) times the scale.
         public Bounds bounds
         {
@@ -64,16 +63,15 @@ namespace UnityEngine
         internal override Vector3 LocalSize => sprite is null ? Vector3.one : sprite.bounds.size;
     }
 
-    // A blank placeholder; its bounds (1 x 1 units by default) are host-settable.
+    // A blank placeholder of 1 x 1 units.
     public sealed class Sprite : Object
     {
-        public Bounds bounds { get; set; } = new Bounds(Vector3.zero, new Vector3(1, 1, 0));
+        public Bounds bounds { get; } = new Bounds(Vector3.zero, new Vector3(1, 1, 0));
     }
 
     public class Material : Object
     {
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-        public Color color { get; set; } = Color.white;
         public void SetFloat(string name, float value) => floats[name] = value;
         public float GetFloat(string name) => floats.TryGetValue(name, out var v) ? v : 0f;
     }
@@ -84,8 +82,6 @@ namespace UnityEngine
 
     public sealed class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
+        public void Play() { }
     }
 }

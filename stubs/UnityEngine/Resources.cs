@@ -11,7 +11,6 @@ namespace UnityEngine
         static readonly string[] images = { ".png", ".jpg", ".jpeg", ".psd", ".tga" };
 
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
-        public static Object Load(string path) => Load(path, typeof(Object));
 
         public static Object Load(string path, Type systemTypeInstance)
         {
@@ -42,13 +41,11 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly byte[] data;
-        public TextAsset() : this("") { }
         public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); }
         internal TextAsset(byte[] bytes, string name) { data = bytes; this.name = name; }
 
         // UTF-8 (a byte-order mark is dropped).
         public string text => new StreamReader(new MemoryStream(data), Encoding.UTF8, true).ReadToEnd();
-        public byte[] bytes => data;
         public override string ToString() => text;
     }
 }

@@ -3,11 +3,6 @@
 // of the current frame when called inside one, at once otherwise). Unknown scene names throw.
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name { get; internal set; }
-    }
-
     public class SceneManager
     {
         public static void LoadScene(string sceneName) => Engine.LoadScene(sceneName, null);
@@ -19,8 +14,6 @@ namespace UnityEngine.SceneManagement
             Engine.LoadScene(sceneName, op);
             return op;
         }
-
-        public static Scene GetActiveScene() => new Scene { name = Engine.sceneName };
     }
 }
 
@@ -34,9 +27,9 @@ namespace UnityEngine
         public static RuntimePlatform platform => Engine.Platform;
         public static string persistentDataPath => Engine.PersistentDataPath;
         public static int targetFrameRate { get; set; } = -1;
-        // Host-settable player settings.
-        public static string identifier { get; set; } = "com.example.talrodor";
-        public static string productName { get; set; } = "TalroDor";
-        public static string version { get; set; } = "1.0";
+        // Player settings.
+        public static string identifier { get; } = "com.example.talrodor";
+        public static string productName { get; } = "TalroDor";
+        public static string version { get; } = "1.0";
     }
 }

@@ -6,11 +6,10 @@ namespace UnityEngine
     {
         public static float time => (float)Engine.time;
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float realtimeSinceStartup => (float)Engine.unscaledTime;
         public static float timeScale { get; set; } = 1f;
 
-        internal static void Reset() { deltaTime = unscaledDeltaTime = 0; fixedDeltaTime = 0.02f; timeScale = 1f; }
+        internal static void Reset() { deltaTime = 0; fixedDeltaTime = 0.02f; timeScale = 1f; }
     }
 }

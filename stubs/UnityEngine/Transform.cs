@@ -1,6 +1,5 @@
 // Stand-in for Unity's Transform and RectTransform (plain: no rendering): local position, rotation and scale; world
 // values go through the parent chain (position = the parent's TRS applied to the local position).
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -17,7 +16,6 @@ namespace UnityEngine
         public Vector3 localPosition { get => lp; set => lp = value; }
         public Quaternion localRotation { get => lr; set => lr = value; }
         public Vector3 localScale { get => ls; set => ls = value; }
-        public Vector3 localEulerAngles { get => lr.eulerAngles; set => lr = Quaternion.Euler(value); }
 
         public Vector3 position
         {
@@ -31,12 +29,10 @@ namespace UnityEngine
             set => lr = parentT is null ? value : Quaternion.Inverse(parentT.rotation) * value;
         }
 
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+        public Vector3 eulerAngles => rotation.eulerAngles;
         // Scales multiplied down the chain (rotation ignored, as Unity's "lossy" value allows).
         public Vector3 lossyScale => parentT is null ? ls : Vector3.Scale(parentT.lossyScale, ls);
         public Vector3 forward => rotation * Vector3.forward;
-        public Vector3 right => rotation * Vector3.right;
-        public Vector3 up => rotation * Vector3.up;
 
         public Transform parent { get => parentT; set => SetParent(value, true); }
         public Transform root { get { var t = this; while (t.parentT is not null) t = t.parentT; return t; } }

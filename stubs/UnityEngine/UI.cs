@@ -48,7 +48,7 @@ namespace UnityEngine.UI
         public class ButtonClickedEvent : UnityEvent { }
 
         ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
-        public ButtonClickedEvent onClick { get => m_OnClick; set => m_OnClick = value; }
+        public ButtonClickedEvent onClick => m_OnClick;
 
         public virtual void OnPointerClick(PointerEventData eventData)
         {

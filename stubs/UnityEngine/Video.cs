@@ -9,12 +9,9 @@ namespace UnityEngine.Video
         public event EventHandler prepareCompleted;
         public event EventHandler loopPointReached;
 
-        [SerializeField] string m_Url = "";
         [SerializeField] bool m_IsLooping;
         [SerializeField] double m_Length = 3;
 
-        public string url { get => m_Url; set => m_Url = value; }
-        public bool isLooping { get => m_IsLooping; set => m_IsLooping = value; }
         // Host-settable clip length in seconds.
         public double length { get => m_Length; set => m_Length = value; }
         public bool isPrepared { get; private set; }
@@ -32,8 +29,6 @@ namespace UnityEngine.Video
             isPlaying = true;
             startedAt = Time.realtimeSinceStartup;
         }
-
-        public void Stop() { isPlaying = false; isPrepared = false; preparing = false; }
 
         // Called by the engine loop each frame, like any Behaviour's Update.
         void Update()

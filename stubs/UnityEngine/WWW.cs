@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         static readonly HttpClient client = new HttpClient();
 
@@ -17,7 +17,6 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             task = Task.Run(async () =>
             {
                 try
@@ -30,12 +29,10 @@ namespace UnityEngine
             });
         }
 
-        public string url { get; }
         public bool isDone => task.IsCompleted;
         public override bool keepWaiting => !task.IsCompleted;
         // Like Unity, null while the request runs or when it succeeded.
         public string error => isDone ? err : null;
-        public byte[] bytes => isDone ? data : new byte[0];
         public string text
         {
             get
@@ -45,7 +42,5 @@ namespace UnityEngine
                 return Encoding.UTF8.GetString(data, bom, data.Length - bom);
             }
         }
-
-        public void Dispose() { }
     }
 }

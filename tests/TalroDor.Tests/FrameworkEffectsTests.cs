@@ -23,8 +23,6 @@ namespace TalroDor.Tests.Framework
             return s;
         }
 
-        static GameObject Find(string name) => Engine.AllObjects.FirstOrDefault(g => g.name == name);
-
         [Fact]
         public void SpriteLivesFromTheEndOfItsDelayAndDiesByTimeOrDistanceInEachMode()
         {
@@ -44,7 +42,7 @@ namespace TalroDor.Tests.Framework
             Assert.InRange(mover.transform.position.z, 3f, 3.5f);
             Engine.Run(0.2f);
             Assert.False(off.gameObject.activeSelf);
-            Assert.True(part == null && Find("Part").activeSelf);
+            Assert.True(part == null && Fx.Find("Part").activeSelf);
             Assert.True(gone == null);
             float t = keep._TimeLife;
             Engine.Step();
@@ -102,7 +100,7 @@ namespace TalroDor.Tests.Framework
             Assert.True(sleeper.activeSelf);
             Assert.False(waker.activeSelf);
             Assert.Equal(1, ping.Count);
-            GameObject copy = Find("Proto(Clone)");
+            GameObject copy = Fx.Find("Proto(Clone)");
             Assert.Same(parent.transform, copy.transform.parent);
             Assert.Equal(new Vector3(1, 2, 3), copy.transform.position);
         }
@@ -126,11 +124,11 @@ namespace TalroDor.Tests.Framework
             gun.Duration = 0.2f;
             gun.RequestCommand("fire");
             Engine.Step();
-            Assert.Null(Find("Mirr_Hand"));
+            Assert.Null(Fx.Find("Mirr_Hand"));
 
             gun.RequestCommand("Fire");
             Engine.Run(0.3f);
-            Transform mirr = Find("Mirr_Hand").transform;
+            Transform mirr = Fx.Find("Mirr_Hand").transform;
             Assert.Same(NSpriteRoot.ROOT.transform, mirr.parent);
             NSprite[] sparks = mirr.GetComponentsInChildren<NSprite>().Where(s => s.transform != mirr).ToArray();
             Assert.Equal(2, sparks.Length);
@@ -316,9 +314,9 @@ namespace TalroDor.Tests.Framework
             loader.Delay = 0.3f;
             Engine.Run(0.2f);
             Assert.True(sfx.isPlaying);
-            Assert.Null(Find("NextMarker"));
+            Assert.Null(Fx.Find("NextMarker"));
             Engine.Run(0.3f);
-            Assert.NotNull(Find("NextMarker"));
+            Assert.NotNull(Fx.Find("NextMarker"));
             Assert.True(loader == null);
         }
 

@@ -1,9 +1,5 @@
 using System;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
-using System.Threading;
-using System.Threading.Tasks;
 using NL.Web;
 using UnityEngine;
 using Xunit;
@@ -103,31 +99,17 @@ namespace TalroDor.Tests.Framework
         public void DepotRequestsPropsFromTheServerAndLoadsTheTable()
         {
             Fw.Reset();
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            using HttpListener http = new HttpListener();
-            http.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            http.Start();
             string table = "id\tname\ttype\n201\tSword\tability\n", asked = null;
-            Task serve = Task.Run(() =>
+            using Fx.Web web = new Fx.Web(r =>
             {
-                HttpListenerContext c = http.GetContext();
-                asked = c.Request.Url.PathAndQuery;
-                byte[] body = Encoding.UTF8.GetBytes("result=" + Convert.ToBase64String(Encoding.UTF8.GetBytes(table)) + "\nbag=201=2");
-                c.Response.OutputStream.Write(body, 0, body.Length);
-                c.Response.Close();
+                asked = r.Url.PathAndQuery;
+                return (200, "result=" + Convert.ToBase64String(Encoding.UTF8.GetBytes(table)) + "\nbag=201=2");
             });
-            ICWebCenter.ServerAddress = "http://127.0.0.1:" + port + "/game";
+            ICWebCenter.ServerAddress = web.Url + "game";
             Fw.Go("Web").AddComponent<ICWebCenter>();
             BDepot depot = Fw.Go("Depot").AddComponent<BDepot>();
             depot.RequestProp();
-            for (int i = 0; i < 300 && depot["201"] == null; i++)
-            {
-                Engine.Step();
-                Thread.Sleep(10);
-            }
+            Fx.RunUntil(() => depot["201"] != null, 5f);
             Assert.Equal("/game/RequestProp", asked);
             Assert.Equal("Sword", depot["201"].name);
             Assert.True(depot["201"].Typeof(BDItemType.itAbility));

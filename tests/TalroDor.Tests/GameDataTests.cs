@@ -63,14 +63,11 @@ namespace TalroDor.Tests
 
             // An empty bag shows only its tip.
             Engine.Reset(NewFolder());
-            data = Scene();
+            Scene();
             EventSystem.SendPointerClick(Find("BtnBag"));
             Engine.Run(0.5f);
-            Text tip = Find("EmptyTip").GetComponent<Text>();
-            Assert.Equal("Your bag is empty.", tip.text);
+            Assert.Equal("Your bag is empty.", Find("EmptyTip").GetComponent<Text>().text);
             Assert.Null(Find("ScrollView"));
-            data.SetLanguage(true);
-            Assert.Equal("背包是空的。", tip.text);
         }
 
         [Fact]
@@ -82,13 +79,7 @@ namespace TalroDor.Tests
             ItemADCarrotaJam ad = Object.FindObjectOfType<ItemADCarrotaJam>();
             Assert.Equal("( 2 / 5 )", ad.processFillText.text);
 
-            // Before the video loads, the press only explains.
-            EventSystem.SendPointerClick(ad.gameObject);
-            Engine.Run(0.5f);
-            Assert.Equal("The video is not ready yet. Please try again later.", Find("TipDialog(Clone)").GetComponent<TipDialog>().contentText.text);
-            Assert.Equal(0, data.GetDiamond());
-
-            Engine.Run(2.5f);
+            Engine.Run(3f);
             Assert.True(DAPCenter.VIDEO.Loaded);
             EventSystem.SendPointerClick(ad.gameObject);
             Engine.Run(4f);

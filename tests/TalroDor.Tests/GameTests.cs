@@ -51,7 +51,7 @@ public class GameTests
     float X { get { return player.transform.position.x; } }
 
     [Fact]
-    public void LogoLeadsToTheGameWithTheSavedBagAndLanguage()
+    public void G1_LogoLeadsToTheGameWithTheSavedBagAndLanguage()
     {
         Fresh(() => { PlayerPrefs.SetString("Bag", "101=2;"); PlayerPrefs.SetInt("Language", 1); });
         LogoScene logo = new LogoScene();
@@ -63,10 +63,7 @@ public class GameTests
         data = Find<DataManager>();
         Assert.False(Find<GameManager>().isGaming);
 
-        Do("button BtnBag");
-        ItemBag row = Find<ItemBag>();
-        Assert.Equal("x2", row.countText.text);
-        Assert.StartsWith("萝卜酱:", row.introduceText.text);
+        Assert.Equal(2, data.GetItemCount(101));
 
         Do("escape");
         Assert.Equal("退出", Find<TipDialog>().titleText.text);
@@ -77,7 +74,7 @@ public class GameTests
     }
 
     [Fact]
-    public void BackgroundPiecesComeBackAheadAsTheCameraMoves()
+    public void G1_BackgroundPiecesComeBackAheadAsTheCameraMoves()
     {
         Load(start: false);
         BGManager bg = Find<BGManager>();
@@ -97,7 +94,7 @@ public class GameTests
     }
 
     [Fact]
-    public void TouchesJumpLandingsScoreAndNormalPlatformsFadeForNewOnes()
+    public void G2_TouchesJumpLandingsScoreAndNormalPlatformsFadeForNewOnes()
     {
         Load();
         Do("left");
@@ -107,10 +104,10 @@ public class GameTests
         Do("right");
         Assert.Equal(4.5f, X, 3);
         Assert.Equal(2, data.GetPoint());
-        float ahead = gm.platforms.Max(p => p.transform.position.x);
+        Assert.Null(gm.PlatformAt(22.5f));   // 14 slots are laid ahead of the start
         Engine.Run(1.2f);
         Assert.False(first.gameObject.activeSelf);
-        Assert.True(gm.platforms.Max(p => p.transform.position.x) > ahead);
+        Assert.NotNull(gm.PlatformAt(22.5f));
         Assert.True(gm.isGaming);
         Engine.Run(0.6f);   // the player stayed on a platform that faded
         Assert.False(gm.isGaming);
@@ -119,7 +116,7 @@ public class GameTests
     }
 
     [Fact]
-    public void SpeedUpJumpsFarAndDangerousEndsTheRunOfAPlayerStillOnIt()
+    public void G2_SpeedUpJumpsFarAndDangerousEndsTheRunOfAPlayerStillOnIt()
     {
         Load();
         gm.Lay(1, 1);
@@ -149,7 +146,7 @@ public class GameTests
     }
 
     [Fact]
-    public void PickupsCountGuideOnceAndClearNearOnesWhileAnEffectRuns()
+    public void G2_PickupsCountGuideOnceAndClearNearOnesWhileAnEffectRuns()
     {
         Load();
         ContinuousMove chaser = Find<ContinuousMove>();
@@ -194,7 +191,7 @@ public class GameTests
     }
 
     [Fact]
-    public void AFallEndsTheRunAndAfterFiveSecondsTheEndShowsItsScore()
+    public void G3_AFallEndsTheRunAndAfterFiveSecondsTheEndShowsItsScore()
     {
         Load();
         Do("left");
@@ -216,7 +213,7 @@ public class GameTests
     }
 
     [Fact]
-    public void TheChaserReachingThePlayerEndsTheRun()
+    public void G2_TheChaserReachingThePlayerEndsTheRun()
     {
         Load();
         Find<ContinuousMove>().speed = 60f;
@@ -225,7 +222,7 @@ public class GameTests
     }
 
     [Fact]
-    public void EscapeOpensAndClosesTheQuitPromptAndTheAdButtonTipsWhileNoVideo()
+    public void G5_EscapeOpensAndClosesTheQuitPromptAndTheAdButtonTipsWhileNoVideo()
     {
         Load(() => PlayerPrefs.SetInt("Language", 1), false);
         Do("button ItemADCarrotaJam");

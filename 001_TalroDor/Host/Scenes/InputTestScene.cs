@@ -15,18 +15,10 @@ namespace TalroDor.Host
 
         public void Build()
         {
-            GameObject cam = new GameObject("Main Camera");
-            cam.tag = "MainCamera";
-            Camera camera = cam.AddComponent<Camera>();
-            camera.orthographic = true;
-            camera.orthographicSize = 5f;
-            cam.transform.position = new Vector3(0f, 0f, -10f);
+            new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>().orthographic = true;
             new GameObject("EventSystem").AddComponent<EventSystem>();
             View(new GameObject("InputTest").AddComponent<InputTest>().transform);
-            GameObject ui = new GameObject("testUi");
-            ui.AddComponent<RectTransform>();
-            ui.AddComponent<Image>();
-            View(ui.AddComponent<testUi>().transform);
+            View(new GameObject("testUi").AddComponent<testUi>().transform);
         }
 
         static void View(Transform target)

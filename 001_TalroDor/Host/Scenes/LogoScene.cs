@@ -11,10 +11,7 @@ namespace TalroDor.Host
 
         public void Build()
         {
-            GameObject cam = new GameObject("Main Camera");
-            cam.AddComponent<Camera>();
-            LogToLogo logo = new GameObject("Logo").AddComponent<LogToLogo>();
-            logo.bgColor = Color.white;
+            new GameObject("Logo").AddComponent<LogToLogo>();
         }
 
         public bool Command(string line)

@@ -31,7 +31,7 @@ namespace TalroDor.GeometryJump
         /// <summary> Bridges laid by this bridge effect. </summary>
         public List<BasePlantform> noGapList = new List<BasePlantform>();
         /// <summary> Platforms laid and not taken away yet. </summary>
-        public List<BasePlantform> platforms = new List<BasePlantform>();
+        List<BasePlantform> platforms = new List<BasePlantform>();
         List<GameObject> pickups = new List<GameObject>();
 
         int lastSlot = -1;

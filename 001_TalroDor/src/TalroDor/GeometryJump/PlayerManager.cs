@@ -18,7 +18,6 @@ namespace TalroDor.GeometryJump
         bool jumping;
         bool paused;
         float fromX, toX, baseY, height, time, elapsed;
-        int hops;
 
         void Start()
         {
@@ -42,7 +41,6 @@ namespace TalroDor.GeometryJump
 
         void OnTouch(int _steps)
         {
-            if (!gameManager.isGaming) return;
             if (paused)
             {
                 // The touch that ends the guide's pause only ends it.
@@ -52,7 +50,7 @@ namespace TalroDor.GeometryJump
                 return;
             }
             if (jumping) return;
-            Jump(_steps * gameManager.smallSpace, 1, jumpTime, jumpHeight);
+            Jump(_steps * gameManager.smallSpace, jumpTime, jumpHeight);
         }
 
         /// <summary> Holds play (time stands) until the next touch. </summary>
@@ -62,18 +60,17 @@ namespace TalroDor.GeometryJump
             Time.timeScale = 0f;
         }
 
-        /// <summary> Jumps _distance forward in _time, in _numJumps hops (at least one). </summary>
+        /// <summary> Jumps _distance forward in _time, higher than a step. </summary>
         public void DoBigJump(float _distance, int _numJumps, float _time)
         {
-            Jump(_distance, _numJumps, _time, bigJumpHeight);
+            Jump(_distance, _time, bigJumpHeight);
         }
 
-        void Jump(float _distance, int _hops, float _time, float _height)
+        void Jump(float _distance, float _time, float _height)
         {
             jumping = true;
             fromX = transform.position.x;
             toX = fromX + _distance;
-            hops = Mathf.Max(1, _hops);
             time = _time;
             height = _height;
             elapsed = 0f;
@@ -81,10 +78,10 @@ namespace TalroDor.GeometryJump
 
         void Update()
         {
-            if (!jumping || !gameManager.isGaming) return;
+            if (!jumping) return;
             elapsed += Time.deltaTime;
             float k = Mathf.Clamp01(elapsed / time);
-            float arc = Mathf.Abs(Mathf.Sin(Mathf.PI * k * hops)) * height;
+            float arc = Mathf.Sin(Mathf.PI * k) * height;
             transform.position = new Vector3(Mathf.Lerp(fromX, toX, k), baseY + arc, transform.position.z);
             if (k >= 1f) Land();
         }
