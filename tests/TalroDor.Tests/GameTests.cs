@@ -195,8 +195,7 @@ public class GameTests
     {
         Load();
         Do("left");
-        gm.PlatformAt(3f).gameObject.SetActive(false);
-        Do("left");
+        Fall();
         Assert.False(gm.isGaming);
         Assert.Equal("5", Shown("TimeDown"));
         Engine.Run(4.4f);
@@ -205,11 +204,76 @@ public class GameTests
         Assert.Equal("0", Shown("TimeDown"));
         Assert.Equal("1", Shown("Score"));
         Assert.Equal(1, data.GetDailyTargetProcessByID(19));   // dtDeathDay
-        Do("button BtnAgain");                                  // the scene again, tables read again
+        Do("button BtnHome");                                   // the scene again, tables read again
         Engine.Step();
         Assert.Equal("0", Shown("Point"));
         Assert.NotNull(Active("BtnStart"));
         Assert.Empty(Engine.Errors);
+    }
+
+    /// <summary> Jumps into a gap made in the next slot. </summary>
+    void Fall()
+    {
+        gm.PlatformAt(X + gm.smallSpace).gameObject.SetActive(false);
+        Do("left");
+    }
+
+    /// <summary> After a revive: the run goes on with its score, the chaser behind, and a touch jumps. </summary>
+    void GoesOn(int _point)
+    {
+        Assert.True(gm.isGaming);
+        Assert.Null(Active("GameOverGroup"));
+        Assert.NotNull(gm.PlatformAt(X));
+        Assert.InRange(Find<ContinuousMove>().transform.position.x, X - 6f, X - 5f);
+        Do("left");
+        Assert.Equal(_point + 1, data.GetPoint());
+        Engine.Run(6f);
+        Assert.Null(Active("Score"));
+    }
+
+    [Fact]
+    public void G3_AnAngelFromTheBagRevivesOnce()
+    {
+        Load(() => PlayerPrefs.SetString("Bag", "102=1;"));
+        Do("left");
+        Fall();
+        Do("button BtnAngle");
+        Assert.Equal(0, data.GetItemCount(102));
+        Assert.Contains("102=0;", PlayerPrefs.GetString("Bag", ""));
+        GoesOn(1);
+
+        Fall();
+        Assert.NotNull(Active("BtnAngle"));
+        Do("button BtnAngle");                                  // no angel left
+        Assert.False(gm.isGaming);
+        Engine.Run(5.1f);
+        Assert.NotNull(Active("Score"));
+    }
+
+    [Fact]
+    public void G3_AWatchedVideoRevives()
+    {
+        Load();
+        Fall();
+        Do("button BtnADVideo");                                // no video loaded yet
+        Engine.Run(2f);
+        Assert.False(gm.isGaming);
+        Assert.Equal("3", Shown("TimeDown"));
+        Do("button BtnADVideo");
+        Engine.Run(2.5f);
+        GoesOn(0);
+    }
+
+    [Fact]
+    public void G3_AgainStartsARunAtOnce()
+    {
+        Load();
+        Fall();
+        Engine.Run(5.1f);
+        Do("button BtnAgain");
+        Engine.Step();
+        Assert.True(Find<GameManager>().isGaming);
+        Assert.Null(Active("BtnStart"));
     }
 
     [Fact]

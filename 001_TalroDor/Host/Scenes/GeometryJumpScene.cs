@@ -24,6 +24,9 @@ namespace TalroDor.Host
 
         List<GameObject> roots;
         Transform assets;
+        /// <summary> Set by Again: the reloaded scene starts its run at once, as Start does. </summary>
+        bool startOnLoad;
+        Button play;
 
         public void Build()
         {
@@ -86,6 +89,11 @@ namespace TalroDor.Host
             Root("Input").AddComponent<InputTouch>().tipDialog = tipDialog;
 
             foreach (GameObject go in roots) go.SetActive(true);
+            if (startOnLoad)
+            {
+                startOnLoad = false;
+                play.onClick.Invoke();
+            }
         }
 
         void Tables(GameObject go)
@@ -142,7 +150,7 @@ namespace TalroDor.Host
             }
 
             Transform start = Child("StartPanel", canvas).transform;
-            Button play = ButtonGo("BtnStart", start, "Start");
+            play = ButtonGo("BtnStart", start, "Start");
             play.onClick.AddListener(() => { start.gameObject.SetActive(false); gm.GameStart(); });
 
             BagManager bag = Child("BagWindow", canvas).AddComponent<BagManager>();
@@ -178,8 +186,12 @@ namespace TalroDor.Host
             over.tipsText = Localized("Tips", ot, "Relive");
             over.timeDownText = Label("TimeDown", ot, "5");
             over.orTF = Label("Or", ot, "/").transform;
-            over.btnADVideoTF = ButtonGo("BtnADVideo", ot, "AD").transform;
-            over.btnAngleTF = ButtonGo("BtnAngle", ot, "Angel").transform;
+            Button adVideo = ButtonGo("BtnADVideo", ot, "AD");
+            adVideo.onClick.AddListener(over.OnADVideoBtnClicked);
+            over.btnADVideoTF = adVideo.transform;
+            Button angel = ButtonGo("BtnAngle", ot, "Angel");
+            angel.onClick.AddListener(over.OnAngleBtnClicked);
+            over.btnAngleTF = angel.transform;
             over.accountText = Localized("Account", ot, "Score");
             over.scoreText = Label("Score", ot, "0");
             foreach (Text t in new[] { over.accountText, over.scoreText })
@@ -192,7 +204,8 @@ namespace TalroDor.Host
             foreach (Transform b in new[] { over.btnHomeTF, over.btnAgainTF })
             {
                 b.gameObject.AddComponent<CanvasGroup>();
-                b.GetComponent<Button>().onClick.AddListener(() => SceneManager.LoadScene(Name));
+                bool again = b == over.btnAgainTF;
+                b.GetComponent<Button>().onClick.AddListener(() => { startOnLoad = again; SceneManager.LoadScene(Name); });
                 b.gameObject.SetActive(false);
             }
             over.gameObject.SetActive(false);

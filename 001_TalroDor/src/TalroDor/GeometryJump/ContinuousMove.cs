@@ -17,6 +17,12 @@ namespace TalroDor.GeometryJump
 
         void Start()
         {
+            SetBack();
+        }
+
+        /// <summary> Puts the chaser startBehind units behind the player. </summary>
+        public void SetBack()
+        {
             Vector3 p = playerManager.transform.position;
             transform.position = new Vector3(p.x - startBehind, p.y, p.z);
         }

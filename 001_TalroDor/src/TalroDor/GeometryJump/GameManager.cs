@@ -53,6 +53,19 @@ namespace TalroDor.GeometryJump
         }
 
         /// <summary>
+        /// Goes on with a run after a revive: a plain platform under the player where it fell, and
+        /// the chaser set back behind it.
+        /// </summary>
+        public void Relive()
+        {
+            int slot = Mathf.RoundToInt(playerManager.transform.position.x / smallSpace);
+            Lay(0, slot);
+            playerManager.transform.position = new Vector3(slot * smallSpace, y, 0);
+            continuousMove.SetBack();
+            isGaming = true;
+        }
+
+        /// <summary>
         /// Lays slots until aheadSlots are laid past the player, and takes away what is more than
         /// three slots behind.
         /// </summary>

@@ -1,3 +1,4 @@
+using DAP;
 using DG.Tweening;
 using System.Collections;
 using System.Collections.Generic;
@@ -34,6 +35,8 @@ namespace TalroDor.GeometryJump
         /// matching these 5 seconds.
         /// </summary>
         private float time = 5f;
+        /// <summary> Raised by the video's end callback; the run goes on in Update, as ItemADCarrotaJam pays. </summary>
+        private bool _OnRelive = false;
 
         void Awake()
         {
@@ -52,6 +55,8 @@ namespace TalroDor.GeometryJump
         public void StartTimeDown()
         {
             timer = time;
+            // A revive hid the choices (ReliveLayout); each fall offers them again.
+            foreach (Transform t in new[] { tipsText.transform, orTF, btnADVideoTF, btnAngleTF }) t.gameObject.SetActive(true);
             // Format "0" rounds, so 4.6 shows as "5" and the display reaches "0" once timer drops
             // below 0.5.
             timeDownText.text = timer.ToString("0"); 
@@ -70,6 +75,49 @@ namespace TalroDor.GeometryJump
             }
 
             ShowEnd();
+        }
+
+        void Update()
+        {
+            if (_OnRelive)
+            {
+                _OnRelive = false;
+                Relive();
+            }
+        }
+
+        public void OnADVideoBtnClicked()
+        {
+            soundManager.PlayBtnFX();
+            if (DAPCenter.VIDEO != null && DAPCenter.VIDEO.Loaded)
+            {
+                // The countdown holds while the video plays, as the game stands under a full-screen ad.
+                StopAllCoroutines();
+                DAPCenter.VIDEO.Play().WaitForEnd(() => { _OnRelive = true; });
+            }
+            else
+            {
+                DAPLog.Add("Video load fail", this);
+            }
+        }
+
+        /// <summary> Spends one revive angel (item 102) from the bag; with none there nothing happens. </summary>
+        public void OnAngleBtnClicked()
+        {
+            soundManager.PlayBtnFX();
+            if (!dataManager.HasItemAngle()) return;
+            dataManager.ReduceBag(102);
+            itemSkillManager.UseById(102);
+            Relive();
+        }
+
+        /// <summary> Stops the countdown, closes the panel and lets the run go on with its score. </summary>
+        void Relive()
+        {
+            StopAllCoroutines();
+            ReliveLayout();
+            gameObject.SetActive(false);
+            gameManager.Relive();
         }
 
         public void ReliveLayout()
