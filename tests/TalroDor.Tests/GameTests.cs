@@ -256,11 +256,13 @@ public class GameTests
         Load();
         Fall();
         Do("button BtnADVideo");                                // no video loaded yet
-        Engine.Run(2f);
+        Engine.Run(4f);
         Assert.False(gm.isGaming);
-        Assert.Equal("3", Shown("TimeDown"));
+        Assert.Equal("1", Shown("TimeDown"));
         Do("button BtnADVideo");
-        Engine.Run(2.5f);
+        Engine.Run(1.5f);
+        Assert.Null(Active("Score"));                           // the countdown holds while it plays
+        Engine.Run(1f);
         GoesOn(0);
     }
 

@@ -111,10 +111,9 @@ namespace TalroDor.GeometryJump
             Relive();
         }
 
-        /// <summary> Stops the countdown, closes the panel and lets the run go on with its score. </summary>
+        /// <summary> Closes the panel, which stops its countdown, and lets the run go on with its score. </summary>
         void Relive()
         {
-            StopAllCoroutines();
             ReliveLayout();
             gameObject.SetActive(false);
             gameManager.Relive();
