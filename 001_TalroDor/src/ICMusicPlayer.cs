@@ -40,9 +40,6 @@ public class ICMusicPlayer : MonoBehaviour {
     /// </summary>
     void FixedUpdate()
     {
-        // The inspector MaxVolumn overrides the saved volume set through Volumn every step.
-        MAXVOLUMN = MaxVolumn;
-
         switch (PlayState)
         {
             case ICMusicPlayer.AudioPlayState.asNone:
@@ -134,7 +131,7 @@ public class ICMusicPlayer : MonoBehaviour {
 
     public void Fade(float t)
     {
-
+        StopMusic();
     }
 
     /// <summary>

@@ -17,8 +17,8 @@ namespace TalroDor.Tests.Framework
         static ICMusicPlayer Player()
         {
             ICMusicPlayer.SetMute(false);
+            PlayerPrefs.SetFloat("Music", 0.8f);                // the saved volume, restored by Start
             ICMusicPlayer p = Fw.Go("Music").AddComponent<ICMusicPlayer>();
-            p.MaxVolumn = 0.8f;
             p.MusicDispelTim = 0.5f;
             Engine.Step();
             return p;
@@ -53,6 +53,21 @@ namespace TalroDor.Tests.Framework
             Assert.Equal(1f, PlayerPrefs.GetFloat("Music"));
             ICMusicPlayer.Volumn = 0.3f;
             Assert.Equal(0.3f, PlayerPrefs.GetFloat("Music"));
+            Engine.Step();
+            Assert.Equal(0.3f, Playing(player).volume, 3);
+        }
+
+        [Fact]
+        public void AMusicEffectFadesTheBackgroundTrackOut()
+        {
+            Fw.Reset();
+            ICMusicPlayer player = Player();
+            ICMusicPlayer.PlayMusic(Track("A"), false);
+            Engine.Run(1f);
+            Assert.Equal("A", Playing(player).clip.name);
+            Fw.Go("Fanfare").AddComponent<NSMusic>();
+            Engine.Run(1f);
+            Assert.Null(Playing(player));
         }
 
         [Fact]
