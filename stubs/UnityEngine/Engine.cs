@@ -280,13 +280,18 @@ namespace UnityEngine
         }
 
         // ---- scenes ----
-        internal static void LoadScene(string name, AsyncOperation op)
+        // False, with an error in the log, for a name no scene was registered under.
+        internal static bool LoadScene(string name, AsyncOperation op)
         {
             if (name == null || !scenes.ContainsKey(name))
-                throw new ArgumentException("Scene '" + name + "' couldn't be loaded because it has not been registered (Engine.RegisterScene).");
+            {
+                Debug.LogError("no scene is registered as '" + name + "'");
+                return false;
+            }
             if (op != null) pendingOps.Add(op);
             if (inStep) pendingScene = name;   // loads at the end of this frame, as Unity loads in the next frame
             else DoLoad(name);
+            return true;
         }
 
         static void DoLoad(string name)

@@ -1,18 +1,17 @@
 // Stand-in for Unity's SceneManager and Application: scenes are the build actions the host registered with
 // Engine.RegisterScene; loading one destroys every object not kept by DontDestroyOnLoad and runs its build (at the end
-// of the current frame when called inside one, at once otherwise). Unknown scene names throw.
+// of the current frame when called inside one, at once otherwise). An unknown scene name logs an error and loads nothing.
 namespace UnityEngine.SceneManagement
 {
     public class SceneManager
     {
         public static void LoadScene(string sceneName) => Engine.LoadScene(sceneName, null);
 
-        // isDone once the scene has loaded.
+        // isDone once the scene has loaded; null for an unknown name.
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
             var op = new AsyncOperation();
-            Engine.LoadScene(sceneName, op);
-            return op;
+            return Engine.LoadScene(sceneName, op) ? op : null;
         }
     }
 }

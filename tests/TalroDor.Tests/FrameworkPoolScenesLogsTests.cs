@@ -73,6 +73,12 @@ namespace TalroDor.Tests
             BScene second = new GameObject("loader2").AddComponent<BScene>();
             Engine.Step();
             Assert.True(second == null && loader != null);
+
+            calls.Clear();
+            loader.LoadScene("FxNowhere", null, () => calls.Add("loading"), () => calls.Add("done"));
+            Engine.Step();
+            Assert.Equal(new[] { "done" }, calls);               // no load to wait for
+            Assert.NotNull(Fx.Find("next"));
         }
 
         [Fact]
