@@ -1,14 +1,14 @@
 // Stand-in for Unity's physics (no forces, no collisions): colliders with sizes (a unit box, a sphere's radius, a 2D box's size), Rigidbody flags,
 // Physics2D.gravity, and a simple trigger pass run each frame: when two enabled colliders on active objects start
-// to overlap (bounds from the collider's size scaled by the transform; 2D colliders compare x and y only) and at
-// least one of them is a trigger, OnTriggerEnter(Collider) / OnTriggerEnter2D(Collider2D) is sent to the
-// components of both objects.
+// to overlap (bounds from the collider's size scaled by the transform; 2D colliders compare x and y only), at
+// least one of them is a trigger and one has a Rigidbody (Rigidbody2D for 2D) on its object or a parent,
+// OnTriggerEnter(Collider) / OnTriggerEnter2D(Collider2D) is sent to the components of both objects.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    interface ITriggerShape { bool On { get; } bool Trigger { get; } Bounds Box { get; } }
+    interface ITriggerShape { bool On { get; } bool Trigger { get; } bool Body { get; } Bounds Box { get; } }
 
     public class Collider : Component, ITriggerShape
     {
@@ -17,6 +17,7 @@ namespace UnityEngine
         internal virtual Bounds Box => Triggers.Shape(transform, Vector3.zero, Vector3.zero);
         bool ITriggerShape.On => enabled;
         bool ITriggerShape.Trigger => isTrigger;
+        bool ITriggerShape.Body => GetComponentInParent<Rigidbody>() != null;
         Bounds ITriggerShape.Box => Box;
     }
 
@@ -45,6 +46,7 @@ namespace UnityEngine
         internal virtual Bounds Box => Triggers.Shape(transform, Vector3.zero, Vector3.zero);
         bool ITriggerShape.On => true;
         bool ITriggerShape.Trigger => isTrigger;
+        bool ITriggerShape.Body => GetComponentInParent<Rigidbody2D>() != null;
         Bounds ITriggerShape.Box => Box;
     }
 
@@ -58,6 +60,8 @@ namespace UnityEngine
     {
         public bool isKinematic { get; set; }
     }
+
+    public class Rigidbody2D : Component { }
 
     public class Physics2D
     {
@@ -103,7 +107,7 @@ namespace UnityEngine
                 {
                     var a = (ITriggerShape)list[i];
                     var b = (ITriggerShape)list[j];
-                    if (!a.Trigger && !b.Trigger || ReferenceEquals(list[i].go, list[j].go)) continue;
+                    if (!a.Trigger && !b.Trigger || !a.Body && !b.Body || ReferenceEquals(list[i].go, list[j].go)) continue;
                     Bounds x = a.Box, y = b.Box;
                     if (x.min.x > y.max.x || y.min.x > x.max.x || x.min.y > y.max.y || y.min.y > x.max.y) continue;
                     if (!flat && (x.min.z > y.max.z || y.min.z > x.max.z)) continue;

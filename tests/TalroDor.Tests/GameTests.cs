@@ -91,6 +91,11 @@ public class GameTests
         Assert.Contains(Find<Parallaxing>().GetComponentsInChildren<SpriteRenderer>(), h => h.transform.position.x > cam);
         // Plants the cleaner behind the view touched went back to their pool.
         Assert.Contains(Engine.AllObjects, g => g.GetComponent<ObstacleDestroyer>() != null && !g.activeSelf && g.transform.parent == null);
+        // Two plants have no rigidbody: overlapping, they do not meet.
+        GameObject[] plants = { PoolManager.instance.Get(0), PoolManager.instance.Get(1) };
+        foreach (GameObject p in plants) p.transform.position = new Vector3(cam + 3f, 0f, 0f);
+        Engine.Step();
+        Assert.All(plants, p => Assert.True(p.activeSelf));
     }
 
     [Fact]

@@ -45,6 +45,7 @@ namespace TalroDor.Host
             BoxCollider2D cleanerBox = cleaner.AddComponent<BoxCollider2D>();
             cleanerBox.isTrigger = true;
             cleanerBox.size = new Vector2(1f, 30f);
+            cleaner.AddComponent<Rigidbody2D>();
 
             // The ad centre survives reloads (DontDestroyOnLoad), so a reload finds it there.
             if (Object.FindObjectOfType(typeof(DAPCenter)) == null)
