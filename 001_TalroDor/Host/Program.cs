@@ -100,10 +100,16 @@ namespace TalroDor.Host
                 case "release" when w.Length == 2 && Enum.TryParse(w[1], true, out key):
                     Input.SetKey(key, false);
                     return true;
-                case "touch" when n.Length == 2 && numbers:
+                case "touch" when (n.Length == 2 || n.Length == 3) && numbers:
                     Touch t = new Touch { fingerId = 0, position = new Vector2(n[0], n[1]), phase = TouchPhase.Began, pressure = 1f, maximumPossiblePressure = 1f };
                     Input.SetTouches(t);
                     Engine.Step();
+                    if (n.Length == 3)
+                    {
+                        t.phase = TouchPhase.Stationary;
+                        Input.SetTouches(t);
+                        Engine.Run(n[2]);
+                    }
                     t.phase = TouchPhase.Ended;
                     Input.SetTouches(t);
                     Engine.Step();

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum TouchPhase { Began = 0, Ended = 3 }
+    public enum TouchPhase { Began = 0, Stationary = 2, Ended = 3 }
 
     public struct Touch
     {
