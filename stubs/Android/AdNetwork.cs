@@ -50,7 +50,7 @@ namespace Android
             return shown;
         }
 
-        // The host taps the topmost ad: the interstitial, else the banner shown last (a video takes no click).
+        // The host taps the topmost ad: the interstitial or the video, else the banner shown last.
         // Returns what was clicked, or null.
         public static string Click()
         {
@@ -59,6 +59,11 @@ namespace Android
             {
                 interstitial.click();
                 return "interstitial";
+            }
+            if (full.Count > 0 && full[full.Count - 1] is com.duapps.ad.video.DuVideoAd video)
+            {
+                video.click();
+                return "video";
             }
             List<com.duapps.ad.BannerAdView> banners = Banners();
             if (full.Count > 0 || banners.Count == 0)

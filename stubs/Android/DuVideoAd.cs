@@ -1,6 +1,7 @@
 // Stand-in for the video ad SDK (com.duapps.ad.video.DuVideoAdSDK), its video ad (com.duapps.ad.video.DuVideoAd) and
 // the video's result (com.duapps.ad.video.AdResult): a video loads from the plain network (AdNetwork), plays full
-// screen for AdNetwork.ShowTime and reports its end as a successful view.
+// screen for AdNetwork.ShowTime and reports its end as a successful view, its call to action clicked if the host
+// clicked it while it played.
 using Android;
 using UnityEngine;
 
@@ -20,7 +21,7 @@ namespace com.duapps.ad.video
     {
         readonly android.content.Context context;
         AndroidJavaProxy listener;
-        bool playable;
+        bool playable, clicked;
 
         public DuVideoAd(android.content.Context context, int placementId) { this.context = context; }
 
@@ -40,15 +41,17 @@ namespace com.duapps.ad.video
         {
             if (!playable)
                 return;
-            playable = false;
+            playable = clicked = false;
             context.fullScreenAds.Add(this);
             Report("onAdStart");
             Engine.After(AdNetwork.ShowTime, () =>
             {
                 context.fullScreenAds.Remove(this);
-                Report("onAdEnd", new AdResult(true, false));
+                Report("onAdEnd", new AdResult(true, clicked));
             });
         }
+
+        internal void click() { clicked = true; }
 
         public void destroy() { listener = null; }
 

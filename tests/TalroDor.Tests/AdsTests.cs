@@ -51,7 +51,7 @@ public class AdsTests
     }
 
     [Fact]
-    public void PlayVideoRunsWaitForEndOncePerSuccessfulView()
+    public void PlayVideoRunsWaitForEndOncePerSuccessfulViewAndOnceMoreForAClick()
     {
         Engine.Reset(NewFolder());
         DAPUse use = Scene();
@@ -60,8 +60,10 @@ public class AdsTests
         Engine.Run(3.5f);
         Assert.Equal(1, use.VideoEnd);
         use.PlayVideo();
-        Engine.Run(3.5f);
-        Assert.Equal(2, use.VideoEnd);
+        Engine.Run(1f);
+        Assert.Equal("video", AdNetwork.Click());
+        Engine.Run(2.5f);
+        Assert.Equal(3, use.VideoEnd);
     }
 
     [Fact]
