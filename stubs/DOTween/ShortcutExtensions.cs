@@ -6,14 +6,14 @@ namespace DG.Tweening
 {
     public static class ShortcutExtensions
     {
-        public static Sequence DOJump(this Transform target, Vector3 endValue, float jumpPower, int numJumps, float duration, bool snapping = false)
+        public static Sequence DOJump(this Transform target, Vector3 endValue, float jumpPower, int numJumps, float duration)
         {
-            return TweenRunner.Add(new Sequence(target, endValue, jumpPower, numJumps, duration, snapping));
+            return TweenRunner.Add(new Sequence(target, endValue, jumpPower, numJumps, duration));
         }
 
-        public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
+        public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration)
         {
-            return Vector(target, () => target.localPosition, v => target.localPosition = snapping ? Lerps.Snap(v) : v, endValue, duration);
+            return Vector(target, () => target.localPosition, v => target.localPosition = v, endValue, duration);
         }
 
         public static Tweener DOLocalRotateQuaternion(this Transform target, Quaternion endValue, float duration)
@@ -22,17 +22,17 @@ namespace DG.Tweening
                 endValue, duration, Quaternion.SlerpUnclamped, Quaternion.Angle));
         }
 
-        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
+        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
         {
-            return Vector(target, () => target.position, v => target.position = snapping ? Lerps.Snap(v) : v, endValue, duration);
+            return Vector(target, () => target.position, v => target.position = v, endValue, duration);
         }
 
-        public static Tweener DOMoveX(this Transform target, float endValue, float duration, bool snapping = false)
+        public static Tweener DOMoveX(this Transform target, float endValue, float duration)
         {
             return Float(target, () => target.position.x, x =>
             {
                 Vector3 p = target.position;
-                p.x = snapping ? (float)Math.Round(x) : x;
+                p.x = x;
                 target.position = p;
             }, endValue, duration);
         }

@@ -131,17 +131,15 @@ namespace DG.Tweening
         readonly Vector3 endValue;
         readonly float jumpPower;
         readonly int numJumps;
-        readonly bool snapping;
         Vector3 startValue;
 
-        internal Sequence(Transform transform, Vector3 endValue, float jumpPower, int numJumps, float duration, bool snapping)
+        internal Sequence(Transform transform, Vector3 endValue, float jumpPower, int numJumps, float duration)
             : base(transform, duration, Ease.Linear)
         {
             this.transform = transform;
             this.endValue = endValue;
             this.jumpPower = jumpPower;
             this.numJumps = numJumps < 1 ? 1 : numJumps;
-            this.snapping = snapping;
         }
 
         internal override void Begin() { startValue = transform.position; }
@@ -154,17 +152,9 @@ namespace DG.Tweening
             u -= (float)Math.Floor(u);
             if (s >= 1f) u = 0f;
             p.y += jumpPower * 4f * u * (1f - u);
-            transform.position = snapping ? Lerps.Snap(p) : p;
+            transform.position = p;
         }
 
-    }
-
-    internal static class Lerps
-    {
-        internal static Vector3 Snap(Vector3 v)
-        {
-            return new Vector3((float)Math.Round(v.x), (float)Math.Round(v.y), (float)Math.Round(v.z));
-        }
     }
 
     /// <summary>Robert Penner's easing equations on a normalised time t in [0,1].</summary>

@@ -33,8 +33,6 @@ namespace UnityEngine
         public FieldType Get<FieldType>(string fieldName) => JavaBridge.To<FieldType>(JavaBridge.Get(type, instance, fieldName));
         public void Set<FieldType>(string fieldName, FieldType val) => JavaBridge.Set(type, instance, fieldName, val);
         public FieldType GetStatic<FieldType>(string fieldName) => JavaBridge.To<FieldType>(JavaBridge.Get(type, null, fieldName));
-
-        public override string ToString() => instance != null ? instance.ToString() : type.FullName;
     }
 
     public class AndroidJavaClass : AndroidJavaObject

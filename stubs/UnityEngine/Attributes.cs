@@ -18,12 +18,10 @@ namespace UnityEngine
 
     public sealed class HideInInspector : Attribute { }
 
-    public abstract class PropertyAttribute : Attribute { }
-
     [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
-    public class HeaderAttribute : PropertyAttribute { public HeaderAttribute(string header) { } }
+    public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 
-    public sealed class RangeAttribute : PropertyAttribute { public RangeAttribute(float min, float max) { } }
+    public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
 
-    public class TooltipAttribute : PropertyAttribute { public TooltipAttribute(string tooltip) { } }
+    public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
 }

@@ -29,11 +29,9 @@ namespace UnityEngine
         internal static double time, unscaledTime;
 
         public static string ResourcesPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
-        public static RuntimePlatform Platform { get; set; } = RuntimePlatform.Android;
+        public static RuntimePlatform Platform { get; } = RuntimePlatform.Android;
         // Set by Application.Quit(); the host reads it.
         public static bool QuitRequested { get; internal set; }
-        // Exceptions thrown by game callbacks since the last Reset (each is also printed to stderr, and the frame goes on, as in Unity).
-        public static List<Exception> Errors { get; } = new List<Exception>();
         public static IEnumerable<GameObject> AllObjects => objects.Where(g => !g.destroyed).ToArray();
 
         // A fresh temp folder unless Reset named one.
@@ -53,7 +51,7 @@ namespace UnityEngine
             // Every object goes as at a scene unload (OnDisable, OnDestroy), kept ones too.
             foreach (var go in objects.ToArray()) if (!go.destroyed && go.transform.parentT is null) DestroyTree(go);
             foreach (var go in objects) { go.destroyed = true; foreach (var c in go.components) c.destroyed = true; }
-            objects.Clear(); pendingDestroy.Clear(); timers.Clear(); pendingOps.Clear(); Errors.Clear();
+            objects.Clear(); pendingDestroy.Clear(); timers.Clear(); pendingOps.Clear();
             Coroutine.Reset(); Triggers.Reset(); Time.Reset();
             Physics2D.gravity = new Vector2(0, -9.81f);
             pendingScene = null;
@@ -181,9 +179,9 @@ namespace UnityEngine
             catch (TargetInvocationException e) { Report(e.InnerException ?? e, target, m.Name); return null; }
         }
 
+        // An exception thrown by a game callback is printed to stderr, and the frame goes on, as in Unity.
         internal static void Report(Exception e, object target, string where)
         {
-            Errors.Add(e);
             Console.Error.WriteLine("Exception in " + (target == null ? "" : target.GetType().Name + ".") + where + ": " + e);
         }
 

@@ -8,23 +8,14 @@ namespace UnityEngine.EventSystems
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
 
-    public class BaseEventData
-    {
-        public BaseEventData(EventSystem eventSystem) { }
-    }
-
-    public class PointerEventData : BaseEventData
-    {
-        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-    }
+    public class PointerEventData { }
 
     public abstract class UIBehaviour : MonoBehaviour
     {
         public virtual bool IsActive() => enabled && gameObject.activeInHierarchy;
     }
 
-    public abstract class BaseRaycaster : UIBehaviour { }
-    public class PhysicsRaycaster : BaseRaycaster { }
+    public class PhysicsRaycaster : UIBehaviour { }
 
     public class EventSystem : UIBehaviour
     {
@@ -55,7 +46,7 @@ namespace UnityEngine.EventSystems
                 foreach (var c in t.gameObject.GetComponents<Component>())
                     if (c is T h && (!(c is Behaviour b) || b.enabled)) handlers.Add(h);
                 if (handlers.Count == 0) continue;
-                var data = new PointerEventData(current);
+                var data = new PointerEventData();
                 foreach (var h in handlers) call(h, data);
                 return true;
             }

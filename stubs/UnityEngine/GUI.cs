@@ -15,8 +15,6 @@ namespace UnityEngine
         public int fontSize { get; set; }
     }
 
-    public sealed class GUILayoutOption { }
-
     public class GUI
     {
         static List<string> building = new List<string>();
@@ -56,9 +54,9 @@ namespace UnityEngine
 
     public class GUILayout
     {
-        public static bool Button(string text, params GUILayoutOption[] options) => GUI.DoButton(text);
-        public static void Label(string text, params GUILayoutOption[] options) => GUI.AddLabel(text);
-        public static void BeginHorizontal(params GUILayoutOption[] options) { }
+        public static bool Button(string text) => GUI.DoButton(text);
+        public static void Label(string text) => GUI.AddLabel(text);
+        public static void BeginHorizontal() { }
         public static void EndHorizontal() { }
     }
 }

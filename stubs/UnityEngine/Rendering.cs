@@ -1,5 +1,5 @@
 // Stand-in for Unity's rendering types (plain state, nothing is drawn): Camera, Renderer, SpriteRenderer, Sprite,
-// Material, Texture/Texture2D, ParticleSystem.
+// Material, Texture2D, ParticleSystem.
 using System;
 using System.Collections.Generic;
 
@@ -73,12 +73,9 @@ namespace UnityEngine
     {
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         public void SetFloat(string name, float value) => floats[name] = value;
-        public float GetFloat(string name) => floats.TryGetValue(name, out var v) ? v : 0f;
     }
 
-    public class Texture : Object { }
-
-    public sealed class Texture2D : Texture { }
+    public sealed class Texture2D : Object { }
 
     public sealed class ParticleSystem : Component
     {

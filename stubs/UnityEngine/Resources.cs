@@ -1,5 +1,5 @@
-// Stand-in for Unity's Resources and TextAsset: Load reads Engine.ResourcesPath. A text file found by its name without
-// extension gives a TextAsset; an image, or any path asked for as a Sprite, gives a blank placeholder Sprite.
+// Stand-in for Unity's Resources and TextAsset: Load reads Engine.ResourcesPath, which holds text only. A file found
+// by its name without extension gives a TextAsset; any path asked for as a Sprite gives a blank placeholder Sprite.
 using System;
 using System.IO;
 using System.Text;
@@ -8,19 +8,15 @@ namespace UnityEngine
 {
     public class Resources
     {
-        static readonly string[] images = { ".png", ".jpg", ".jpeg", ".psd", ".tga" };
-
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
 
         public static Object Load(string path, Type systemTypeInstance)
         {
             if (string.IsNullOrEmpty(path)) return null;
             string file = Find(path), name = Path.GetFileName(path);
-            bool image = file != null && Array.IndexOf(images, Path.GetExtension(file).ToLowerInvariant()) >= 0;
             if (systemTypeInstance == typeof(Sprite)) return new Sprite { name = name };
             if (file == null) return null;
-            if (image && systemTypeInstance.IsAssignableFrom(typeof(Texture2D))) return new Texture2D { name = name };
-            if (!image && systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) return new TextAsset(File.ReadAllBytes(file), name);
+            if (systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) return new TextAsset(File.ReadAllBytes(file), name);
             return null;
         }
 
@@ -41,11 +37,9 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly byte[] data;
-        public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); }
         internal TextAsset(byte[] bytes, string name) { data = bytes; this.name = name; }
 
         // UTF-8 (a byte-order mark is dropped).
         public string text => new StreamReader(new MemoryStream(data), Encoding.UTF8, true).ReadToEnd();
-        public override string ToString() => text;
     }
 }

@@ -29,7 +29,6 @@ namespace UnityEngine
             set => lr = parentT is null ? value : Quaternion.Inverse(parentT.rotation) * value;
         }
 
-        public Vector3 eulerAngles => rotation.eulerAngles;
         // Scales multiplied down the chain (rotation ignored, as Unity's "lossy" value allows).
         public Vector3 lossyScale => parentT is null ? ls : Vector3.Scale(parentT.lossyScale, ls);
         public Vector3 forward => rotation * Vector3.forward;

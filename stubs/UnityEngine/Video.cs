@@ -1,5 +1,5 @@
 // Stand-in for Unity's VideoPlayer: no decoding; Prepare completes on the next frame, and a played clip reaches
-// its end after `length` seconds (host-settable, default 3) of the unscaled clock.
+// its end after 3 seconds of the unscaled clock.
 namespace UnityEngine.Video
 {
     public sealed class VideoPlayer : Behaviour
@@ -9,15 +9,10 @@ namespace UnityEngine.Video
         public event EventHandler prepareCompleted;
         public event EventHandler loopPointReached;
 
-        [SerializeField] bool m_IsLooping;
-        [SerializeField] double m_Length = 3;
+        // The clip's length in seconds.
+        const double Length = 3;
 
-        // Host-settable clip length in seconds.
-        public double length { get => m_Length; set => m_Length = value; }
-        public bool isPrepared { get; private set; }
-        public bool isPlaying { get; private set; }
-
-        bool preparing;
+        bool isPrepared, isPlaying, preparing;
         float startedAt;
 
         public void Prepare() { if (!isPrepared) preparing = true; }
@@ -38,9 +33,9 @@ namespace UnityEngine.Video
                 preparing = false; isPrepared = true;
                 prepareCompleted?.Invoke(this);
             }
-            if (isPlaying && Time.realtimeSinceStartup - startedAt >= m_Length)
+            if (isPlaying && Time.realtimeSinceStartup - startedAt >= Length)
             {
-                if (m_IsLooping) startedAt += (float)m_Length; else isPlaying = false;
+                isPlaying = false;
                 loopPointReached?.Invoke(this);
             }
         }

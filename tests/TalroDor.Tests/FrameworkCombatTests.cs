@@ -154,7 +154,7 @@ namespace TalroDor.Tests.Framework
             Assert.Same(near, eye.GetBy(NCTargetMode.tmTopest));
             near.transform.position = new Vector3(0, 0, 12.1f);
             Assert.Null(eye.GetBy(NCTargetMode.tmAny));
-            Assert.Equal(new Vector3(0, 0, 2), eye.GetPos());
+            Fx.Equal(new Vector3(0, 0, 2), eye.GetPos());
         }
 
         [Fact]
@@ -166,19 +166,19 @@ namespace TalroDor.Tests.Framework
             foe.Mounts[NMountType.mtHead] = head;
             NCTarget t = new NCTarget(foe);
             foe.transform.position = new Vector3(3, 0, 0);
-            Assert.Equal(new Vector3(3, 0, 0), t.Pos);
+            Fx.Equal(new Vector3(3, 0, 0), t.Pos);
             Assert.Same(head, t.GetMount(NMountType.mtHead));
 
             foe.Lived = false;
             foe.transform.position = new Vector3(9, 0, 0);
-            Assert.Equal(new Vector3(3, 0, 0), t.Pos);
+            Fx.Equal(new Vector3(3, 0, 0), t.Pos);
             Assert.Null(t.OB);
             Transform spot = t.GetMount(NMountType.mtHead);
-            Assert.Equal(new Vector3(3, 0, 0), spot.position);
+            Fx.Equal(new Vector3(3, 0, 0), spot.position);
             Assert.Same(NSpriteRoot.ROOT.transform, spot.parent);
 
             t.Set(new Vector3(7, 7, 7));
-            Assert.Equal(new Vector3(7, 7, 7), t.Pos);
+            Fx.Equal(new Vector3(7, 7, 7), t.Pos);
         }
     }
 }

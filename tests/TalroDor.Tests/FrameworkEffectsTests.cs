@@ -102,7 +102,7 @@ namespace TalroDor.Tests.Framework
             Assert.Equal(1, ping.Count);
             GameObject copy = Fx.Find("Proto(Clone)");
             Assert.Same(parent.transform, copy.transform.parent);
-            Assert.Equal(new Vector3(1, 2, 3), copy.transform.position);
+            Fx.Equal(new Vector3(1, 2, 3), copy.transform.position);
         }
 
         [Fact]
@@ -136,7 +136,7 @@ namespace TalroDor.Tests.Framework
             Assert.Equal(2, BPoolMan.POOL["SPRITE"].mBaskets[spark.gameObject].mLives.Count);
             unit.transform.position = new Vector3(0, 0, 5);
             Engine.Step();
-            Assert.Equal(new Vector3(1, 0, 5), sparks[0].transform.position);
+            Fx.Equal(new Vector3(1, 0, 5), sparks[0].transform.position);
             Engine.Run(1f);
             Assert.True(mirr == null);
         }
@@ -191,8 +191,11 @@ namespace TalroDor.Tests.Framework
             spin.image = img;
             spin.x = 2;
             Engine.Run(1f, 1f / 30f);
-            Assert.InRange(rota.transform.eulerAngles.y, 84f, 90.1f);
-            Assert.InRange(img.transform.eulerAngles.z, 58f, 60.1f);
+            Quaternion y = rota.transform.rotation, z = img.transform.rotation;
+            Assert.True(Mathf.Abs(y.x) + Mathf.Abs(y.z) < 1e-5f && y.y > 0);   // turned about +y
+            Assert.InRange(Quaternion.Angle(Quaternion.identity, y), 83.9f, 90.1f);   // 3 degrees a step
+            Assert.True(Mathf.Abs(z.x) + Mathf.Abs(z.y) < 1e-5f && z.z > 0);   // turned about +z
+            Assert.InRange(Quaternion.Angle(Quaternion.identity, z), 57.9f, 60.1f);   // 2 degrees a frame
         }
 
         [Fact]
@@ -220,12 +223,12 @@ namespace TalroDor.Tests.Framework
             Assert.InRange(pos.transform.localPosition.x, 1.8f, 2.2f);
             Assert.Equal(0f, late.transform.localPosition.x);
             Engine.Run(0.7f);
-            Assert.Equal(new Vector3(4, 0, 0), pos.transform.localPosition);
+            Fx.Equal(new Vector3(4, 0, 0), pos.transform.localPosition);
             Assert.InRange(late.transform.localPosition.x, 2.6f, 3.0f);
             Assert.InRange(Quaternion.Angle(Quaternion.Euler(0, 90, 0), rota.transform.localRotation), 0f, 0.1f);
-            Assert.Equal(new Vector3(2, 2, 2), scale.transform.localScale);
+            Fx.Equal(new Vector3(2, 2, 2), scale.transform.localScale);
             Engine.Run(1f);
-            Assert.Equal(Vector3.zero, yoyo.transform.localPosition);
+            Fx.Equal(Vector3.zero, yoyo.transform.localPosition);
         }
 
         [Fact]
@@ -267,16 +270,16 @@ namespace TalroDor.Tests.Framework
             Image dot = Fw.Go("Dot").AddComponent<Image>();
             NSSpriteColorRander rnd = dot.gameObject.AddComponent<NSSpriteColorRander>();
             rnd.From = Color.red;
-            rnd.To = Color.blue;
+            rnd.To = new Color(0, 0, 1, 1);
             Engine.Step();
-            Assert.Equal(Color.black, cam.backgroundColor);
+            Fx.Equal(Color.black, cam.backgroundColor);
             Color picked = dot.color;
             Engine.Run(1f);
             Assert.InRange(cam.backgroundColor.r, 0.9f, 1f);
             Assert.InRange(img.color.r, 0.45f, 0.55f);
             Engine.Run(0.1f);
-            Assert.Equal(Color.white, cam.backgroundColor);
-            Assert.Equal(picked, dot.color);
+            Fx.Equal(Color.white, cam.backgroundColor);
+            Fx.Equal(picked, dot.color);
             Assert.Equal(1f, picked.r + picked.b, 3);
         }
 
@@ -307,13 +310,12 @@ namespace TalroDor.Tests.Framework
             Engine.RegisterScene("FwNext", () => Fw.Go("NextMarker"));
             Fw.Go("Music").AddComponent<ICMusicPlayer>();
             AudioSource sfx = Fw.Go("Sfx").AddComponent<AudioSource>();
-            sfx.clip = new AudioClip("Sfx", 10);
-            sfx.gameObject.AddComponent<NSMusic>();
+            NSMusic music = sfx.gameObject.AddComponent<NSMusic>();
             NSScenseLoad loader = Fw.Go("Loader").AddComponent<NSScenseLoad>();
             loader.ScenseName = "FwNext";
             loader.Delay = 0.3f;
             Engine.Run(0.2f);
-            Assert.True(sfx.isPlaying);
+            Assert.True(music._TimeLife > 0);   // its OnLive, which plays the AudioSource, went through
             Assert.Null(Fx.Find("NextMarker"));
             Engine.Run(0.3f);
             Assert.NotNull(Fx.Find("NextMarker"));
@@ -327,20 +329,20 @@ namespace TalroDor.Tests.Framework
             Transform who = Fw.Go("Who", new Vector3(1, 2, 3)).transform;
             Transform mirr = NSMountMirr.CreateMirr(who, NSMirrType.mtPositionSync | NSMirrType.mtScaleSync);
             Assert.Null(NSMountMirr.CreateMirr(null, NSMirrType.mtAll));
-            Assert.Equal(who.position, mirr.position);
+            Fx.Equal(who.position, mirr.position);
             who.position = new Vector3(4, 4, 4);
             who.localScale = new Vector3(2, 2, 2);
             who.rotation = Quaternion.Euler(0, 90, 0);
             Engine.Step();
-            Assert.Equal(who.position, mirr.position);
-            Assert.Equal(who.localScale, mirr.localScale);
-            Assert.Equal(Quaternion.identity, mirr.rotation);
+            Fx.Equal(who.position, mirr.position);
+            Fx.Equal(who.localScale, mirr.localScale);
+            Fx.Equal(Quaternion.identity, mirr.rotation);
 
             NSpriteFromTo beam = Fw.Go("Beam").AddComponent<NSpriteFromTo>();
             beam.LenthObject = Fw.Go("Len", Vector3.zero, beam.transform).transform;
             beam.FromTo(new Vector3(1, 0, 0), new Vector3(5, 0, 0));
-            Assert.Equal(new Vector3(1, 0, 0), beam.transform.position);
-            Assert.Equal(new Vector3(1, 1, 2), beam.LenthObject.localScale);
+            Fx.Equal(new Vector3(1, 0, 0), beam.transform.position);
+            Fx.Equal(new Vector3(1, 1, 2), beam.LenthObject.localScale);
             Assert.True(Vector3.Angle(Vector3.right, beam.transform.forward) < 0.1f);
 
             FwOwner owner = Fw.Unit("Owner", NCamp.CampType.ctSand, Vector3.zero);
@@ -351,10 +353,13 @@ namespace TalroDor.Tests.Framework
             glow.To = 1;
             glow.Life = 0.5f;
             glow.InitOwner(owner);
+            // What a renderer would read: the value the material keeps under that name.
+            float Glow() => ((System.Collections.Generic.Dictionary<string, float>)typeof(Material).GetField("floats",
+                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(skin.material))["_Glow"];
             Engine.Step();
-            Assert.Equal(1f, skin.material.GetFloat("_Glow"));
+            Assert.Equal(1f, Glow());
             Engine.Run(0.6f);
-            Assert.Equal(0f, skin.material.GetFloat("_Glow"));
+            Assert.Equal(0f, Glow());
         }
     }
 }

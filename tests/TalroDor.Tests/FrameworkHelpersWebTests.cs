@@ -13,8 +13,8 @@ namespace TalroDor.Tests.Framework
         public void CommonParsersReadTableText()
         {
             Fw.Reset();
-            Assert.Equal(new Vector3(1, 2, 0), CCommon.StrToVector("\"[1，2,x]\""));
-            Assert.Equal(new Vector3(1, 2, 3), NCommon.StrToVector("1,2,3"));
+            Fx.Equal(new Vector3(1, 2, 0), CCommon.StrToVector("\"[1，2,x]\""));
+            Fx.Equal(new Vector3(1, 2, 3), NCommon.StrToVector("1,2,3"));
             Assert.Equal(new[] { 1, 0, 0 }, NCommon.StrToIntArr("1,x", ',', 3, 0));
             Assert.Equal(new[] { 1.5f, -1f }, CCommon.StringToFloatList("1.5;", ";", -1));
             Assert.Empty(CCommon.StringTointList(null, ";", 0));
@@ -35,7 +35,7 @@ namespace TalroDor.Tests.Framework
         {
             Fw.Reset();
             foreach (Func<Vector3, Vector3, bool> same in new Func<Vector3, Vector3, bool>[] { CCommon.IsSameDir, NCommon.IsSameDir })
-                Assert.True(same(Vector3.right, new Vector3(1, 1, 0)) && same(Vector3.zero, Vector3.left) && !same(Vector3.right, new Vector3(-1, 1, 0)));
+                Assert.True(same(Vector3.right, new Vector3(1, 1, 0)) && same(Vector3.zero, new Vector3(-1, 0, 0)) && !same(Vector3.right, new Vector3(-1, 1, 0)));
             Assert.True(CCommon.PathNodeNear(Vector3.zero, new Vector3(7.9f, 50, 0)) && !NCommon.PathNodeNear(Vector3.zero, new Vector3(8, 0, 0)));
             Assert.True(CCommon.IsIn(Vector3.right, Vector3.zero, new Vector3(2, 0, 0)) && !CCommon.IsIn(new Vector3(3, 0, 0), Vector3.zero, new Vector3(2, 0, 0)));
             Assert.True(NCommon.IsIn(new Vector3(2, 5, 0), Vector3.zero, new Vector3(2, 0, 0)) && !NCommon.IsIn(new Vector3(-1, 0, 0), Vector3.zero, Vector3.right));
@@ -55,18 +55,18 @@ namespace TalroDor.Tests.Framework
             Transform parent = Fw.Go("P", new Vector3(1, 1, 1)).transform, t = Fw.Go("T", new Vector3(9, 9, 9)).transform;
             t.localScale = new Vector3(3, 3, 3);
             CCTransform.SetParent(t, parent, new Vector3(0, 2, 0));
-            Assert.Equal(new Vector3(1, 3, 1), t.position);
-            Assert.Equal(Vector3.one, t.localScale);
+            Fx.Equal(new Vector3(1, 3, 1), t.position);
+            Fx.Equal(Vector3.one, t.localScale);
             parent.rotation = Quaternion.Euler(0, 45, 0);
             Transform s = Fw.Go("S").transform;
             s.SetAs(t);
-            Assert.Equal(t.position, s.position);
-            Assert.Equal(t.rotation, s.rotation);
+            Fx.Equal(t.position, s.position);
+            Fx.Equal(t.rotation, s.rotation);
             RectTransform r = Fw.Go("R").AddComponent<RectTransform>();
             r.sizeDelta = new Vector2(5, 5);
             r.Clear();
-            Assert.Equal(Vector2.one, r.anchorMax);
-            Assert.Equal(Vector2.zero, r.sizeDelta);
+            Fx.Equal(Vector2.one, r.anchorMax);
+            Fx.Equal(Vector2.zero, r.sizeDelta);
 
             Assert.Equal("999", CCFloat.ToString(999.4f, 3, "K"));
             Assert.Equal("25.00K", CCFloat.ToString(25000f, 3, "K"));

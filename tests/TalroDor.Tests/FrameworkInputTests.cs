@@ -48,7 +48,7 @@ namespace TalroDor.Tests
 
             Fx.Key(KeyCode.R);
             Engine.Run(0.8f);
-            Assert.Equal(Vector3.zero, cube.position);
+            Fx.Equal(Vector3.zero, cube.position);
         }
 
         [Theory]
@@ -181,10 +181,10 @@ namespace TalroDor.Tests
             Input.SetAcceleration(new Vector3(1f, -1f, 0f));
             Engine.Step();
             Assert.Equal(1, n);
-            Assert.Equal(new Vector2(9000f, 0f), Physics2D.gravity);
+            Fx.Equal(new Vector2(9000f, 0f), Physics2D.gravity);
             Input.SetAcceleration(new Vector3(0f, -1f, 0f));
             Engine.Run(0.3f);
-            Assert.Equal(new Vector2(0f, -1000f), Physics2D.gravity);
+            Fx.Equal(new Vector2(0f, -1000f), Physics2D.gravity);
             Fx.Key(KeyCode.G);
             Assert.Equal(1, n);
             Engine.Run(0.8f);

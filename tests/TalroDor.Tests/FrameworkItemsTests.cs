@@ -100,9 +100,9 @@ namespace TalroDor.Tests
             Assert.True(depot["103"].Typeof(BDItemType.itFuncational));
             Assert.Null(new BDItem(999, 1).Info);
 
-            Assert.Equal(Color.white, depot.GetItemColorByQuality(-1));
-            Assert.Equal(Color.green, depot.GetItemColorByQuality(1));
-            Assert.Equal(Color.red, depot.GetItemColorByQuality(5));
+            Fx.Equal(Color.white, depot.GetItemColorByQuality(-1));
+            Fx.Equal(Color.green, depot.GetItemColorByQuality(1));
+            Fx.Equal(Color.red, depot.GetItemColorByQuality(5));
             Assert.Same(depot.ItemQualityFrame[1], depot.GetItemFreamByQuality(1));
             Assert.Same(depot.ItemQualityFrame[0], depot.GetItemFreamByQuality(-1));
 

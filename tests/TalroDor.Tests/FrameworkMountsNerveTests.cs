@@ -38,12 +38,12 @@ namespace TalroDor.Tests.Framework
             mount.AddMountItem(NMountType.mtHead, hat);
             Engine.Step();
             Assert.True(hat.activeSelf);
-            Assert.Equal(head.position, hat.transform.position);
+            Fx.Equal(head.position, hat.transform.position);
             body.transform.position = new Vector3(5, 0, 0);
             head.rotation = Quaternion.Euler(0, 90, 0);
             Engine.Step();
-            Assert.Equal(new Vector3(5, 2, 0), hat.transform.position);
-            Assert.Equal(head.rotation, hat.transform.rotation);
+            Fx.Equal(new Vector3(5, 2, 0), hat.transform.position);
+            Fx.Equal(head.rotation, hat.transform.rotation);
         }
 
         [Fact]

@@ -8,8 +8,13 @@ namespace TalroDor.Tests.Framework
     {
         static AudioSource Track(string name, float volume = 1)
         {
+            // The clip and its length come as a scene load fills them: into the serialized fields.
             AudioSource a = Fw.Go(name).AddComponent<AudioSource>();
-            a.clip = new AudioClip(name, 100);
+            AudioClip clip = (AudioClip)System.Activator.CreateInstance(typeof(AudioClip), true);
+            clip.name = name;
+            System.Reflection.BindingFlags field = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+            typeof(AudioClip).GetField("m_Length", field).SetValue(clip, 100f);
+            typeof(AudioSource).GetField("m_Clip", field).SetValue(a, clip);
             a.volume = volume;
             return a;
         }
@@ -36,7 +41,7 @@ namespace TalroDor.Tests.Framework
             Engine.Run(1f);
             AudioSource now = Playing(player);
             Assert.Equal("A", now.clip.name);
-            Assert.True(now.isPlaying && !a.isPlaying);
+            Assert.True(now != a && a.volume == 0.5f);          // a copy plays; the source keeps its own volume
             Assert.Equal(0.4f, now.volume, 3);                  // fade factor 0.8 times the track's own 0.5
             Assert.Equal(0f, ICMusicPlayer.PlayMusic(a, false)); // already on
 

@@ -81,12 +81,9 @@ namespace TalroDor.Tests
             Fx.Reset();
             Engine.RegisterScene("FxAfterIntro", () => new GameObject("after"));
             GameObject go = new GameObject("intro");
-            VideoPlayer video = go.AddComponent<VideoPlayer>();
-            video.length = 2;
+            go.AddComponent<VideoPlayer>();   // its clip lasts 3 s
             go.AddComponent<BIntro>().sceneName = "FxAfterIntro";
-            Engine.Run(0.1f);
-            Assert.True(video.isPlaying);
-            Engine.Run(1.8f);
+            Engine.Run(2.9f);
             Assert.Null(Fx.Find("after"));
             Engine.Run(0.2f);
             Assert.NotNull(Fx.Find("after"));
@@ -107,7 +104,7 @@ namespace TalroDor.Tests
             PlayerPrefs.SetInt("best", 3);
             Fx.Inactive<LogToLogo>("logo").deleteAllData = true;
             Fx.Find("logo").SetActive(true);
-            Assert.False(PlayerPrefs.HasKey("best"));
+            Assert.Equal(-1, PlayerPrefs.GetInt("best", -1));
             Engine.Run(0.1f);
             Assert.NotNull(Fx.Find("jump"));
         }

@@ -77,7 +77,8 @@ namespace TalroDor.Tests
             Fx.Reset();
             using Fx.Web web = new Fx.Web(_ => status == 0 ? (0, null) : (status, body));
             BDepot depot = new GameObject("depot").AddComponent<BDepot>();
-            depot.Info = new TextAsset(Table);
+            Fx.ResourceFile("Data/items.txt", Table);
+            depot.Info = Resources.Load<TextAsset>("Data/items");
             depot.Load(web.Url, status == 0 ? 0.5f : 3f);
             List<bool> results = new List<bool>();
             depot.GetComponent<ICWebText>().mOnLoaded += (ok, text) => results.Add(ok);
@@ -146,6 +147,11 @@ namespace TalroDor.Tests
 
         public static GameObject Find(string name) => Engine.AllObjects.FirstOrDefault(g => g.name == name);
 
+        /// <summary>Each component exactly equal (the stand-in's value types carry no Equals of their own).</summary>
+        public static void Equal(Vector3 want, Vector3 got) => Assert.Equal(new[] { want.x, want.y, want.z }, new[] { got.x, got.y, got.z });
+        public static void Equal(Quaternion want, Quaternion got) => Assert.Equal(new[] { want.x, want.y, want.z, want.w }, new[] { got.x, got.y, got.z, got.w });
+        public static void Equal(Color want, Color got) => Assert.Equal(new[] { want.r, want.g, want.b, want.a }, new[] { got.r, got.g, got.b, got.a });
+
         public static void Key(KeyCode key)
         {
             Input.SetKey(key, true);
@@ -159,7 +165,7 @@ namespace TalroDor.Tests
         {
             for (int i = 0; i < xy.Length; i += 2)
             {
-                Input.SetMouse(new Vector3(xy[i], xy[i + 1]), true);
+                Input.SetMouse(new Vector3(xy[i], xy[i + 1], 0), true);
                 Engine.Step();
             }
             Input.SetMouse(Input.mousePosition, false);

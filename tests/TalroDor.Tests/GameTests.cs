@@ -45,6 +45,14 @@ public class GameTests
 
     void Do(string line) { Assert.True(scene.Command(line), line); }
 
+    static readonly TextWriter stderr = Console.Error;
+
+    /// <summary> Keeps stderr, where the engine prints each exception a game callback throws ("Exception in ..."). </summary>
+    static StringWriter KeepStderr() { StringWriter kept = new StringWriter(); Console.SetError(kept); return kept; }
+
+    /// <summary> Stderr back as it was; what was kept. </summary>
+    static string Kept(StringWriter kept) { Console.SetError(stderr); return kept.ToString(); }
+
     /// <summary> The touch that ends a guide's pause, then the effect's 0.5 s runs out. </summary>
     void GoOn() { Do("left"); Engine.Run(0.6f); }
 
@@ -54,6 +62,7 @@ public class GameTests
     public void G1_LogoLeadsToTheGameWithTheSavedBagAndLanguage()
     {
         Fresh(() => { PlayerPrefs.SetString("Bag", "101=2;"); PlayerPrefs.SetInt("Language", 1); });
+        StringWriter err = KeepStderr();
         LogoScene logo = new LogoScene();
         Engine.RegisterScene(logo.Name, logo.Build);
         Engine.RegisterScene(scene.Name, scene.Build);
@@ -70,7 +79,7 @@ public class GameTests
         Assert.Equal("确定", Shown("[BtnOK]"));
         data.SetLanguage(false);
         Assert.Equal("OK", Shown("[BtnOK]"));
-        Assert.Empty(Engine.Errors);
+        Assert.DoesNotContain("Exception in", Kept(err));
     }
 
     [Fact]
@@ -193,7 +202,8 @@ public class GameTests
     [Fact]
     public void G3_AFallEndsTheRunAndAfterFiveSecondsTheEndShowsItsScore()
     {
-        Load();
+        StringWriter err = null;
+        Load(() => err = KeepStderr());   // kept from just after the reset
         Do("left");
         Fall();
         Assert.False(gm.isGaming);
@@ -208,7 +218,7 @@ public class GameTests
         Engine.Step();
         Assert.Equal("0", Shown("Point"));
         Assert.NotNull(Active("BtnStart"));
-        Assert.Empty(Engine.Errors);
+        Assert.DoesNotContain("Exception in", Kept(err));
     }
 
     /// <summary> Jumps into a gap made in the next slot. </summary>
