@@ -25,7 +25,7 @@ namespace android.view
         public void addView(View child, widget.RelativeLayout.LayoutParams layoutParams)
         {
             if (child.parent != null)
-                throw new InvalidOperationException("java.lang.IllegalStateException: The specified child already has a parent. You must call removeView() on the child's parent first.");
+                throw new InvalidOperationException("java.lang.IllegalStateException: addView: this view is inside another group already; take it out of that one first");
             child.parent = this;
             child.layoutParams = layoutParams;
             children.Add(child);

@@ -51,7 +51,7 @@ namespace UnityEngine
             if (routine == null) { Debug.LogError("StartCoroutine: routine is null"); return null; }
             if (!owner || !owner.gameObject.activeInHierarchy)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + owner?.name + "' is inactive!");
+                Debug.LogError("StartCoroutine: '" + owner?.name + "' is switched off or gone, so no coroutine runs on it");
                 return null;
             }
             var co = new Coroutine(owner, routine);

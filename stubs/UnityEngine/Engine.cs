@@ -118,7 +118,7 @@ namespace UnityEngine
                 else if (!t.owner.destroyed)
                 {
                     var m = FindMethod(t.owner.GetType(), t.method);
-                    if (m == null) Debug.LogError("Trying to Invoke method: " + t.owner.GetType().Name + "." + t.method + " couldn't be called.");
+                    if (m == null) Debug.LogError("Invoke: " + t.owner.GetType().Name + " has no method " + t.method + " without parameters to call");
                     else Call(t.owner, m, null);
                 }
             }
@@ -248,7 +248,7 @@ namespace UnityEngine
         {
             if (o.destroyed || o.dying) return;
             if (o is GameObject go) { DestroyTree(go); return; }
-            if (o is Transform) { Debug.LogError("Destroying the transform component is not allowed."); return; }
+            if (o is Transform) { Debug.LogError("Destroy: a Transform stays with its object; destroy the GameObject to remove it"); return; }
             if (o is Component c)
             {
                 c.dying = true;

@@ -62,7 +62,7 @@ namespace UnityEngine
             if (componentType.IsAbstract || !typeof(Component).IsAssignableFrom(componentType))
                 throw new ArgumentException("AddComponent: cannot add " + componentType.Name);
             foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-                if (r.m_Type0 != null && GetComponent(r.m_Type0) is null) AddComponent(r.m_Type0);
+                if (r.type != null && GetComponent(r.type) is null) AddComponent(r.type);
             var c = Attach((Component)Create(componentType));
             if (Engine.wakeSuppressed == 0 && activeInHierarchy) Engine.Wake(c);
             return c;
@@ -135,7 +135,7 @@ namespace UnityEngine
                 Engine.Call(c, m, null);
             }
             if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+                Debug.LogError("SendMessage: no script on '" + name + "' has a method " + methodName);
         }
     }
 }

@@ -68,7 +68,7 @@ namespace UnityEngine
 
         static T Clone<T>(T original) where T : Object
         {
-            if (Dead(original)) throw new ArgumentException("The Object you want to instantiate is null.");
+            if (Dead(original)) throw new ArgumentException("Instantiate: there is nothing to copy (null or destroyed)");
             GameObject src = original as GameObject ?? (original as Component)?.go;
             if (src is null)
             {

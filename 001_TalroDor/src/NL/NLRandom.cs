@@ -1,6 +1,6 @@
 /// <summary>
 /// Random numbers for the NL framework (global namespace: the army code uses it without a using).
-/// Drawn from UnityEngine.Random, so Random.InitState makes them repeatable.
+/// Drawn from UnityEngine.Random; nothing here seeds it, so they differ from run to run.
 /// </summary>
 public static class NLRandom
 {
