@@ -9,8 +9,8 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
     public sealed class RequireComponent : Attribute
     {
-        public Type m_Type0;
-        public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+        public Type type;
+        public RequireComponent(Type requiredComponent) { type = requiredComponent; }
     }
 
     [AttributeUsage(AttributeTargets.All)]
@@ -18,12 +18,10 @@ namespace UnityEngine
 
     public sealed class HideInInspector : Attribute { }
 
-    public abstract class PropertyAttribute : Attribute { }
-
     [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
-    public class HeaderAttribute : PropertyAttribute { public HeaderAttribute(string header) { } }
+    public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 
-    public sealed class RangeAttribute : PropertyAttribute { public RangeAttribute(float min, float max) { } }
+    public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
 
-    public class TooltipAttribute : PropertyAttribute { public TooltipAttribute(string tooltip) { } }
+    public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
 }
