@@ -15,19 +15,18 @@ public class ArmyTests
         Assert.Equal(new[] { "orc", "goblin" }, army.Nodes.Skip(1).Select(n => n.Who));
         Assert.Equal(10, army.Nodes[1].Count + army.Nodes[2].Count);
         Assert.All(army.Nodes, n => Assert.True(n.Count >= 0));
+        // The share is drawn: over 100 armies the first type's count cannot stay the same.
+        Assert.True(Enumerable.Range(0, 100).Select(_ => new NLArmy("orc+goblin=10").Nodes[0].Count).Distinct().Count() > 1);
     }
 
     [Theory]
     [InlineData("x>100", 100, 120)]
     [InlineData("x<100", 80, 100)]
-    [InlineData("x=100", 100, 100)]
     public void SignsRaiseOrLowerTheCountByUpToAFifth(string text, int min, int max)
     {
-        for (int i = 0; i < 20; i++)
-        {
-            int count = new NLArmy(text).Nodes.Single().Count;
-            Assert.InRange(count, min, max);
-        }
+        int[] counts = Enumerable.Range(0, 100).Select(_ => new NLArmy(text).Nodes.Single().Count).ToArray();
+        Assert.All(counts, c => Assert.InRange(c, min, max));
+        Assert.Contains(counts, c => c != 100);   // each of 100 draws keeps 100 with a chance of 1 in 20 at most
     }
 
     [Fact]

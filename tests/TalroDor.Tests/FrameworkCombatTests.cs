@@ -12,6 +12,7 @@ namespace TalroDor.Tests.Framework
         public bool Lived = true;
         public GameObject Target;
         public int Hits;
+        public float Denf;
         public List<MCHurt> Hurts = new List<MCHurt>();
         public Dictionary<NMountType, Transform> Mounts = new Dictionary<NMountType, Transform>();
         public NCamp.CampType OwerCamp => Camp;
@@ -21,7 +22,7 @@ namespace TalroDor.Tests.Framework
         public float CombatSkin => 0;
         public void QueryTarget(NCTargetMode tm, NCTargetType tt) { }
         public NCATT QueryATT(NCAttData d) => d.ATT;
-        public NCDenf QueryDenf() => new NCDenf();
+        public NCDenf QueryDenf() => new NCDenf { denf = Denf };
         public bool QueryHitSome(MCHurt h, ICombatOwner who) { Hits++; return true; }
         public bool QueryHitedFrom(MCHurt h, ICombatOwner who) { Hurts.Add(h); return true; }
         public Transform GetMount(NMountType mt) => Mounts.TryGetValue(mt, out Transform t) ? t : null;
@@ -105,6 +106,7 @@ namespace TalroDor.Tests.Framework
             FwOwner a = Fw.Unit("A", NCamp.CampType.ctSand, new Vector3(-5, 0, 0));
             FwOwner b = Fw.Unit("B", NCamp.CampType.ctEnemy, Vector3.zero);
             FwOwner mate = Fw.Unit("Mate", NCamp.CampType.ctSand, new Vector3(0, 0, 5));
+            b.Denf = 2000;                                      // lets half through
             foreach (FwOwner u in new[] { a, b, mate })
                 Fw.Go("Body", u.transform.position, u.transform).AddComponent<NCBody>();
             NCEdge edge = Fw.Prefab<NCEdge>("Sword", e =>
@@ -124,8 +126,18 @@ namespace TalroDor.Tests.Framework
             Assert.Equal(2, b.Hurts.Count);
             Assert.Empty(mate.Hurts);
             Assert.Equal(2, a.Hits);
-            Assert.InRange(b.Hurts[0].HP, 85.5f, 104.5f);     // 100 * (1 - 0.05) * 0.9..1.1
+            Assert.InRange(b.Hurts[0].HP, 45f, 55f);           // 100 * (1 - 0.5) * 0.9..1.1
             Assert.False(edge.gameObject.activeSelf);
+
+            // Neutral units belong to no camp: two of them fight.
+            FwOwner wild = Fw.Unit("Wild", NCamp.CampType.ctNaan, new Vector3(0, 0, 20));
+            FwOwner stray = Fw.Unit("Stray", NCamp.CampType.ctNaan, new Vector3(0, 0, 30));
+            Fw.Go("Body", stray.transform.position, stray.transform).AddComponent<NCBody>();
+            NCEdge claw = Fw.Prefab<NCEdge>("Claw", e => e.Combat = new NCAttData { Point = 100 }, wild.transform, wild.transform.position);
+            Engine.Step();
+            claw.transform.position = stray.transform.position;
+            Engine.Step();
+            Assert.Single(stray.Hurts);
         }
 
         [Fact]

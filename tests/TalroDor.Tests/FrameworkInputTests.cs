@@ -207,6 +207,7 @@ namespace TalroDor.Tests
             Fx.Key(KeyCode.A);
             Input.SetMouse(Vector3.zero, true);
             Engine.Step();
+            Assert.Equal(1, touch);                             // a mouse button counts as a touch
             Input.SetMouse(Vector3.zero, false);
             Input.SetTouches(new Touch());
             Engine.Step();

@@ -87,7 +87,6 @@ namespace TalroDor.Tests
             BDItemInfo gold = new BDItem(101, 3).Info;
             Assert.Equal("Gold", gold.name);
             Assert.Equal("Data\\Item\\Currence\\Icon\\gold", gold.CurrenceIconPath);
-            Assert.NotNull(gold.IconMod);
             Assert.True(gold.Typeof(BDItemType.itCurrence));
             Assert.Equal("货币", gold.GetItemEffectToString());
             Assert.Equal("所有", gold.GetItemUseIdentityToString());

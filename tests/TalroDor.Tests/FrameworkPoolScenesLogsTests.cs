@@ -53,6 +53,11 @@ namespace TalroDor.Tests
             Assert.Equal(20, pool.mBaskets[mod].mDeads.Count);
             Assert.Equal(5, copies.Count(c => c == null));
             Assert.True(copies[0] == null && copies[5] != null);
+
+            UnityEngine.Object.Destroy(copies[5]);               // destroyed elsewhere while it waits
+            Engine.Step();
+            Assert.DoesNotContain(pool.Create(mod), copies);
+            Assert.Equal(19, pool.mBaskets[mod].mDeads.Count);   // it left the list
         }
 
         [Fact]
@@ -96,7 +101,7 @@ namespace TalroDor.Tests
         }
 
         [Fact]
-        public void LoadLevelAndLogToLogoLoadGeometryJump()
+        public void LoadLevelLoadsGeometryJumpAndLogToLogoCanEraseTheSavedData()
         {
             Fx.Reset();
             Engine.RegisterScene("GeometryJump", () => new GameObject("jump"));
@@ -111,8 +116,6 @@ namespace TalroDor.Tests
             Fx.Inactive<LogToLogo>("logo").deleteAllData = true;
             Fx.Find("logo").SetActive(true);
             Assert.Equal(-1, PlayerPrefs.GetInt("best", -1));
-            Engine.Run(0.1f);
-            Assert.NotNull(Fx.Find("jump"));
         }
 
         [Fact]

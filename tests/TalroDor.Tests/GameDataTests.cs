@@ -24,12 +24,21 @@ namespace TalroDor.Tests
             return DataManager.instance;
         }
 
-        /// <summary> A DataManager as a restart of the game makes it, with the daily-target table read. </summary>
+        /// <summary> The game started again on the data saved in dir. </summary>
         static DataManager Start(string dir)
         {
             Engine.Reset(dir);
-            new GameObject("Targets").AddComponent<TargetItemReader>().Load(BCInfoReader.LoadInfoText("DailyTarget"));
-            return new GameObject("Data").AddComponent<DataManager>();
+            return Scene();
+        }
+
+        static ItemBag[] Rows() => Find("Content").GetComponentsInChildren<ItemBag>();
+
+        static void ReopenBag()
+        {
+            EventSystem.SendPointerClick(Find("BtnBagClose"));
+            Engine.Run(0.5f);
+            EventSystem.SendPointerClick(Find("BtnBag"));
+            Engine.Run(0.5f);
         }
 
         [Fact]
@@ -41,7 +50,7 @@ namespace TalroDor.Tests
             EventSystem.SendPointerClick(Find("BtnBag"));
             Engine.Run(0.5f);
 
-            ItemBag[] rows = Find("Content").GetComponentsInChildren<ItemBag>();
+            ItemBag[] rows = Rows();
             Assert.Equal(new[] { 101, 102 }, rows.Select(r => r.id).OrderBy(i => i));
             ItemBag jam = rows.Single(r => r.id == 101), angel = rows.Single(r => r.id == 102);
             Assert.Equal("Carrot Jam:\nDoubles the diamonds you pick up in this run", jam.introduceText.text);
@@ -56,10 +65,20 @@ namespace TalroDor.Tests
             Assert.Equal(1, data.GetItemCount(101));
             Assert.Contains("101=1;", PlayerPrefs.GetString("Bag", ""));
 
+            // Opened again, the bag lists each item once, and none that is used up.
+            ReopenBag();
+            EventSystem.SendPointerClick(Rows().Single(r => r.id == 101).useBtn.gameObject);
+            ReopenBag();
+            Assert.Equal(new[] { 102 }, Rows().Select(r => r.id));
+
+            // The jam's factor counts in a run only: the ad's 50 outside one come as they are.
+            EventSystem.SendPointerClick(Find("ItemADCarrotaJam"));
+            Engine.Run(2.5f);
+            Assert.Equal(50, data.GetDiamond());
             EventSystem.SendPointerClick(Find("BtnStart"));
             Engine.Step();
             data.AddDiamond(5);
-            Assert.Equal(10, data.GetDiamond());
+            Assert.Equal(60, data.GetDiamond());
 
             // An empty bag shows only its tip.
             Engine.Reset(NewFolder());
@@ -82,6 +101,7 @@ namespace TalroDor.Tests
             Engine.Run(3f);
             Assert.True(DAPCenter.VIDEO.Loaded);
             EventSystem.SendPointerClick(ad.gameObject);
+            Assert.Null(Object.FindObjectOfType<TipDialog>());   // no "not ready" tip
             Engine.Run(4f);
             Assert.Equal(50, data.GetDiamond());
             Assert.Equal(1, PlayerPrefs.GetInt("ItemADCarrotJam", 5));

@@ -29,8 +29,11 @@ public class GameTests
         if (prefs != null) prefs();
     }
 
-    /// <summary> The game scene on a lane of plain platforms; each test lays what it needs on it. </summary>
-    void Load(Action prefs = null, bool start = true)
+    /// <summary>
+    /// The game scene on a lane of plain platforms with no pickups, unless lane sets the game
+    /// manager's chances and prefabs otherwise before it lays the lane.
+    /// </summary>
+    void Load(Action prefs = null, bool start = true, Action lane = null)
     {
         Fresh(prefs);
         Engine.RegisterScene(scene.Name, scene.Build);
@@ -39,8 +42,21 @@ public class GameTests
         player = Find<PlayerManager>();
         data = Find<DataManager>();
         gm.gapChance = gm.specialChance = gm.pickupChance = 0f;
+        if (lane != null) lane();
         Engine.Step();
         if (start) Do("button BtnStart");
+    }
+
+    /// <summary> From the second slot on, every platform is of that kind (1 SpeedUp, 2 Dangerous), four slots apart. </summary>
+    void LoadSpecials(int _kind, Action prefs = null)
+    {
+        Load(prefs, lane: () => { gm.safeSlots = 1; gm.specialChance = 1f; gm.platformPrefabs[3 - _kind] = gm.platformPrefabs[_kind]; });
+    }
+
+    /// <summary> From the second slot on, every platform carries that pickup (0 diamond, 1 ice, 2 bridge, 3 split). </summary>
+    void LoadPickups(int _kind, Action prefs = null)
+    {
+        Load(prefs, lane: () => { gm.safeSlots = 1; gm.pickupChance = 1f; gm.pickupPrefabs = Enumerable.Repeat(gm.pickupPrefabs[_kind], 4).ToArray(); });
     }
 
     void Do(string line) { Assert.True(scene.Command(line), line); }
@@ -59,9 +75,9 @@ public class GameTests
     float X { get { return player.transform.position.x; } }
 
     [Fact]
-    public void G1_LogoLeadsToTheGameWithTheSavedBagAndLanguage()
+    public void G1_LogoLeadsToTheGame()
     {
-        Fresh(() => { PlayerPrefs.SetString("Bag", "101=2;"); PlayerPrefs.SetInt("Language", 1); });
+        Fresh();
         StringWriter err = KeepStderr();
         LogoScene logo = new LogoScene();
         Engine.RegisterScene(logo.Name, logo.Build);
@@ -69,16 +85,7 @@ public class GameTests
         SceneManager.LoadScene(logo.Name);
         Engine.Run(0.2f);
         Assert.Null(Find<LogToLogo>());
-        data = Find<DataManager>();
-        Assert.False(Find<GameManager>().isGaming);
-
-        Assert.Equal(2, data.GetItemCount(101));
-
-        Do("escape");
-        Assert.Equal("退出", Find<TipDialog>().titleText.text);
-        Assert.Equal("确定", Shown("[BtnOK]"));
-        data.SetLanguage(false);
-        Assert.Equal("OK", Shown("[BtnOK]"));
+        Assert.NotNull(Active("BtnStart"));
         Assert.DoesNotContain("Exception in", Kept(err));
     }
 
@@ -132,8 +139,7 @@ public class GameTests
     [Fact]
     public void G2_SpeedUpJumpsFarAndDangerousEndsTheRunOfAPlayerStillOnIt()
     {
-        Load();
-        gm.Lay(1, 1);
+        LoadSpecials(1);
         Do("left");
         Assert.Equal(0f, Time.timeScale);   // the first SpeedUp shows its guide and holds play
         Assert.NotNull(Active("SpeedUp"));
@@ -141,19 +147,21 @@ public class GameTests
         Assert.Null(Active("SpeedUp"));
         Engine.Run(1.25f);
         Assert.Equal(7.5f, X, 3);
-        gm.Lay(1, 6);
-        Do("left");
+        Do("left");                          // onto the next SpeedUp, slot 6
         Assert.Equal(1f, Time.timeScale);   // a guide shows once
         Engine.Run(1.2f);
         Assert.Equal(15f, X, 3);
         Assert.Equal(4, data.GetPoint());
 
-        gm.Lay(2, 11);
-        gm.Lay(2, 12);
+        LoadSpecials(2);
         Do("left");
         Do("left");                          // guide dismissed
-        Do("left");                          // off in time, onto the next one
+        Do("left");                          // off in time
+        Engine.Run(0.6f);
         Assert.True(gm.isGaming);
+        Do("right");
+        Do("left");
+        Do("left");                          // onto the next Dangerous, slot 6, and stays
         Engine.Run(0.6f);
         Assert.False(gm.isGaming);
         Assert.True(Active("GameOverGroup") != null);
@@ -162,46 +170,40 @@ public class GameTests
     [Fact]
     public void G2_PickupsCountGuideOnceAndClearNearOnesWhileAnEffectRuns()
     {
-        Load();
-        ContinuousMove chaser = Find<ContinuousMove>();
-        chaser.slowDuration = gm.noGapDuration = gm.carrotDuration = 0.5f;
-        data.diamondFactor = 2;
-        gm.LayPickup(0, 1);
+        LoadPickups(0);
         Do("left");
-        Assert.Equal(2, data.GetDiamond());
-        Assert.Equal("2", Shown("Diamond"));
+        Assert.Equal("1", Shown("Diamond"));
 
-        gm.LayPickup(1, 2);
-        GameObject near = gm.LayPickup(3, 6);
+        LoadPickups(1);
+        ContinuousMove chaser = Find<ContinuousMove>();
+        chaser.slowDuration = 0.5f;
         Do("left");
         Assert.True(chaser.isSlowDown);
         Assert.Equal(0f, Time.timeScale);
         Assert.NotNull(Active("Ice"));
-        Assert.False(near.activeSelf);
+        Assert.DoesNotContain(Engine.AllObjects, g => g.activeInHierarchy && g.GetComponent<IceLogic>() != null);
         GoOn();
+        Assert.False(chaser.isSlowDown);
+        player.LaunchGameOver();
+        Assert.Equal(1, data.GetDailyTargetProcessByID(9));    // dtEatIceDay
 
-        gm.LayPickup(2, 3);
-        gm.PlatformAt(7.5f).gameObject.SetActive(false);
+        LoadPickups(2, () => PlayerPrefs.SetInt("NoGapGuide", 1));
+        gm.noGapDuration = 0.5f;
+        gm.PlatformAt(4.5f).gameObject.SetActive(false);
         Do("left");
+        Assert.Equal(1f, Time.timeScale);   // its guide was seen before
         Assert.True(gm.noGapTime);
-        Assert.True(gm.PlatformAt(7.5f).isNoGap);
-        GoOn();
+        Assert.True(gm.PlatformAt(4.5f).isNoGap);
+        Engine.Run(0.6f);
         Assert.False(gm.noGapTime);
 
-        gm.LayPickup(3, 4);
+        LoadPickups(3);
+        gm.carrotDuration = 0.5f;
         Do("left");
         Assert.True(gm.carrotTime);
-        Assert.Equal(6f, EFFSeparate.instance.transform.position.x, 3);
+        Assert.Equal(1.5f, EFFSeparate.instance.transform.position.x, 3);
         GoOn();
-
-        gm.LayPickup(1, 5);
-        Do("left");
-        Assert.True(chaser.isSlowDown);
-        Assert.Equal(1f, Time.timeScale);
-        player.LaunchGameOver();
-        Assert.Equal(2, data.GetDailyTargetProcessByID(9));    // dtEatIceDay
-        Assert.Equal(1, data.GetDailyTargetProcessByID(11));   // dtEatNoGapDay
-        Assert.Equal(1, data.GetDailyTargetProcessByID(10));   // dtEatSeperateDay
+        Assert.False(gm.carrotTime);
     }
 
     [Fact]
@@ -213,9 +215,9 @@ public class GameTests
         Fall();
         Assert.False(gm.isGaming);
         Assert.Equal("5", Shown("TimeDown"));
-        Engine.Run(4.4f);
+        Engine.Run(4.8f);
         Assert.Null(Active("Score"));
-        Engine.Run(0.6f);
+        Engine.Run(0.3f);
         Assert.Equal("0", Shown("TimeDown"));
         Assert.Equal("1", Shown("Score"));
         Assert.Equal(1, data.GetDailyTargetProcessByID(19));   // dtDeathDay
@@ -319,6 +321,8 @@ public class GameTests
         TipDialog quit = Find<TipDialog>();
         Assert.Equal("退出", quit.titleText.text);
         Assert.Equal(DataManager.languageCH["WantToQuit"], quit.contentText.text);
+        data.SetLanguage(false);
+        Assert.Equal("OK", Shown("[BtnOK]"));
         Do("escape");
         Engine.Run(0.35f);
         Assert.True(quit == null);

@@ -40,5 +40,9 @@ public class MessageCenterTests
         center.PostMSG(1, "a", "b", 0, 0, null);
         center.Update();
         Assert.Equal(12, recv.Got.Count);
+
+        for (int i = 0; i < 120; i++) center.PostMSG(2, "s", "r", i, 0, null);
+        for (int i = 0; i < 60; i++) center.Update();
+        Assert.Equal(100, center.GetMessagePoolNumber());   // the pool keeps no more than 100
     }
 }

@@ -119,7 +119,7 @@ namespace TalroDor.GeometryJump
         }
 
         /// <summary> Lays a platform of that kind in the slot, in place of one already there. </summary>
-        public BasePlantform Lay(int _kind, int _slot)
+        BasePlantform Lay(int _kind, int _slot)
         {
             BasePlantform old = PlatformAt(_slot * smallSpace);
             if (old != null)
@@ -136,7 +136,7 @@ namespace TalroDor.GeometryJump
         }
 
         /// <summary> Puts a pickup where the player stands on the slot's platform. </summary>
-        public GameObject LayPickup(int _kind, int _slot)
+        GameObject LayPickup(int _kind, int _slot)
         {
             GameObject go = BPoolMan.POOL["Pickup"].Create(pickupPrefabs[_kind]);
             go.transform.position = new Vector3(_slot * smallSpace, y, 0);
