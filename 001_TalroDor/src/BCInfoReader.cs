@@ -96,6 +96,7 @@ public class BCInfoReader : MonoBehaviour
     /// </summary>
     public void Load(string text, bool _clean)
     {
+        _last = Time.time;
         Text = text;
         Read(_clean);
     }
@@ -105,8 +106,9 @@ public class BCInfoReader : MonoBehaviour
     /// </summary>
     public void Load(string path, string filename)
     {
-        // Joins with a backslash; Resources.Load gets this path as written.
-        string _path = string.Format("{0}\\{1}", path, filename);
+        // Resource paths take forward slashes only.
+        string _path = string.Format("{0}/{1}", path, filename);
+        _last = Time.time;
         Text = LoadInfoText(_path);
         Read(true);
     }
@@ -119,6 +121,7 @@ public class BCInfoReader : MonoBehaviour
         // The URL is stored even when empty, and an empty URL goes straight to the failure path,
         // which falls back to Text and then Info.
         URL = url;
+        _last = Time.time;
         if (string.IsNullOrEmpty(URL))
         {
             OnWebResult(false, string.Empty);
@@ -142,7 +145,7 @@ public class BCInfoReader : MonoBehaviour
 
     protected virtual void Awake()
     {
-        // Start of the timer that EndCheck turns into Reading.
+        // Start of the timer that EndCheck turns into Reading; each dynamic Load starts it again.
         _last = Time.time;
         if (AutoRead)
         {

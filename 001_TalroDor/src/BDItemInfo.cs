@@ -23,18 +23,18 @@ public class BDItemInfo:IFRoot
 
 
     /// <summary>
-    /// Needs BDepot.s_Instance to exist; built as the folder, a backslash, then the icon name.
+    /// Needs BDepot.s_Instance to exist; built as the folder, a slash, then the icon name.
     /// </summary>
     public string CurrenceIconPath {
         get {
-            return string.Format("{0}\\{1}", BDepot.s_Instance.Path_Icon_Currence, icon);
+            return string.Format("{0}/{1}", BDepot.s_Instance.Path_Icon_Currence, icon);
         }
     }
     public string AbilityIconPath
     {
         get
         {
-            return string.Format("{0}\\{1}", BDepot.s_Instance.Path_Icon_Ability, icon);
+            return string.Format("{0}/{1}", BDepot.s_Instance.Path_Icon_Ability, icon);
         }
     }
 

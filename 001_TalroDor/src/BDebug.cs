@@ -201,10 +201,11 @@ public class BDebug : MonoBehaviour
 					if (SaveToFile) {
 						try{
 						
-							FileStream	fs	=	File.Open(m_LogFileDirtInfo.FullName, FileMode.Append); 
-							StreamWriter	sw	=	new StreamWriter(fs);
-							sw.WriteLine(SaveString); 
-							sw.Close();
+							using (FileStream	fs	=	File.Open(m_LogFileDirtInfo.FullName, FileMode.Append))
+							using (StreamWriter	sw	=	new StreamWriter(fs))
+							{
+								sw.WriteLine(SaveString); 
+							}
 
 						} catch(Exception) {
 							// On a write failure the batch is kept and rebuilt on the next pass.

@@ -14,9 +14,9 @@ public class BDepot : BCInfo<BDItemInfo>
     UnityEngine.Events.UnityAction CallBack_UseItem;
 
     [Header("资源加载路径")]
-    public string Path_Icon_Currence = "Data\\Item\\Currence\\Icon";
-    public string Path_Icon_Ability = "Data\\Item\\Ability\\Icon";
-    public string Path_Icon_Store = "Data\\Item\\Store\\Icon";
+    public string Path_Icon_Currence = "Data/Item/Currence/Icon";
+    public string Path_Icon_Ability = "Data/Item/Ability/Icon";
+    public string Path_Icon_Store = "Data/Item/Store/Icon";
 
     protected override void Awake()
     {
@@ -106,7 +106,8 @@ public class BDepot : BCInfo<BDItemInfo>
     public void UseItem(string _id,UnityEngine.Events.UnityAction _callBack = null)
     {
         CallBack_UseItem = _callBack;
-        // The callback is stored but not invoked by this method.
         GetItemInfoById(_id).UseItem();
+        if (CallBack_UseItem != null)
+            CallBack_UseItem();
     }
 }

@@ -70,7 +70,9 @@ public class BInputWait : MonoBehaviour,IPointerDownHandler
         {
             mOnInput();
         }
-        // Every wait here is one-shot; the component removes itself after firing.
+        // Every wait here is one-shot; the component removes itself after firing, and a touch
+        // that also counts as a mouse press in the same frame finds nothing left to call.
+        mOnInput = null;
         GameObject.Destroy(this);
     }
 

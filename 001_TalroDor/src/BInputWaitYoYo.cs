@@ -103,13 +103,13 @@ public class BInputWaitYoYo : MonoBehaviour {
     private void ResetGravity() {
         _usingGO = true;
         // Restoring gravity also switches tilt control on again, which overrides this downward
-        // value on the next frame.
+        // value on the next frame. A one-shot wait ends here, once the shake's gravity is undone.
         Physics2D.gravity = Vector2.down * 980;
+        if (waitingTimes == BD_InputWaitingTimes.iwtWaitOnce) Destroy(this);
     }
     void CallBack() {
         if (mOnInput != null)
             mOnInput();
-        if (waitingTimes == BD_InputWaitingTimes.iwtWaitOnce) Destroy(this);
     }
     public void SetWaitYoYo(UnityAction _oninput, BD_InputWaitingTimes _waitingTimes) {
         mOnInput = _oninput;

@@ -14,6 +14,11 @@ public class ICLooper : MonoBehaviour {
     {
         Invoke("Loop", 0.5f);
     }
+    private void OnDisable()
+    {
+        // OnEnable starts the chain again.
+        CancelInvoke();
+    }
     private void Loop()
     {
         if (Musics == null || Musics.Length < 1) return;

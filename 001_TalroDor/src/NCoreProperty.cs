@@ -197,7 +197,8 @@ public class NCProperty : MonoBehaviour
         mEvent = _event;
     }
     public void Clear (){
-        Base.Clear();
+        // A new base, not Base.Clear(): the old one may be a set its caller shares.
+        Base = new NCAnnexs();
         mAdd.Clear();
         Group.Clear();
     }

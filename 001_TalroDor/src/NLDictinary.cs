@@ -92,12 +92,13 @@ public class NLDictinary
         }
     }
     /// <summary>
-    /// Only records the index. Nothing is removed until FlushDelete runs.
+    /// Only records the index, once however often the name is marked. Nothing is removed until
+    /// FlushDelete runs.
     /// </summary>
     public void SignToDelete(string _name)
     {
         int _i = IndexOf(_name);
-        if (_i >= 0)
+        if (_i >= 0 && !DeltedSingn.Contains(_i))
         {
             DeltedSingn.Add(_i);
         }

@@ -10,7 +10,9 @@ public class NSLifeTime : MonoBehaviour
     public void Start()
     {
         // A negative TimeLife disables the timer. Start is public so NSEnableLifeTime can restart
-        // it.
+        // it; a restart, or Unity's own Start after NSEnableLifeTime's first one, replaces the
+        // pending end rather than adding another.
+        CancelInvoke();
         if (TimeLife >= 0)
         {
             Invoke("EndTime", TimeLife);

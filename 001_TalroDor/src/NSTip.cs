@@ -20,7 +20,7 @@ public class NSTip : NSprite
 
         if (UITip != null)
         {
-            UITip.text = TipEx;
+            UITip.text = Tip;
         }
         if(UITipEx!=null)
         {
@@ -41,6 +41,7 @@ public class NSTip : NSprite
             UITipEx.gameObject.SetActive(true);
             UITipEx.text = TipEx;
         }
+        if (UITip == null) yield break;
 
         yield return 0;
         float __begin = Time.time;

@@ -43,6 +43,7 @@ public class NSTranser_Target : NSDoTweenTranser
     public void SetTarget(Transform _target)
     {
         Target = _target;
+        mNowTarget = null;
         // Aims at the target's shoot-at mount when it has one, else at the target itself.
         IMountOwner _mOwer = Target.GetComponent<IMountOwner>();
         if (_mOwer != null)
@@ -57,8 +58,8 @@ public class NSTranser_Target : NSDoTweenTranser
     void Update()
     {
         Vector3 _dir = transform.forward;
-        // Without a target it heads toward the point equal to twice its forward vector.
-        Vector3 _targetPos = transform.forward * 2;
+        // Without a target it heads toward a point two units ahead of it.
+        Vector3 _targetPos = transform.position + transform.forward * 2;
         if (mNowTarget != null)
         {
             _targetPos = mNowTarget.position;
@@ -70,9 +71,9 @@ public class NSTranser_Target : NSDoTweenTranser
         }
         else
         {
-            // Within MinDist it keeps moving along forward and schedules Dead in 0.2 seconds. Each
-            // frame in range schedules it again.
-            Invoke("Dead", 0.2f);
+            // Within MinDist it keeps moving along forward and schedules Dead in 0.2 seconds, once.
+            if (!IsInvoking("Dead"))
+                Invoke("Dead", 0.2f);
         }
         transform.position += _dir * mSpeed * Time.deltaTime;
         if (TransLook == NSTranserLook.tlTransDir)

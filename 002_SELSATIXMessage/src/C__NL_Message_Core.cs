@@ -204,10 +204,9 @@ namespace SELSATIX.Message
                 {
                     if (RecvrList.Count > 0)
                     {
-                        // A receiver that registers or unregisters for this same ID from inside
-                        // OnHandleMSG changes this list while it is being enumerated, and the
-                        // enumerator throws.
-                        foreach (IMessageReceiver item in RecvrList)
+                        // A copy is walked, so a receiver may register or unregister for this same
+                        // ID from inside OnHandleMSG.
+                        foreach (IMessageReceiver item in RecvrList.ToArray())
                         {
                             if (item != null)
                             {

@@ -36,5 +36,7 @@ namespace UnityEngine
         // Calls the method of that name after `time` seconds of scaled time (also while the object is inactive).
         public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time);
         public void CancelInvoke() => Engine.CancelInvoke(this);
+        public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
+        public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
     }
 }

@@ -103,7 +103,8 @@ namespace UnityEngine
         // ---- loop internals ----
         internal static void AfterScaled(float seconds, Action action) { timers.Add(new Timer { due = time + seconds, action = action }); }
         internal static void AddInvoke(MonoBehaviour owner, string method, float delay) { timers.Add(new Timer { due = time + delay, owner = owner, method = method }); }
-        internal static void CancelInvoke(MonoBehaviour owner) { timers.RemoveAll(t => ReferenceEquals(t.owner, owner)); }
+        internal static void CancelInvoke(MonoBehaviour owner, string method = null) { timers.RemoveAll(t => ReferenceEquals(t.owner, owner) && (method == null || t.method == method)); }
+        internal static bool IsInvoking(MonoBehaviour owner, string method) { return timers.Any(t => ReferenceEquals(t.owner, owner) && t.method == method); }
 
         static void RunTimers()
         {

@@ -12,7 +12,8 @@ namespace UnityEngine
 
         public static Object Load(string path, Type systemTypeInstance)
         {
-            if (string.IsNullOrEmpty(path)) return null;
+            // Unity's resource paths take '/' only: one with a backslash finds nothing.
+            if (string.IsNullOrEmpty(path) || path.Contains('\\')) return null;
             string file = Find(path), name = Path.GetFileName(path);
             if (systemTypeInstance == typeof(Sprite)) return new Sprite { name = name };
             if (file == null) return null;
@@ -23,7 +24,7 @@ namespace UnityEngine
         // The file under Resources whose name without extension matches (case-insensitive in the last part).
         static string Find(string path)
         {
-            var full = Path.Combine(Engine.ResourcesPath, path.Replace('\\', '/'));
+            var full = Path.Combine(Engine.ResourcesPath, path);
             var dir = Path.GetDirectoryName(full);
             if (!Directory.Exists(dir)) return null;
             string want = Path.GetFileName(full), found = null;

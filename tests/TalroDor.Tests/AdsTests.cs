@@ -51,7 +51,7 @@ public class AdsTests
     }
 
     [Fact]
-    public void PlayVideoRunsWaitForEndOncePerSuccessfulViewAndOnceMoreForAClick()
+    public void PlayVideoRunsWaitForEndOncePerVideoWatchedOrClicked()
     {
         Engine.Reset(NewFolder());
         DAPUse use = Scene();
@@ -63,7 +63,7 @@ public class AdsTests
         Engine.Run(1f);
         Assert.Equal("video", AdNetwork.Click());
         Engine.Run(2.5f);
-        Assert.Equal(3, use.VideoEnd);
+        Assert.Equal(2, use.VideoEnd);   // watched and clicked: one end
     }
 
     [Fact]

@@ -86,14 +86,14 @@ namespace TalroDor.Tests
 
             BDItemInfo gold = new BDItem(101, 3).Info;
             Assert.Equal("Gold", gold.name);
-            Assert.Equal("Data\\Item\\Currence\\Icon\\gold", gold.CurrenceIconPath);
+            Assert.Equal("Data/Item/Currence/Icon/gold", gold.CurrenceIconPath);
             Assert.True(gold.Typeof(BDItemType.itCurrence));
             Assert.Equal("货币", gold.GetItemEffectToString());
             Assert.Equal("所有", gold.GetItemUseIdentityToString());
             BDItemInfo potion = depot.GetItemInfoById("102");
             Assert.Equal("道具", potion.GetItemEffectToString());
             Assert.Equal("团长", potion.GetItemUseIdentityToString());
-            Assert.Equal("Data\\Item\\Ability\\Icon\\potion", potion.AbilityIconPath);
+            Assert.Equal("Data/Item/Ability/Icon/potion", potion.AbilityIconPath);
             Assert.Equal("团员", depot["103"].GetItemUseIdentityToString());
             Assert.Equal(BDItemType.itEffect, depot["103"].itemType);
             Assert.True(depot["103"].Typeof(BDItemType.itFuncational));

@@ -9,7 +9,8 @@ namespace DAP
 
         /// <summary>
         /// Static, so shared by all AdHandler instances. Queued actions run later inside Update on
-        /// Unity's main thread, and whichever handler updates first runs them all.
+        /// Unity's main thread, and whichever handler updates first runs them all. Native callbacks
+        /// enqueue from their own threads, so the queue is only touched under its lock.
         /// </summary>
         private static readonly Queue<Action> executeOnMainThreadQueue = new Queue<Action>();
         public NativeAdHandlerValidationCallback validationCallback;
@@ -19,15 +20,19 @@ namespace DAP
 
         public void executeOnMainThread(Action action)
         { 
-            executeOnMainThreadQueue.Enqueue(action);	
+            lock (executeOnMainThreadQueue)
+                executeOnMainThreadQueue.Enqueue(action);	
         }
 
         void Update()
         {
             // Actions enqueued while draining also run in this same pass.
-            while (executeOnMainThreadQueue.Count > 0)
+            lock (executeOnMainThreadQueue)
             {
-                executeOnMainThreadQueue.Dequeue().Invoke();
+                while (executeOnMainThreadQueue.Count > 0)
+                {
+                    executeOnMainThreadQueue.Dequeue().Invoke();
+                }
             }
         }
 	

@@ -27,5 +27,10 @@ namespace DAP
         {
             bridge.Show(adPosition, margin);
         }
+
+        public void Destroy()
+        {
+            bridge.Destroy();
+        }
     }
 }

@@ -8,11 +8,11 @@ namespace DAP
     internal class BannerAdBridge : IBannerAdBridge
     {
         /// <summary>
-        /// Picked by the same macOS-editor test as DuAdNetworkBridge, but once per banner.
+        /// Picked by the same Android test as DuAdNetworkBridge, but once per banner.
         /// </summary>
         public static IBannerAdBridge createInstance()
         {
-            if (Application.platform != RuntimePlatform.OSXEditor)
+            if (Application.platform == RuntimePlatform.Android)
             {
                 return new BannerAdBridgeAndroid();
             }

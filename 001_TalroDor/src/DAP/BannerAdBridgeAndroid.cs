@@ -28,8 +28,9 @@ internal class BannerAdBridgeAndroid : BannerAdBridge
 
     public override void Load()
     {
-        // Every Load replaces objBannerAd with a fresh view, so Show and Destroy act only on the
-        // newest one.
+        // Every Load destroys the last view and replaces objBannerAd with a fresh one, so Show and
+        // Destroy act only on the newest one.
+        Destroy();
         objBannerAd = new AndroidJavaObject("com.duapps.ad.BannerAdView", new object[]
         {
             context
@@ -161,6 +162,8 @@ internal class BannerAdBridgeAndroid : BannerAdBridge
                         {
                             linearLayout
                         });
+                    // The banner leaves the wrapper too, so a later Show can add it to a new one.
+                    linearLayout.Call("removeView", new object[] { objBannerAd });
                     linearLayout = null;
                 })
             });

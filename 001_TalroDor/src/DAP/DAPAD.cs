@@ -93,9 +93,9 @@ namespace DAP
         {
             __LoadSuccess = false;
             __needToPlay = false;
-            // CancelInvoke drops every pending Invoke on this component, including Retry and a
-            // not-yet-run Init, so only the Retry scheduled below stays armed.
-            CancelInvoke();
+            // Only a pending Retry is dropped, not a not-yet-run Init, so only the Retry scheduled
+            // below stays armed.
+            CancelInvoke("Retry");
             OnLoad();
             Invoke("Retry", TimeOut);
         }
@@ -150,8 +150,9 @@ namespace DAP
         }
         public DAPAD Play()
         {
-            // Clears pending retries. If the ad is not loaded, Load() below schedules a new one.
-            CancelInvoke();
+            // Clears pending retries, not the delayed Init. If the ad is not loaded, Load() below
+            // schedules a new one.
+            CancelInvoke("Retry");
             if (!Loaded)
             {
                 Load();

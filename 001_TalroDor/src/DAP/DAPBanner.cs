@@ -27,7 +27,9 @@ namespace DAP
             try
             {
                 // Callbacks are wired before the first Load() so the load result reaches OnLoadOK
-                // or OnLoadErr.
+                // or OnLoadErr. A banner made by an earlier Init is destroyed first.
+                if (__BannerAd != null)
+                    __BannerAd.Destroy();
                 __BannerAd = new BannerAd(PID);
                 __BannerAd.BannerAdLoaded = OnLoadOK;
                 __BannerAd.BannerAdError = OnLoadErr;

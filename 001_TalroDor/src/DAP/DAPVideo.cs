@@ -26,14 +26,14 @@ namespace DAP
                 {
                     DAPLog.Add("VideoAdStart:OK", this);
                 };
-                // OnADEnd runs once for each flag that is true, so zero, one or two times per
-                // video.
+                // OnADEnd runs once for a video watched through or clicked; one closed with
+                // neither goes to the error handler.
                 __VideoAd.VideoAdEnd = (isSuccessfulView, isCallToActionClicked) => 
                 {
-                    if (isSuccessfulView)
+                    if (isSuccessfulView || isCallToActionClicked)
                         OnADEnd();
-                    if (isCallToActionClicked)
-                        OnADEnd();
+                    else
+                        OnADError();
                     // A new video is requested after each one ends, so the next Play() can find
                     // one loaded.
                     Load();

@@ -16,9 +16,9 @@ namespace DAP
 
         static IDuAdNetworkBridge createInstance()
         {
-            // Only the macOS editor gets the no-op base. Every other platform gets the Android
-            // bridge.
-            if (Application.platform != RuntimePlatform.OSXEditor)
+            // Only Android gets the Android bridge. Every other platform, editors included, gets
+            // the no-op base.
+            if (Application.platform == RuntimePlatform.Android)
             {
                 return new DuAdNetworkBridgeAndroid();
             }

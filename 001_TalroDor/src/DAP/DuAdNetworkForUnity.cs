@@ -20,7 +20,7 @@ namespace DAP
         #region public api
         public static void InitDap(string configJson)
         {
-            // Skipped only in the macOS editor. The Windows editor still gets the Android bridge.
+            // Skipped only in the macOS editor. Off Android the bridge is the no-op base.
             if (Application.platform != RuntimePlatform.OSXEditor) {
                 DuAdNetworkBridge.Instance.Create(configJson);
             }

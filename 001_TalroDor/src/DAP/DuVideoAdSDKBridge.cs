@@ -7,7 +7,7 @@ namespace DAP
         public static readonly IDuVideoAdSDKBridge Instance;
 
         /// <summary>
-        /// Chosen once, on first use, by the same macOS-editor test as DuAdNetworkBridge.
+        /// Chosen once, on first use, by the same Android test as DuAdNetworkBridge.
         /// </summary>
         static DuVideoAdSDKBridge()
         {
@@ -16,7 +16,7 @@ namespace DAP
 
         static IDuVideoAdSDKBridge createInstance()
         {
-            if (Application.platform != RuntimePlatform.OSXEditor)
+            if (Application.platform == RuntimePlatform.Android)
             {
                 return new DuVideoSDKBridgeAndroid();
             }

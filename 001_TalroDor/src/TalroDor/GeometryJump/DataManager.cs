@@ -62,10 +62,13 @@ namespace TalroDor.GeometryJump
 
         private void Update()
         {
+#if UNITY_EDITOR
+            // A test cheat for the editor only: a built game grants nothing for the A key.
             if (Input.GetKeyDown(KeyCode.A))
             {
                 AddDiamond(200);
             }
+#endif
         }
 
         public void debugg()

@@ -43,10 +43,10 @@ namespace TalroDor.GeometryJump
 
 
 			// The ad end callback only raises this flag. The payout then runs here, inside Unity's
-			// Update, on a later frame.
+			// Update, on a later frame, once: the flag drops first, even if the payout throws.
 			if (_OnReward) {
-				OnADEnd ();
 				_OnReward = false;
+				OnADEnd ();
 			}
 
         }
