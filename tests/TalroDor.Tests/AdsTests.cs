@@ -28,6 +28,7 @@ public class AdsTests
     {
         Engine.Reset(NewFolder());
         Scene();
+        DAPCenter.VIDEO.Play();   // asked for before the delayed Init: Init still runs at 1 s
         Engine.Run(2.5f);
         Assert.Contains("OnNotificationAd", Log);
         Assert.True(DAPCenter.BANNER.Loaded);

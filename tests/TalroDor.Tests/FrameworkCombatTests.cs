@@ -97,6 +97,15 @@ namespace TalroDor.Tests.Framework
             Engine.Run(1.1f);
             Assert.Equal(16.5f, p[NCAnnexType.ATT], 3);
             Assert.True(buff == null);
+
+            // Two units on one shared base: initialising one again leaves the other's.
+            NCAnnexs shared = new NCAnnexs("hp=100");
+            NCProperty mate = Fw.Go("Mate").AddComponent<NCProperty>();
+            p.Init(shared);
+            mate.Init(shared);
+            p.Init("hp=5");
+            Assert.Equal(100f, mate[NCAnnexType.hp]);
+            Assert.Equal(5f, p[NCAnnexType.hp]);
         }
 
         [Fact]

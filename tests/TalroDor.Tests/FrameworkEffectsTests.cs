@@ -146,6 +146,7 @@ namespace TalroDor.Tests.Framework
         {
             Fw.Reset();
             GameObject flag = Fw.Go("Flag"), rock = Fw.Go("Rock");
+            FwPing ping = Fw.Go("Ping").AddComponent<FwPing>();
             NSLifeTime life = Fw.Prefab<NSLifeTime>("Bomb", l =>
             {
                 NSAction end = l.gameObject.AddComponent<NSAction>();
@@ -155,6 +156,17 @@ namespace TalroDor.Tests.Framework
                 l.EndAction = end;
                 l.TimeLife = 1;
                 l.gameObject.AddComponent<NSEnableLifeTime>();
+            });
+            Fw.Prefab<NSEnableLifeTime>("Fuse", e =>
+            {
+                NSAction tick = e.gameObject.AddComponent<NSAction>();
+                tick.StartMode = NSpriteStartMode.smNone;
+                tick.ActionType = NSActionType.atMessageSend;
+                tick.Target = ping.gameObject;
+                tick.Message = "Ping";
+                NSLifeTime fuse = e.gameObject.AddComponent<NSLifeTime>();
+                fuse.EndAction = tick;
+                fuse.TimeLife = 0.5f;
             });
             NSObjLife shell = Fw.Prefab<NSObjLife>("Shell", o => { o.lifeTime = 0.5f; o.deadType = NSObjLife.DeadType.DisActiveSelf; });
             Fw.Prefab<NSObjLife>("Killer", o => { o.lifeTime = 0.5f; o.deadType = NSObjLife.DeadType.DestoryTarget; o.target = rock; });
@@ -166,6 +178,7 @@ namespace TalroDor.Tests.Framework
             Assert.True(flag.activeSelf);
             Engine.Run(0.5f);
             Assert.False(flag.activeSelf);
+            Assert.Equal(1, ping.Count);                        // the first enable's end runs once
 
             flag.SetActive(true);
             shell.gameObject.SetActive(true);
@@ -232,7 +245,7 @@ namespace TalroDor.Tests.Framework
         }
 
         [Fact]
-        public void TargetTranserHomesOnTheShootAtMountAndDiesThere()
+        public void TargetTranserHomesOnTheShootAtMountOrItsNewTargetAndDiesThereOnce()
         {
             Fw.Reset();
             FwOwner prey = Fw.Unit("Prey", NCamp.CampType.ctEnemy, new Vector3(10, 0, 0));
@@ -251,6 +264,36 @@ namespace TalroDor.Tests.Framework
             Assert.True(Vector3.Angle(missile.transform.forward, chest.position - missile.transform.position) < 1);
             Engine.Run(1.5f);
             Assert.True(missile == null);
+
+            NSTranser_Target Speedy(string name, Vector3 pos)
+            {
+                NSTranser_Target t = Fw.Go(name, pos).AddComponent<NSTranser_Target>();
+                t.SpeedBased = true;
+                t.Duration = 2;
+                t.LiveMode = NSpriteLiveMode.lmLiveForever;
+                t.DeadMode = NSpriteDeadMode.dmDisactive;
+                return t;
+            }
+            // Sent on from the prey to a rock with no mounts, it flies at the rock.
+            NSTranser_Target again = Speedy("Again", Vector3.zero);
+            again.InitOwner(hunter);
+            again.SetTarget(Fw.Go("Rock", new Vector3(0, 0, 10)).transform);
+            // With no target it flies straight ahead.
+            NSTranser_Target lone = Speedy("Lone", new Vector3(5, 0, 0));
+            // In reach of its target it dies once: reused at once, as a pool does, it lives on.
+            NSTranser_Target shell = Speedy("Shell", Vector3.zero);
+            shell.SetTarget(Fw.Go("Post", new Vector3(0, 0, 1)).transform);
+            Engine.Run(0.5f);
+            Assert.False(shell.gameObject.activeSelf);
+            shell.SetTarget(Fw.Go("Far", new Vector3(0, 0, 50)).transform);
+            shell.gameObject.SetActive(true);
+            Engine.Run(0.4f);
+            Assert.True(shell.gameObject.activeSelf);
+            foreach (NSTranser_Target t in new[] { again, lone })
+            {
+                Assert.Equal(t == lone ? 5f : 0f, t.transform.position.x, 3);
+                Assert.InRange(t.transform.position.z, 1.6f, 2f);   // 2 a second for 0.9 s
+            }
         }
 
         [Fact]

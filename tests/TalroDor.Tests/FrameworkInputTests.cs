@@ -190,6 +190,17 @@ namespace TalroDor.Tests
             Engine.Run(0.8f);
             Fx.Key(KeyCode.G);
             Assert.Equal(2, n);
+
+            // A one-shot wait ends only once its shake's gravity is undone.
+            UnityEngine.Object.Destroy(go.GetComponent<BInputWaitYoYo>());
+            int once = 0;
+            BInput.WaitYoYo(go, () => once++, BD_InputWaitingTimes.iwtWaitOnce);
+            Engine.Step();
+            Fx.Key(KeyCode.G);
+            Engine.Run(0.3f);
+            Assert.Equal(1, once);
+            Fx.Equal(new Vector2(0f, -980f), Physics2D.gravity);
+            Assert.Null(go.GetComponent<BInputWaitYoYo>());
         }
 
         [Fact]
@@ -208,6 +219,16 @@ namespace TalroDor.Tests
             Input.SetMouse(Vector3.zero, true);
             Engine.Step();
             Assert.Equal(1, touch);                             // a mouse button counts as a touch
+            Input.SetMouse(Vector3.zero, false);
+            Input.SetTouches(new Touch());
+            Engine.Step();
+            Input.SetTouches();
+            int tap = 0;
+            BInputWait.WaitTouch(go, 1, () => tap++);
+            Input.SetTouches(new Touch());                      // a tap that also counts as a mouse press
+            Input.SetMouse(Vector3.zero, true);
+            Engine.Step();
+            Assert.Equal(1, tap);
             Input.SetMouse(Vector3.zero, false);
             Input.SetTouches(new Touch());
             Engine.Step();

@@ -98,6 +98,9 @@ namespace TalroDor.Tests
             Assert.Equal(BDItemType.itEffect, depot["103"].itemType);
             Assert.True(depot["103"].Typeof(BDItemType.itFuncational));
             Assert.Null(new BDItem(999, 1).Info);
+            int used = 0;
+            depot.UseItem("103", () => used++);
+            Assert.Equal(1, used);
 
             Fx.Equal(Color.white, depot.GetItemColorByQuality(-1));
             Fx.Equal(Color.green, depot.GetItemColorByQuality(1));

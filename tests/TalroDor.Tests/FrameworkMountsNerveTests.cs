@@ -57,6 +57,7 @@ namespace TalroDor.Tests.Framework
             d.Remove("a");
             d.SignToDelete("b");
             d.SignToDelete("d");
+            d.SignToDelete("b");                                // marked twice, removed once
             Assert.Equal(3, d.Count);
             d.FlushDelete();
             Assert.Equal(new[] { "c" }, d.Names);

@@ -114,6 +114,16 @@ namespace TalroDor.Tests
             Assert.Equal(100, data.GetDiamond());
             Assert.Equal(0, PlayerPrefs.GetInt("ItemADCarrotJam", 5));
             Assert.True(ad == null);
+
+            // A payout that fails after the diamonds pays once, not again every frame.
+            Engine.Reset(NewFolder());
+            data = Scene();
+            ad = Object.FindObjectOfType<ItemADCarrotaJam>();
+            Object.Destroy(ad.targetEFF.GetComponent<ParticleSystem>());
+            Engine.Run(3f);
+            EventSystem.SendPointerClick(ad.gameObject);
+            Engine.Run(4f);
+            Assert.Equal(50, data.GetDiamond());
         }
 
         [Fact]
@@ -121,6 +131,8 @@ namespace TalroDor.Tests
         {
             string dir = NewFolder();
             DataManager data = Start(dir);
+            Fx.Key(KeyCode.A);                                  // no diamonds for a key
+            Assert.Equal(0, data.GetDiamond());
             Assert.Equal(3, data.GetLife());
             Assert.True(data.GetMusicState() && data.GetSoundState());
             Assert.Same(DataManager.languageEN, DataManager.language);
