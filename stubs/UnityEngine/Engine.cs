@@ -72,7 +72,7 @@ namespace UnityEngine
                 Time.deltaTime = deltaTime * Time.timeScale;
                 time += Time.deltaTime; unscaledTime += deltaTime;
                 StartPending();
-                // One fixed step per frame, so the fixed step is the frame's step (as the contract has it).
+                // One fixed step per frame, so the fixed step is the frame's step.
                 if (Time.deltaTime > 0) { Time.fixedDeltaTime = Time.deltaTime; Pass(Msg.FixedUpdate); }
                 Pass(Msg.Update);
                 Coroutine.RunAll(false);

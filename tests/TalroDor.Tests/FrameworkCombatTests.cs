@@ -62,7 +62,7 @@ namespace TalroDor.Tests.Framework
         }
     }
 
-    /// <summary>F9: properties and buffs, edges hitting bodies, detectors and targets.</summary>
+    /// <summary>Properties and buffs, edges hitting bodies, detectors and targets.</summary>
     public class FrameworkCombatTests
     {
         [Fact]

@@ -11,7 +11,7 @@ namespace TalroDor.Tests.Framework
         void Ping() { Count++; }
     }
 
-    /// <summary>F8: the NS effect sprites.</summary>
+    /// <summary>The NS effect sprites.</summary>
     public class FrameworkEffectsTests
     {
         static NSprite Sprite(string name, NSpriteDeadMode dead, NSpriteStartMode start = NSpriteStartMode.smOnEachLive, float delay = 0)

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace TalroDor.Tests.Framework
 {
-    /// <summary>F12 the common helpers and F13 web requests.</summary>
+    /// <summary>The common helpers and web requests.</summary>
     public class FrameworkHelpersWebTests
     {
         [Fact]

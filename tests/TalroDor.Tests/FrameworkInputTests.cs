@@ -7,15 +7,14 @@ using Xunit;
 
 namespace TalroDor.Tests
 {
-    /// <summary>F3: the input waits, through the first commit's InputTest sample and one by one.</summary>
+    /// <summary>The input waits, through the InputTest sample and one by one.</summary>
     public class FrameworkInputTests
     {
         static GameObject Waiter()
         {
             Fx.Reset();
             GameObject cam = new GameObject("Main Camera") { tag = "MainCamera" };
-            Camera camera = cam.AddComponent<Camera>();
-            camera.orthographic = true;
+            cam.AddComponent<Camera>().orthographic = true;
             new GameObject("EventSystem").AddComponent<EventSystem>();
             return new GameObject("waiter");
         }

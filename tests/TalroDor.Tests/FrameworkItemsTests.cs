@@ -5,7 +5,7 @@ using Xunit;
 
 namespace TalroDor.Tests
 {
-    /// <summary>F2: item groups, drops, the item depot and the item slot.</summary>
+    /// <summary>Item groups, drops, the item depot and the item slot.</summary>
     public class FrameworkItemsTests
     {
         const string Items = "id\tname\ttype\tuidentity\ticon\tprice\n101\tGold\tcurrence\tall\tgold\t5\n102\tPotion\tability\tcolonel\tpotion\t12\n103\tHat\teffect\tmember\that\t1\n";

@@ -14,7 +14,7 @@ namespace TalroDor.Tests.Framework
         public void ReigistNerve() => NNerve.REGIST(this);
     }
 
-    /// <summary>F10 mounts and F11 the nerve relay.</summary>
+    /// <summary>Mounts and the nerve relay.</summary>
     public class FrameworkMountsNerveTests
     {
         [Fact]

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace TalroDor.Tests.Framework
 {
-    /// <summary>F7: the background music player and the track looper.</summary>
+    /// <summary>The background music player and the track looper.</summary>
     public class FrameworkMusicTests
     {
         static AudioSource Track(string name, float volume = 1)

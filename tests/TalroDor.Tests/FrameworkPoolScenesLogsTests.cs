@@ -10,7 +10,7 @@ using Xunit;
 
 namespace TalroDor.Tests
 {
-    /// <summary>F4 pools, F5 scenes, F6 logs.</summary>
+    /// <summary>Pools, scenes, logs.</summary>
     public class FrameworkPoolScenesLogsTests : IDisposable
     {
         /// <summary>Puts the host's own GeometryJump scene back after a test stood a marker in for it.</summary>

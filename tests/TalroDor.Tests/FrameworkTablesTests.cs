@@ -11,7 +11,7 @@ using Xunit;
 
 namespace TalroDor.Tests
 {
-    /// <summary>F1: tables read from text, a TextAsset, Resources, the web and the cache.</summary>
+    /// <summary>Tables read from text, a TextAsset, Resources, the web and the cache.</summary>
     public class FrameworkTablesTests : IDisposable
     {
         const string Table = "id\tname\tprice\n101\tGold\t5\n102\tPotion\t12\n101\tCopper\t1\n";

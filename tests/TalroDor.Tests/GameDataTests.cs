@@ -10,7 +10,7 @@ using Xunit;
 
 namespace TalroDor.Tests
 {
-    /// <summary>G4 bag, G6 rewarded video, G7 saved progress.</summary>
+    /// <summary>Bag, rewarded video, saved progress.</summary>
     public class GameDataTests
     {
         static string NewFolder() => Directory.CreateTempSubdirectory().FullName;
@@ -42,7 +42,7 @@ namespace TalroDor.Tests
         }
 
         [Fact]
-        public void G4_TheBagListsSavedItemsAndUsing101DoublesDiamondGain()
+        public void TheBagListsSavedItemsAndUsing101DoublesDiamondGain()
         {
             Engine.Reset(NewFolder());
             PlayerPrefs.SetString("Bag", "101=2;102=1;");
@@ -90,7 +90,7 @@ namespace TalroDor.Tests
         }
 
         [Fact]
-        public void G6_AWatchedVideoPays50DiamondsAndUsesUpThePlays()
+        public void AWatchedVideoPays50DiamondsAndUsesUpThePlays()
         {
             Engine.Reset(NewFolder());
             PlayerPrefs.SetInt("ItemADCarrotJam", 2);
@@ -127,7 +127,7 @@ namespace TalroDor.Tests
         }
 
         [Fact]
-        public void G7_ScoresLivesDiamondsAndSettingsSurviveARestart()
+        public void ScoresLivesDiamondsAndSettingsSurviveARestart()
         {
             string dir = NewFolder();
             DataManager data = Start(dir);
@@ -168,7 +168,7 @@ namespace TalroDor.Tests
         }
 
         [Fact]
-        public void G7_DailyTargetsCountRunsKeepTheDayAndADayLaterStartAgain()
+        public void DailyTargetsCountRunsKeepTheDayAndADayLaterStartAgain()
         {
             // In DailyTarget.txt, target 1 is dtEatIceOnce and 9 is dtEatIceDay.
             string dir = NewFolder();

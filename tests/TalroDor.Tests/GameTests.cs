@@ -8,7 +8,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>G1 start, G2 play, G3 game over, G5 dialogs: the game as the Host builds and drives it.</summary>
+/// <summary>Start, play, game over, dialogs: the game as the Host builds and drives it.</summary>
 public class GameTests
 {
     GeometryJumpScene scene = new GeometryJumpScene();
@@ -75,7 +75,7 @@ public class GameTests
     float X { get { return player.transform.position.x; } }
 
     [Fact]
-    public void G1_LogoLeadsToTheGame()
+    public void LogoLeadsToTheGame()
     {
         Fresh();
         StringWriter err = KeepStderr();
@@ -90,7 +90,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G1_BackgroundPiecesComeBackAheadAsTheCameraMoves()
+    public void BackgroundPiecesComeBackAheadAsTheCameraMoves()
     {
         Load(start: false);
         BGManager bg = Find<BGManager>();
@@ -115,7 +115,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G2_TouchesJumpLandingsScoreAndNormalPlatformsFadeForNewOnes()
+    public void TouchesJumpLandingsScoreAndNormalPlatformsFadeForNewOnes()
     {
         Load();
         Do("left");
@@ -137,7 +137,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G2_SpeedUpJumpsFarAndDangerousEndsTheRunOfAPlayerStillOnIt()
+    public void SpeedUpJumpsFarAndDangerousEndsTheRunOfAPlayerStillOnIt()
     {
         LoadSpecials(1);
         Do("left");
@@ -168,7 +168,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G2_PickupsCountGuideOnceAndClearNearOnesWhileAnEffectRuns()
+    public void PickupsCountGuideOnceAndClearNearOnesWhileAnEffectRuns()
     {
         LoadPickups(0);
         Do("left");
@@ -207,7 +207,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G3_AFallEndsTheRunAndAfterFiveSecondsTheEndShowsItsScore()
+    public void AFallEndsTheRunAndAfterFiveSecondsTheEndShowsItsScore()
     {
         StringWriter err = null;
         Load(() => err = KeepStderr());   // kept from just after the reset
@@ -249,7 +249,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G3_AnAngelFromTheBagRevivesOnce()
+    public void AnAngelFromTheBagRevivesOnce()
     {
         Load(() => PlayerPrefs.SetString("Bag", "102=1;"));
         Do("left");
@@ -268,7 +268,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G3_AWatchedVideoRevives()
+    public void AWatchedVideoRevives()
     {
         Load();
         Fall();
@@ -284,7 +284,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G3_AgainStartsARunAtOnce()
+    public void AgainStartsARunAtOnce()
     {
         Load();
         Fall();
@@ -296,7 +296,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G2_TheChaserReachingThePlayerEndsTheRun()
+    public void TheChaserReachingThePlayerEndsTheRun()
     {
         Load();
         Find<ContinuousMove>().speed = 60f;
@@ -305,7 +305,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G5_EscapeOpensAndClosesTheQuitPromptAndTheAdButtonTipsWhileNoVideo()
+    public void EscapeOpensAndClosesTheQuitPromptAndTheAdButtonTipsWhileNoVideo()
     {
         Load(() => PlayerPrefs.SetInt("Language", 1), false);
         Do("button ItemADCarrotaJam");

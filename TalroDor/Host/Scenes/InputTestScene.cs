@@ -5,7 +5,7 @@ using UnityEngine.UI;
 namespace TalroDor.Host
 {
     /// <summary>
-    /// The first commit's input samples: a main camera, the object with InputTest (keys W, S, R, G,
+    /// The input samples: a main camera, the object with InputTest (keys W, S, R, G,
     /// line and circle strokes, a press, a long touch, a shake) and the UI object with testUi (a press).
     /// The screen shows where each sample object is and how big: a Text per object stands in for the view.
     /// </summary>
