@@ -19,8 +19,8 @@ namespace UnityEngine
         // A component's name is its GameObject's.
         public string name
         {
-            get { var c = this as Component; return c is not null && c.go is not null ? ((Object)c.go).nm : nm; }
-            set { var c = this as Component; if (c is not null && c.go is not null) ((Object)c.go).nm = value; else nm = value; }
+            get { var c = this as Component; return c is not null && c.go is not null ? c.go.nm : nm; }
+            set { var c = this as Component; if (c is not null && c.go is not null) c.go.nm = value; else nm = value; }
         }
 
         public override string ToString() => name + " (" + GetType().FullName + ")";

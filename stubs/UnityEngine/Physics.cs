@@ -108,9 +108,9 @@ namespace UnityEngine
                     var a = (ITriggerShape)list[i];
                     var b = (ITriggerShape)list[j];
                     if (!a.Trigger && !b.Trigger || !a.Body && !b.Body || ReferenceEquals(list[i].go, list[j].go)) continue;
-                    Bounds x = a.Box, y = b.Box;
-                    if (x.min.x > y.max.x || y.min.x > x.max.x || x.min.y > y.max.y || y.min.y > x.max.y) continue;
-                    if (!flat && (x.min.z > y.max.z || y.min.z > x.max.z)) continue;
+                    Bounds boxA = a.Box, boxB = b.Box;
+                    if (boxA.min.x > boxB.max.x || boxB.min.x > boxA.max.x || boxA.min.y > boxB.max.y || boxB.min.y > boxA.max.y) continue;
+                    if (!flat && (boxA.min.z > boxB.max.z || boxB.min.z > boxA.max.z)) continue;
                     long key = ((long)Math.Min(list[i].id, list[j].id) << 32) | (uint)Math.Max(list[i].id, list[j].id);
                     now.Add(key);
                     if (!touching.Contains(key)) enter.Add((list[i], list[j], m));

@@ -49,8 +49,8 @@ namespace UnityEngine
         {
             get
             {
-                Vector3 s = transform.lossyScale, z = LocalSize;
-                return new Bounds(transform.position, new Vector3(Math.Abs(s.x * z.x), Math.Abs(s.y * z.y), Math.Abs(s.z * z.z)));
+                Vector3 s = transform.lossyScale, size = LocalSize;
+                return new Bounds(transform.position, new Vector3(Math.Abs(s.x * size.x), Math.Abs(s.y * size.y), Math.Abs(s.z * size.z)));
             }
         }
         internal virtual Vector3 LocalSize => Vector3.one;
