@@ -10,15 +10,15 @@ internal class BannerAdBridgeAndroid : BannerAdBridge
     private AndroidJavaObject currentActivity;
     private AndroidJavaObject context;
     private AndroidJavaObject objBannerAd;
-    private AndroidJavaObject linearLayout;
+    private AndroidJavaObject wrapperLayout;
     private BannerAdBridgeListenerProxy proxy;
     private int sid;
 
     public override void Create(int pid, BannerAd bannerAd)
     {
         sid = pid;
-        AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        currentActivity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
         // The application context builds the ad view and measures it. The activity is kept for
         // UI-thread work and as the layout root.
         context = currentActivity.Call<AndroidJavaObject>("getApplicationContext");
@@ -66,76 +66,76 @@ internal class BannerAdBridgeAndroid : BannerAdBridge
         {
             new AndroidJavaRunnable(delegate
             {
-                AndroidJavaObject androidJavaObject = context.Call<AndroidJavaObject>("getResources", new object[0]);
-                AndroidJavaObject androidJavaObject2 = androidJavaObject.Call<AndroidJavaObject>("getDisplayMetrics", new object[0]);
+                AndroidJavaObject resources = context.Call<AndroidJavaObject>("getResources", new object[0]);
+                AndroidJavaObject displayMetrics = resources.Call<AndroidJavaObject>("getDisplayMetrics", new object[0]);
                 // Converts the dp margin to pixels, truncating. For example, a margin of 10 at
                 // density 2.625 gives 26 px.
-                float num = androidJavaObject2.Get<float>("density");
-                AndroidJavaObject androidJavaObject3 = objBannerAd.Call<AndroidJavaObject>("getAdSize", new object[0]);
-                int num2 = androidJavaObject3.Call<int>("getWidthInPixels", new object[]
+                float density = displayMetrics.Get<float>("density");
+                AndroidJavaObject adSize = objBannerAd.Call<AndroidJavaObject>("getAdSize", new object[0]);
+                int width = adSize.Call<int>("getWidthInPixels", new object[]
                 {
                     context
                 });
-                int num3 = androidJavaObject3.Call<int>("getHeightInPixels", new object[]
+                int height = adSize.Call<int>("getHeightInPixels", new object[]
                 {
                     context
                 });
                 // The layout params are sized to the ad's own pixel width and height.
-                AndroidJavaObject androidJavaObject4 = new AndroidJavaObject("android.widget.RelativeLayout$LayoutParams", new object[]
+                AndroidJavaObject layoutParams = new AndroidJavaObject("android.widget.RelativeLayout$LayoutParams", new object[]
                 {
-                    num2,
-                    num3
+                    width,
+                    height
                 });
                 // 14 is RelativeLayout.CENTER_HORIZONTAL. Below, 10 is ALIGN_PARENT_TOP and 12 is
                 // ALIGN_PARENT_BOTTOM.
-                androidJavaObject4.Call("addRule", new object[]
+                layoutParams.Call("addRule", new object[]
                 {
                     14
                 });
                 if (adPosition == AdPosition.Top)
                 {
-                    androidJavaObject4.Set<int>("topMargin", (int)(margin * (double)num));
-                    androidJavaObject4.Call("addRule", new object[]
+                    layoutParams.Set<int>("topMargin", (int)(margin * density));
+                    layoutParams.Call("addRule", new object[]
                     {
                         10
                     });
                 }
                 else
                 {
-                    androidJavaObject4.Set<int>("bottomMargin", (int)(margin * (double)num));
-                    androidJavaObject4.Call("addRule", new object[]
+                    layoutParams.Set<int>("bottomMargin", (int)(margin * density));
+                    layoutParams.Call("addRule", new object[]
                     {
                         12
                     });
                 }
-                if (linearLayout != null)
+                if (wrapperLayout != null)
                 {
                     // A banner shown again first leaves the wrapper of the last Show, which leaves the screen.
-                    linearLayout.Call("removeView", new object[] { objBannerAd });
-                    currentActivity.Call<AndroidJavaObject>("findViewById", new object[] { new AndroidJavaClass("android.R$id").GetStatic<int>("content") }).Call("removeView", new object[] { linearLayout });
+                    wrapperLayout.Call("removeView", new object[] { objBannerAd });
+                    currentActivity.Call<AndroidJavaObject>("findViewById", new object[] { new AndroidJavaClass("android.R$id").GetStatic<int>("content") }).Call("removeView", new object[] { wrapperLayout });
                 }
                 // Each Show adds a new wrapper layout, the only one on screen, which Remove takes away.
-                linearLayout = new AndroidJavaObject("android.widget.RelativeLayout", new object[]
+                wrapperLayout = new AndroidJavaObject("android.widget.RelativeLayout", new object[]
                     {
                         currentActivity
                     });
-                AndroidJavaClass androidJavaClass = new AndroidJavaClass("android.R$id");
+                AndroidJavaClass rId = new AndroidJavaClass("android.R$id");
                 // android.R.id.content is the activity's root content frame, so the banner sits on
                 // top of the Unity view.
-                AndroidJavaObject androidJavaObject5 = currentActivity.Call<AndroidJavaObject>("findViewById", new object[]
+                AndroidJavaObject contentView = currentActivity.Call<AndroidJavaObject>("findViewById", new object[]
                     {
-                        androidJavaClass.GetStatic<int>("content")
+                        rId.GetStatic<int>("content")
                     });
                 // An Android view can have only one parent, so a banner shown again has left its
                 // earlier wrapper above.
-                linearLayout.Call("addView", new object[]
+                wrapperLayout.Call("addView", new object[]
                     {
                         objBannerAd,
-                        androidJavaObject4
+                        layoutParams
                     });
-                androidJavaObject5.Call("addView", new object[]
+                contentView.Call("addView", new object[]
                     {
-                        linearLayout
+                        wrapperLayout
                     });
             })
         });
@@ -145,26 +145,26 @@ internal class BannerAdBridgeAndroid : BannerAdBridge
     {
         // Does nothing when no banner has been shown. The field is cleared only once the UI-thread
         // removal has run.
-        if (linearLayout != null)
+        if (wrapperLayout != null)
         {
-            AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject activity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+            AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
             activity.Call("runOnUiThread", new object[]
             {
                 new AndroidJavaRunnable(delegate
                 {
-                    AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("android.R$id");
-                    AndroidJavaObject androidJavaObject = activity.Call<AndroidJavaObject>("findViewById", new object[]
+                    AndroidJavaClass rId = new AndroidJavaClass("android.R$id");
+                    AndroidJavaObject contentView = activity.Call<AndroidJavaObject>("findViewById", new object[]
                         {
-                            androidJavaClass2.GetStatic<int>("content")
+                            rId.GetStatic<int>("content")
                         });
-                    androidJavaObject.Call("removeView", new object[]
+                    contentView.Call("removeView", new object[]
                         {
-                            linearLayout
+                            wrapperLayout
                         });
                     // The banner leaves the wrapper too, so a later Show can add it to a new one.
-                    linearLayout.Call("removeView", new object[] { objBannerAd });
-                    linearLayout = null;
+                    wrapperLayout.Call("removeView", new object[] { objBannerAd });
+                    wrapperLayout = null;
                 })
             });
         }

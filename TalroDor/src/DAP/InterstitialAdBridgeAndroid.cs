@@ -11,8 +11,8 @@ internal class InterstitialAdBridgeAndroid : IInterstitialAdBridge
 
     public void Create(int pid, InterstitialAd interstitialAd)
     {
-        AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject currentActivity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
         AndroidJavaObject context = currentActivity.Call<AndroidJavaObject>("getApplicationContext");
         // One interstitial object serves every load. The listener is attached before the first load.
         objInterstitialAd = new AndroidJavaObject("com.duapps.ad.InterstitialAd", new object[]

@@ -12,8 +12,8 @@ internal class VideoAdBridgeAndroid : IVideoAdBridge
 
     public void Create(int pid, VideoAd videoAd)
     {
-        AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        currentActivity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
         AndroidJavaObject context = currentActivity.Call<AndroidJavaObject>("getApplicationContext");
         // One video object serves every load. The listener is attached before the first load.
         objVideoAd = new AndroidJavaObject("com.duapps.ad.video.DuVideoAd", new object[]
