@@ -12,8 +12,8 @@ namespace TalroDor.GeometryJump
 		{
 			// The guide pauses the game only the first time, because the flag persists in
 			// PlayerPrefs.
-			int _tempInt = PlayerPrefs.GetInt("DangerousGuide",0);
-			if (_tempInt == 0)
+			int _state = PlayerPrefs.GetInt("DangerousGuide",0);
+			if (_state == 0)
 			{
 				PlayerPrefs.SetInt("DangerousGuide",1);
 				playerManager.GamePause();

@@ -204,11 +204,11 @@ namespace TalroDor.GeometryJump
 
         public bool ReduceBag(int _id, int _count = 1)
         {
-            bool a = playerBag.ReduceItem(_id, _count);
+            bool reduced = playerBag.ReduceItem(_id, _count);
             // The bag string is rewritten even when the reduce fails, and the caller gets that
             // result.
             PlayerPrefs.SetString("Bag", playerBag.ToString());
-            return a;
+            return reduced;
         }
 
         public BDItem GetBagItem(int _id)
@@ -249,9 +249,9 @@ namespace TalroDor.GeometryJump
         public ItemInfo[] GetItemInfos()
         {
             // This returns a separate array, so callers cannot change the dictionary through it.
-            ItemInfo[] a = new ItemInfo[itemInfos.Count];
-            itemInfos.Values.CopyTo(a, 0);
-            return a;
+            ItemInfo[] infos = new ItemInfo[itemInfos.Count];
+            itemInfos.Values.CopyTo(infos, 0);
+            return infos;
         }
 
         public ItemInfo GetItemInfoByID(int _id)

@@ -34,8 +34,8 @@ namespace TalroDor.GeometryJump {
 				}
 				return;
 			}
-			float dis1 = Vector2.Distance(p.position, transform.position);
-			if (dis1 < 0.95f)
+			float distance = Vector2.Distance(p.position, transform.position);
+			if (distance < 0.95f)
 			{
 				// The first ever pickup pauses and shows the guide once; the flag persists in
 				// PlayerPrefs.

@@ -65,7 +65,7 @@ namespace TalroDor.GeometryJump
 
             // For example, curNum 3 and tarNum 5 give a fill of 0.6 and the text "( 3 / 5 )". A
             // tarNum of 0 makes the float ratio Infinity, or NaN when curNum is also 0.
-            float process = (float)curNum / (float)tarNum;
+            float process = (float)curNum / tarNum;
             RefreshProcessFill(process);
         }
 
@@ -144,7 +144,7 @@ namespace TalroDor.GeometryJump
                 DAPLog.Add("dataManager set", this);
 
                 //UI Reset
-                float process = (float)curNum / (float)tarNum;
+                float process = (float)curNum / tarNum;
                 RefreshProcessFill(process);
                 DAPLog.Add("UI reset", this);
 

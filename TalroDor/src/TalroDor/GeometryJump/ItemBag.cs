@@ -45,8 +45,8 @@ namespace TalroDor.GeometryJump
         public void OnUseBtnClicked()
         {
             // If the deduction fails, the row, the button and the effect stay unchanged.
-            bool flag = dataManager.ReduceBag(id,1);
-            if (flag == false)
+            bool reduced = dataManager.ReduceBag(id,1);
+            if (reduced == false)
             {
                 return;
             }

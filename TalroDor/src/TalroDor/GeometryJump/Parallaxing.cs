@@ -60,13 +60,13 @@ namespace TalroDor.GeometryJump
 						// camera and off screen.
 						if (!_firstPart.GetComponent<Renderer>().IsVisibleFrom(Camera.main))
 						{
-							float _cameraHalfWidth = 2f * cam.orthographicSize;
+							float _cameraHeight = 2f * cam.orthographicSize;
 							Transform _lastPart = backgroundPart.LastOrDefault();
 							Vector3 _lastPosition = _lastPart.transform.position;
 							Vector3 _lastSize = (_lastPart.GetComponent<Renderer>().bounds.max - _lastPart.GetComponent<Renderer>().bounds.min);
 							// The part is placed past the last part's width, at camera y minus
 							// orthographicSize.
-							_firstPart.position = new Vector3(_lastPosition.x + _lastSize.x,cam.transform.position.y - (_cameraHalfWidth / 2f),_firstPart.position.z);
+							_firstPart.position = new Vector3(_lastPosition.x + _lastSize.x,cam.transform.position.y - (_cameraHeight / 2f),_firstPart.position.z);
 							backgroundPart.Remove(_firstPart);
 							// Moving it to the end keeps the list ordered left to right.
 							backgroundPart.Add(_firstPart);

@@ -36,8 +36,8 @@ namespace TalroDor.GeometryJump {
 				}
 				return;
 			}
-			float dis1 = Vector2.Distance(p.position, transform.position);
-			if (dis1 < 0.4f)
+			float distance = Vector2.Distance(p.position, transform.position);
+			if (distance < 0.4f)
 			{
 				// 引导
 				int _state = PlayerPrefs.GetInt("SeparateGuide", 0);

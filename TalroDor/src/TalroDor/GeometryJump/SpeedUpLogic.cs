@@ -32,8 +32,8 @@ namespace TalroDor.GeometryJump
 
 		public override void DoSpecialEFF(callback _callback)
 		{
-			int _tempInt = PlayerPrefs.GetInt("SpeedUpGuide",0);
-			if (_tempInt == 0)
+			int _state = PlayerPrefs.GetInt("SpeedUpGuide",0);
+			if (_state == 0)
 			{
 				PlayerPrefs.SetInt("SpeedUpGuide",1);
 				playerManager.GamePause();
