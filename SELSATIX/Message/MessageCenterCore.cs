@@ -235,7 +235,7 @@ namespace SELSATIX.Message
         // 协程 消息队列中每个消息处理并将其收集到消息池中 确保不会因为单帧消息处理过多导致游戏画面卡顿
         private IEnumerator<int> __PorcessRecvQueue()
         {
-            int num = 0;
+            int handledCount = 0;
             while (true)
             {
                 // Messages posted during dispatch are appended to this queue and picked up in the
@@ -249,9 +249,9 @@ namespace SELSATIX.Message
                     {
                         // 处理该消息
                         ProcessMSG(msg);
-                        num++;
+                        handledCount++;
                         // 如果单轮同步处理消息超过预设值
-                        if (num % m_MaxSyncMSG == 0)
+                        if (handledCount % m_MaxSyncMSG == 0)
                         {
                             // The message just handled is only cleared and pooled on the next
                             // MoveNext, so its fields stay set across this frame boundary.
@@ -266,7 +266,7 @@ namespace SELSATIX.Message
                 }
                 // The count restarts each time the queue drains, so the per-frame budget is
                 // measured from the start of a new batch.
-                num = 0;
+                handledCount = 0;
                 // 消息池中的消息如果超过了预设值，就会逐个清理，直到不超过预设值
                 if (m_MSGPool.Count > m_MaxPoolCount)
                 {

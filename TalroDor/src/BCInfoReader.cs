@@ -278,8 +278,8 @@ public class BCInfoReader : MonoBehaviour
             // Each row is keyed by its value in the Key column, for example the ID column of a row
             // gives "1001".
             _texkey = _table.Rows[i][this.Key].AsString;
-            NLIni _stringkey = _table.Rows[i].ToIni();
-            this.OnReadRow(_texkey, _stringkey);
+            NLIni _rowini = _table.Rows[i].ToIni();
+            this.OnReadRow(_texkey, _rowini);
         }
 
         AfterRead();

@@ -61,13 +61,11 @@ using Debug = UnityEngine.Debug;
 			if (_mod == null)
 				return null;
 
-			T action = _mod.GetComponent<T>();
-			if (action == null)
+			T source = _mod.GetComponent<T>();
+			if (source == null)
 				return null;
 
-			T newaction = GameObject.Instantiate<T>(action);
-
-			return newaction;
+			return GameObject.Instantiate<T>(source);
 		}
 
 	}

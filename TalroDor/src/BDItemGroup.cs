@@ -95,10 +95,10 @@ public class BDItemGroup
     public BDItemGroup AddItem(BDItemGroup _IG,int _Max)
     {
         NewItem = true;
-        // _learn is the room left; Max 10, holding 7, incoming 2+5 gives: take 2, then 1 of the 5,
+        // _space is the room left; Max 10, holding 7, incoming 2+5 gives: take 2, then 1 of the 5,
         // leaving 4 in _IG.
-        int _learn = _Max - this.ALLCount;
-        if (_learn <= 0)
+        int _space = _Max - this.ALLCount;
+        if (_space <= 0)
         {
             // When full, nothing moves and the source comes back unchanged.
             return _IG;
@@ -108,19 +108,19 @@ public class BDItemGroup
         BDItem[] _OTHER = _IG.AsArry;
         for (int i = 0; i < _OTHER.Length; i++)
         {
-            if (_learn >= _OTHER[i].count)
+            if (_space >= _OTHER[i].count)
             {
                 this.AddItem(_OTHER[i]);
-                _learn -= _OTHER[i].count;
+                _space -= _OTHER[i].count;
                 _IG.ReduceItem(_OTHER[i]);
             }
             else
             {
-                this.AddItem(_OTHER[i].itemid, _learn);
-                _IG.ReduceItem(_OTHER[i].itemid, _learn);
-                _learn = 0;
+                this.AddItem(_OTHER[i].itemid, _space);
+                _IG.ReduceItem(_OTHER[i].itemid, _space);
+                _space = 0;
             }
-            if (_learn <= 0)
+            if (_space <= 0)
             {
                 break;
             }

@@ -22,7 +22,7 @@ public class BDebug : MonoBehaviour
 	/// Messages whose level is above this value are dropped. Log(string, GameObject) uses level 5,
 	/// so those messages show at the default.
 	/// </summary>
-	public static	int	m_CurrentLevel	=	(int)5; 
+	public static	int	m_CurrentLevel	=	5; 
 	private static	int iCOUNT		=	0;
 
 	

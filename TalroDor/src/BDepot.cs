@@ -44,10 +44,10 @@ public class BDepot : BCInfo<BDItemInfo>
     void CallBack_RequestProp(string _url, NWResult _resule)
     {
         //解码
-        string Result_Bytes = NWBase64.Base64Decrypt(_resule.Result);
+        string Result_Decoded = NWBase64.Base64Decrypt(_resule.Result);
         // The Base64-decoded result is fed into the table loader; the plain result text is parsed
         // separately below.
-        Load(Result_Bytes);
+        Load(Result_Decoded);
 
         string Result_Str = _resule.ResultText;
 

@@ -60,7 +60,7 @@ public class BInputWaitDrawingCircle : MonoBehaviour
             oldPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             allPoint.Add(oldPosition);
         }
-        else if (Input.GetMouseButton(0) && m_startDraw && oldPosition != (Vector3)Camera.main.ScreenToWorldPoint(Input.mousePosition))
+        else if (Input.GetMouseButton(0) && m_startDraw && oldPosition != Camera.main.ScreenToWorldPoint(Input.mousePosition))
         {
             oldPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             allPoint.Add(oldPosition);

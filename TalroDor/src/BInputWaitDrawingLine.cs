@@ -161,15 +161,15 @@ public class BInputWaitDrawingLine : MonoBehaviour {
     /// </summary>
     int CheckVeticalLineFromTo() {
         if (Mathf.Abs(allPoint[0].y - allPoint[allPoint.Count - 1].y) < 0.000003) return 0;
-        bool isLeftToRight = allPoint[0].y < allPoint[allPoint.Count - 1].y;
+        bool isBottomToTop = allPoint[0].y < allPoint[allPoint.Count - 1].y;
         for (int index = 0; index < allPoint.Count - 1; index++) {
-            if (isLeftToRight) {
+            if (isBottomToTop) {
                 if (allPoint[index].y > allPoint[index + 1].y) return 0;
             } else {
                 if (allPoint[index].y < allPoint[index + 1].y) return 0;
             }
         }
-        if (isLeftToRight) return 1;
+        if (isBottomToTop) return 1;
         else return 2;
     }
 

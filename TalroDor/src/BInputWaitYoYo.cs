@@ -51,7 +51,7 @@ public class BInputWaitYoYo : MonoBehaviour {
             }
             if (_vib.magnitude > 0.3f) {
                 __lastVib = Time.time;
-                YYYY(_vib);
+                ShakeGravity(_vib);
                 CallBack();
             }
         }
@@ -85,7 +85,7 @@ public class BInputWaitYoYo : MonoBehaviour {
     }
 
 
-    private void YYYY(Vector3 _vib) {
+    private void ShakeGravity(Vector3 _vib) {
         // Drops pending calls, including OpenGO, so the reset below is the one that takes effect.
         CancelInvoke();
         RandomGravity(_vib);

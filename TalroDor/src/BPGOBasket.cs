@@ -38,7 +38,7 @@ public class BPGOBasket : MonoBehaviour
 		}
 
 		_new	=	true;
-		cache = Instantiate(Mod) as GameObject;
+		cache = Instantiate(Mod);
 		// The listener reports back here when the copy is disabled, which moves it into mDeads.
 		cache.AddComponent<BPListener>().Owner = this; 
 		

@@ -70,8 +70,7 @@ public class BPool : MonoBehaviour
 
 		if (cacher!=null) {
 
-			GameObject _ob	= cacher.GetOne(ref _new); 
-			return	_ob; 
+			return	cacher.GetOne(ref _new); 
 		}
 
 		return	null; 

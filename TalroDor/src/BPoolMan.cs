@@ -24,9 +24,7 @@ public class BPoolMan : MonoBehaviour
 				return	Pools[tag]; 
 			}
 		
-			BPool pool	= CreatePool(tag);
-
-			return	pool; 
+			return	CreatePool(tag); 
 		}
 	}
 	

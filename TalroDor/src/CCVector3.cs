@@ -7,10 +7,10 @@ using UnityEngine;
 	{
 		float ret	=	Vector3.Angle (from, target); 
 		
-		Vector3 m1 = Vector3.Cross (from, target); 
+		Vector3 cross = Vector3.Cross (from, target); 
 		
 		// The sign comes from the cross product's z, so this assumes vectors in the XY plane.
-		if (m1.z > 0) {
+		if (cross.z > 0) {
 			ret	*=	_inclock?-1 :1; 
 		} else {
 			ret	*=	_inclock?1 :-1; 

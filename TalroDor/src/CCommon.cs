@@ -213,9 +213,9 @@ public  class   CCommon
 		// independent of the device locale.
 		hex	=	hex.Replace("0x", ""); 
 
-		System.Globalization.CultureInfo ss	=	new System.Globalization.CultureInfo("en-US");
+		System.Globalization.CultureInfo culture	=	new System.Globalization.CultureInfo("en-US");
 
-		uint.TryParse(hex, System.Globalization.NumberStyles.HexNumber, ss, out v);
+		uint.TryParse(hex, System.Globalization.NumberStyles.HexNumber, culture, out v);
 		return	v; 
 	}
 
@@ -364,9 +364,7 @@ public  class   CCommon
 		// Uniform point inside _rect, with both float ranges inclusive.
 		float	ox	= UnityEngine.Random.Range(left, right);
 		float	oy	= UnityEngine.Random.Range(top, bottom);
-		Vector2	pos	=	new Vector2(ox, oy); 
-		
-		return	pos; 
+		return	new Vector2(ox, oy); 
 	}
 
 

@@ -9,7 +9,7 @@ public class ICLooper : MonoBehaviour {
     public float LoopDuration = 10;
     public AudioSource[] Musics;
 
-    int _NN=0;
+    int _musicIndex=0;
     private void OnEnable()
     {
         Invoke("Loop", 0.5f);
@@ -25,10 +25,10 @@ public class ICLooper : MonoBehaviour {
 
         // The integer Range excludes its top value, so with 2 or 3 tracks the step is always 1,
         // and with a single track it is 0.
-        _NN += UnityEngine.Random.Range(1, Musics.Length / 2);
-        _NN = _NN % Musics.Length;
+        _musicIndex += UnityEngine.Random.Range(1, Musics.Length / 2);
+        _musicIndex = _musicIndex % Musics.Length;
 
-        AudioSource _NextMusic = Musics[_NN];
+        AudioSource _NextMusic = Musics[_musicIndex];
         if (_NextMusic != null)
             ICMusicPlayer.PlayMusic(_NextMusic, true);
 

@@ -199,15 +199,15 @@ public class ICMusicPlayer : MonoBehaviour {
 
     public void ClearMusic()
     {
-        Transform _ss = null;
+        Transform _child = null;
         // Counts down so removing children does not skip any.
         for (int i = transform.childCount - 1; i >= 0; i--)
         {
-            _ss = transform.GetChild(i);
-            if (_ss == null) continue;
-            if (_ss.gameObject == null) continue;
+            _child = transform.GetChild(i);
+            if (_child == null) continue;
+            if (_child.gameObject == null) continue;
 
-            Destroy(_ss.gameObject);
+            Destroy(_child.gameObject);
         }
     }
     public static void ClearAll()

@@ -43,18 +43,18 @@ public class NCDetector : NCBase
     }
     void OnTriggerEnter(Collider collision)
     {
-        NCBody _owner = collision.GetComponent<NCBody>();
-        if(_owner == null || _owner.CombatOwner == null)
+        NCBody _body = collision.GetComponent<NCBody>();
+        if(_body == null || _body.CombatOwner == null)
             return;
 
-        if(CanCombatWith(_owner)){
+        if(CanCombatWith(_body)){
            // Targets are not checked for duplicates, so one owner entering with several bodies is
            // listed several times.
-           mTargets.Add(_owner.CombatOwner);
+           mTargets.Add(_body.CombatOwner);
         }
         else{
-            if(!mFriends.Contains(_owner.CombatOwner))
-                mFriends.Add(_owner.CombatOwner);
+            if(!mFriends.Contains(_body.CombatOwner))
+                mFriends.Add(_body.CombatOwner);
         }
     }
     float _last;
@@ -90,13 +90,13 @@ public class NCDetector : NCBase
         float mindistance = float.MaxValue;
         ICombatOwner maybe = null;
         for(int i=mTargets.Count - 1;i>=0;i--){
-            ICombatOwner obj = mTargets[i];
-            if(!CheckOne(obj))
+            ICombatOwner target = mTargets[i];
+            if(!CheckOne(target))
                 mTargets.RemoveAt(i);
             else{
-                float dis =  Vector3.Distance(obj.transform.position,CombatOwner.transform.position);
+                float dis =  Vector3.Distance(target.transform.position,CombatOwner.transform.position);
                 if(dis < mindistance){
-                    maybe = obj;
+                    maybe = target;
                     mindistance = dis;
                 }
             }
@@ -126,8 +126,8 @@ public class NCDetector : NCBase
         if(mTargets.Count <= 0)
             return;
         for(int i=mTargets.Count - 1;i>=0;i--){
-            ICombatOwner obj = mTargets[i];
-            if(!CheckOne(obj))
+            ICombatOwner target = mTargets[i];
+            if(!CheckOne(target))
                 mTargets.RemoveAt(i);
         }
     }

@@ -36,14 +36,13 @@ public class NCEdge : NCBase
         _hitcount = HitDeadCount;
     }
     void OnTriggerEnter(Collider collider){
-        GameObject obi = collider.gameObject;
-        NCBody _where = obi.GetComponent<NCBody>();
+        NCBody _where = collider.gameObject.GetComponent<NCBody>();
         if(_where == null)
             return;
         if(!CanCombatWith(_where))
             return;
-        NCDenf _ef = _where.DENF;
-        MCHurt _hurt = new MCHurt(ATT,_ef);
+        NCDenf _denf = _where.DENF;
+        MCHurt _hurt = new MCHurt(ATT,_denf);
         // The attacker's owner may veto the hit first; only then does the defender get to accept
         // it.
         if(QueryCombat(_hurt,_where.CombatOwner))

@@ -46,8 +46,7 @@ public class NCommon
         Dir2.Normalize();
         if (Dir1.magnitude * Dir2.magnitude == 0.0f)
             return true;
-        float sss = (Dir1 - Dir2).sqrMagnitude;
-        return sss < 2.0f;
+        return (Dir1 - Dir2).sqrMagnitude < 2.0f;
     }
     /// <summary>
     /// Height is ignored, and a point within 8 units on the horizontal plane counts as near.

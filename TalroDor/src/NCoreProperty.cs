@@ -216,9 +216,7 @@ public class NCProperty : MonoBehaviour
     public float this[NCAnnexType T]{
         get{
             if(T > NCAnnexType.etExtend){
-                float result = 0;
-                result = GetExtend(T);
-                return result;
+                return GetExtend(T);
             }
             float _result = (Base[T] + mAdd[T]).Value;
             // A sum below -999 is clamped to 0.

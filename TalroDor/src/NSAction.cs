@@ -49,7 +49,7 @@ public class NSAction : NSprite
                     {
                         // The copy goes under this object's parent at this object's position, not
                         // at the Target's.
-                        GameObject _go = Instantiate(Target) as GameObject;
+                        GameObject _go = Instantiate(Target);
                         _go.transform.parent = transform.parent;
                         _go.transform.position = transform.position;
                     }

@@ -49,11 +49,11 @@ public class NSTip : NSprite
         // With a 10-character Tip and Duration 2, one second in shows 5 characters.
         while (Time.time - __begin < Duration)
         {
-            float _a = (Time.time - __begin) / Duration;
-            int C = (int)Mathf.Floor(Tip.Length * _a);
-            C = Mathf.Min(C, Tip.Length);
+            float _fraction = (Time.time - __begin) / Duration;
+            int _shown = (int)Mathf.Floor(Tip.Length * _fraction);
+            _shown = Mathf.Min(_shown, Tip.Length);
 
-            UITip.text = Tip.Substring(0, C);
+            UITip.text = Tip.Substring(0, _shown);
             yield return 0;
         }
 
