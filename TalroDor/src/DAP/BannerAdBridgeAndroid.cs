@@ -31,27 +31,17 @@ internal class BannerAdBridgeAndroid : BannerAdBridge
         // Every Load destroys the last view and replaces objBannerAd with a fresh one, so Show and
         // Destroy act only on the newest one.
         Destroy();
-        objBannerAd = new AndroidJavaObject("com.duapps.ad.BannerAdView", new object[]
-        {
-            context
-        });
-        objBannerAd.Call("setPlacementIdAndLoad", new object[]
-        {
-            sid,
-            1
-        });
+        objBannerAd = new AndroidJavaObject("com.duapps.ad.BannerAdView", context);
+        objBannerAd.Call("setPlacementIdAndLoad", sid, 1);
         // The listener is attached before load() so that the load result reaches the proxy.
-        objBannerAd.Call("setBannerListener", new object[]
-        {
-            proxy
-        });
-        objBannerAd.Call("load", new object[0]);
+        objBannerAd.Call("setBannerListener", proxy);
+        objBannerAd.Call("load");
     }
 
     public override void Destroy()
     {
         if (objBannerAd != null)
-            objBannerAd.Call("destroy", new object[0]);
+            objBannerAd.Call("destroy");
     }
     /// <summary>
     /// Banner 显示 不包含 remove
@@ -62,83 +52,48 @@ internal class BannerAdBridgeAndroid : BannerAdBridge
     {
         // Android views may only be changed on the UI thread, so the layout work is posted there.
         // Show returns before the banner is actually added.
-        currentActivity.Call("runOnUiThread", new object[]
-        {
-            new AndroidJavaRunnable(delegate
+        currentActivity.Call("runOnUiThread", new AndroidJavaRunnable(delegate
             {
-                AndroidJavaObject resources = context.Call<AndroidJavaObject>("getResources", new object[0]);
-                AndroidJavaObject displayMetrics = resources.Call<AndroidJavaObject>("getDisplayMetrics", new object[0]);
+                AndroidJavaObject resources = context.Call<AndroidJavaObject>("getResources");
+                AndroidJavaObject displayMetrics = resources.Call<AndroidJavaObject>("getDisplayMetrics");
                 // Converts the dp margin to pixels, truncating. For example, a margin of 10 at
                 // density 2.625 gives 26 px.
                 float density = displayMetrics.Get<float>("density");
-                AndroidJavaObject adSize = objBannerAd.Call<AndroidJavaObject>("getAdSize", new object[0]);
-                int width = adSize.Call<int>("getWidthInPixels", new object[]
-                {
-                    context
-                });
-                int height = adSize.Call<int>("getHeightInPixels", new object[]
-                {
-                    context
-                });
+                AndroidJavaObject adSize = objBannerAd.Call<AndroidJavaObject>("getAdSize");
+                int width = adSize.Call<int>("getWidthInPixels", context);
+                int height = adSize.Call<int>("getHeightInPixels", context);
                 // The layout params are sized to the ad's own pixel width and height.
-                AndroidJavaObject layoutParams = new AndroidJavaObject("android.widget.RelativeLayout$LayoutParams", new object[]
-                {
-                    width,
-                    height
-                });
+                AndroidJavaObject layoutParams = new AndroidJavaObject("android.widget.RelativeLayout$LayoutParams", width, height);
                 // 14 is RelativeLayout.CENTER_HORIZONTAL. Below, 10 is ALIGN_PARENT_TOP and 12 is
                 // ALIGN_PARENT_BOTTOM.
-                layoutParams.Call("addRule", new object[]
-                {
-                    14
-                });
+                layoutParams.Call("addRule", 14);
                 if (adPosition == AdPosition.Top)
                 {
                     layoutParams.Set<int>("topMargin", (int)(margin * density));
-                    layoutParams.Call("addRule", new object[]
-                    {
-                        10
-                    });
+                    layoutParams.Call("addRule", 10);
                 }
                 else
                 {
                     layoutParams.Set<int>("bottomMargin", (int)(margin * density));
-                    layoutParams.Call("addRule", new object[]
-                    {
-                        12
-                    });
+                    layoutParams.Call("addRule", 12);
                 }
                 if (wrapperLayout != null)
                 {
                     // A banner shown again first leaves the wrapper of the last Show, which leaves the screen.
-                    wrapperLayout.Call("removeView", new object[] { objBannerAd });
-                    currentActivity.Call<AndroidJavaObject>("findViewById", new object[] { new AndroidJavaClass("android.R$id").GetStatic<int>("content") }).Call("removeView", new object[] { wrapperLayout });
+                    wrapperLayout.Call("removeView", objBannerAd);
+                    currentActivity.Call<AndroidJavaObject>("findViewById", new AndroidJavaClass("android.R$id").GetStatic<int>("content")).Call("removeView", wrapperLayout);
                 }
                 // Each Show adds a new wrapper layout, the only one on screen, which Remove takes away.
-                wrapperLayout = new AndroidJavaObject("android.widget.RelativeLayout", new object[]
-                    {
-                        currentActivity
-                    });
+                wrapperLayout = new AndroidJavaObject("android.widget.RelativeLayout", currentActivity);
                 AndroidJavaClass rId = new AndroidJavaClass("android.R$id");
                 // android.R.id.content is the activity's root content frame, so the banner sits on
                 // top of the Unity view.
-                AndroidJavaObject contentView = currentActivity.Call<AndroidJavaObject>("findViewById", new object[]
-                    {
-                        rId.GetStatic<int>("content")
-                    });
+                AndroidJavaObject contentView = currentActivity.Call<AndroidJavaObject>("findViewById", rId.GetStatic<int>("content"));
                 // An Android view can have only one parent, so a banner shown again has left its
                 // earlier wrapper above.
-                wrapperLayout.Call("addView", new object[]
-                    {
-                        objBannerAd,
-                        layoutParams
-                    });
-                contentView.Call("addView", new object[]
-                    {
-                        wrapperLayout
-                    });
-            })
-        });
+                wrapperLayout.Call("addView", objBannerAd, layoutParams);
+                contentView.Call("addView", wrapperLayout);
+            }));
     }
 
     public override void Remove()
@@ -149,24 +104,15 @@ internal class BannerAdBridgeAndroid : BannerAdBridge
         {
             AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-            activity.Call("runOnUiThread", new object[]
-            {
-                new AndroidJavaRunnable(delegate
+            activity.Call("runOnUiThread", new AndroidJavaRunnable(delegate
                 {
                     AndroidJavaClass rId = new AndroidJavaClass("android.R$id");
-                    AndroidJavaObject contentView = activity.Call<AndroidJavaObject>("findViewById", new object[]
-                        {
-                            rId.GetStatic<int>("content")
-                        });
-                    contentView.Call("removeView", new object[]
-                        {
-                            wrapperLayout
-                        });
+                    AndroidJavaObject contentView = activity.Call<AndroidJavaObject>("findViewById", rId.GetStatic<int>("content"));
+                    contentView.Call("removeView", wrapperLayout);
                     // The banner leaves the wrapper too, so a later Show can add it to a new one.
-                    wrapperLayout.Call("removeView", new object[] { objBannerAd });
+                    wrapperLayout.Call("removeView", objBannerAd);
                     wrapperLayout = null;
-                })
-            });
+                }));
         }
     }
     

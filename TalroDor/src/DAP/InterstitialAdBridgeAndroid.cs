@@ -15,35 +15,28 @@ internal class InterstitialAdBridgeAndroid : IInterstitialAdBridge
         AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
         AndroidJavaObject context = currentActivity.Call<AndroidJavaObject>("getApplicationContext");
         // One interstitial object serves every load. The listener is attached before the first load.
-        objInterstitialAd = new AndroidJavaObject("com.duapps.ad.InterstitialAd", new object[]
-        {
-            context,
-            pid
-        });
-        objInterstitialAd.Call("setInterstitialListener", new object[]
-        {
-            new InterstitialAdBridgeListenerProxy(interstitialAd)
-        });
+        objInterstitialAd = new AndroidJavaObject("com.duapps.ad.InterstitialAd", context, pid);
+        objInterstitialAd.Call("setInterstitialListener", new InterstitialAdBridgeListenerProxy(interstitialAd));
     }
 
     public void Fill()
     {
-        objInterstitialAd.Call("fill", new object[0]);
+        objInterstitialAd.Call("fill");
     }
 
     public void Load()
     {
-        objInterstitialAd.Call("load", new object[0]);
+        objInterstitialAd.Call("load");
     }
 
     public void Show()
     {
-        objInterstitialAd.Call("show", new object[0]);
+        objInterstitialAd.Call("show");
     }
 
     public void Destroy()
     {
-        objInterstitialAd.Call("destroy", new object[0]);
+        objInterstitialAd.Call("destroy");
     }
 
     /// <summary>

@@ -16,25 +16,18 @@ internal class VideoAdBridgeAndroid : IVideoAdBridge
         currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
         AndroidJavaObject context = currentActivity.Call<AndroidJavaObject>("getApplicationContext");
         // One video object serves every load. The listener is attached before the first load.
-        objVideoAd = new AndroidJavaObject("com.duapps.ad.video.DuVideoAd", new object[]
-        {
-            context,
-            pid
-        });
-        objVideoAd.Call("setListener", new object[]
-        {
-            new VideoAdBridgeListenerProxy(videoAd)
-        });
+        objVideoAd = new AndroidJavaObject("com.duapps.ad.video.DuVideoAd", context, pid);
+        objVideoAd.Call("setListener", new VideoAdBridgeListenerProxy(videoAd));
     }
 
     public void Load()
     {
-        objVideoAd.Call("load", new object[0]);
+        objVideoAd.Call("load");
     }
 
     public bool IsAdPlayable()
     {
-        return objVideoAd.Call<bool>("isAdPlayable", new object[0]);
+        return objVideoAd.Call<bool>("isAdPlayable");
     }
 
     /// <summary>
@@ -42,15 +35,12 @@ internal class VideoAdBridgeAndroid : IVideoAdBridge
     /// </summary>
     public void PlayAd()
     {
-        objVideoAd.Call("playAd", new object[]
-        {
-            currentActivity
-        });
+        objVideoAd.Call("playAd", currentActivity);
     }
 
     public void Destroy()
     {
-        objVideoAd.Call("destroy", new object[0]);
+        objVideoAd.Call("destroy");
     }
 
     /// <summary>
