@@ -119,7 +119,7 @@ public class BInputWaitDrawingCircle : MonoBehaviour
         }
 
         //求出相距最远的两个点
-        float _farthestPoint = 0;
+        float _farthestDistance = 0;
         Vector2 _startPos = Vector2.zero;
         Vector2 _endPos = Vector2.zero;
         // O(n²) over all point pairs; long strokes cost quadratic time on release.
@@ -128,9 +128,9 @@ public class BInputWaitDrawingCircle : MonoBehaviour
             for (int j = 0; j < allPoint.Count; j++)
             {
                 float _distance = Vector2.Distance(allPoint[i], allPoint[j]);
-                if (_distance > _farthestPoint)
+                if (_distance > _farthestDistance)
                 {
-                    _farthestPoint = _distance;
+                    _farthestDistance = _distance;
                     _startPos = allPoint[i];
                     _endPos = allPoint[j];
                 }
